@@ -1,0 +1,8 @@
+using System.Collections;
+
+/// <summary>The SQL dialect fragments of the database (z_n.db_c) that get_data_b and func_date_s put into SQL text.</summary>
+public class ii_db_l {
+    public ArrayList cnt_a = new ArrayList(), k_a = new ArrayList(), oracle_a = new ArrayList(), s1_a = new ArrayList(), s2_a = new ArrayList();
+    public int utf8_get, utf8_set;
+    public string CHECK_TYPE_S = "", admin_s = "", c_s = "", cast_oracle1_s = "", cast_oracle2_s = "", ceil_s = "", cl_s = "", cr_s = "", cube1_s = "", cube2_s = "", d_s = "", date1_s = "", date2_s = "", date3_s = "", date4_s = "", day1_s = "", day2_s = "", day3_s = "", div1_s = "", div2_s = "", e_s = "", ec_s = "", find1_s = "", find2_s = "", find3_s = "", for_s = "", from_dual_s = "", from_s = "", func_begin_s = "", func_end_s = "", func_returns_s = "", lock1_s = "", lock2_s = "", mod1_s = "", mod2_s = "", mod3_s = "", n_s = "", now0_s = "", now17_s = "", now8_s = "", now_date_s = "", o_data_s = "", o_data_sql_s = "", o_declare_s = "", o_default_s = "", o_end_if_s = "", o_end_s = "", o_equal_s = "", o_fd_s = "", o_from_s = "", o_fs_s = "", o_if_s = "", o_in1_s = "", o_in2_s = "", o_new_s = "", o_old_s = "", o_set_s = "", o_then_s = "", o_wd_s = "", o_ws_s = "", object_as_s = "", object_begin_s = "", object_end_s = "", object_main_s = "", proc_l_s = "", proc_r_s = "", proc_s = "", rand_s = "", repeat_s = "", rollup1_s = "", rollup2_s = "", set1_s = "", set2_s = "", sql_char_set_s = "", sql_date_time_s = "", sql_length_s = "", sql_nchar_s = "", sql_null_s = "", sql_nvarchar_s = "", sql_varchar_s = "", substr_s = "", user_sep_s = "", week1_s = "", week2_s = "";
+}
