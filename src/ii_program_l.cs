@@ -217,15 +217,6 @@ public partial class ii_program_l {
         return z_n.equal_b(data_ni.select_s, "") ? z_mt_n.set_alias_column_name_s(data_ni.name_s) : z_mt_n.edit_s(data_ni.select_s);
     }
 
-    private void display_v(string text_si, int line_ii, int column_ii, int width_ii, char color_ci) { throw new NotImplementedException("issue 3: window"); }
-    private void display_v(int sw_ii, ii_data_l data_ni, string kind_si) { throw new NotImplementedException("issue 3: window"); }
-    private void display_v(int shown_ii, ii_data_l data_ni, int line_ii, int column_ii) { throw new NotImplementedException("issue 3: window"); }
-    private void display_v(int sw_ii) { throw new NotImplementedException("issue 3: window"); }
-    private void display_msg_v(string s_si) { throw new NotImplementedException("issue 3: window"); }
-    private void display_time_v() { throw new NotImplementedException("issue 3: window"); }
-    private void display_page_v() { throw new NotImplementedException("issue 3: window"); }
-    public void main_v(Keys key, bool b, int sw_ii) { throw new NotImplementedException("issue 3: window"); }
-    private bool now_kind_b() { throw new NotImplementedException("issue 3: window"); }
     /// <summary>
     /// Runs the code of a section (section1_s, then section2_s of etc_a[etc_ii]): statements
     /// ended by ';', each expanded by edit_b when it is reached. SET{NAME=value} gives a field the
@@ -280,8 +271,4 @@ public partial class ii_program_l {
         }
         return 0;
     }
-    private bool password_b(int sw_ii) { throw new NotImplementedException("issue 5: password"); }
-    private string sql_data_all_s(string sep_si, char kind_ci, int sw_ii, string mode_si) { throw new NotImplementedException("issue 4: SQL layer"); }
-    private string get_sql_select_s(string columns_si, int sw_ii) { throw new NotImplementedException("issue 4: SQL layer"); }
-    private void get_keep(string name_si) { throw new NotImplementedException("issue 4: SQL layer"); }
 }

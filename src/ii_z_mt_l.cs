@@ -5,7 +5,7 @@ using System.Collections;
 /// The holder behind z_mt_n: the running program chain, the SQL layer and dialect, the window
 /// parts, the message numbers into z_n.lang_a, and the text helpers that need the current program.
 /// </summary>
-public class ii_z_mt_l {
+public partial class ii_z_mt_l {
     public ii_z_l z_n;
     public char program_c = ' ';
     public int sw_err;
@@ -145,13 +145,4 @@ public class ii_z_mt_l {
         return 0 < digits ? z_n.to_string_s(r.Next((int)Math.Pow(10, Math.Min(digits, 9)))) : z_n.to_string_s(r.Next());
     }
     public string sql_string_s(string s_si) { return z_n.replace_s(s_si, "'", "''"); }
-    public string sql_data_s(ii_data_l data_ni, string like_si) { throw new NotImplementedException("issue 4: SQL layer"); }
-    public string z_update_s(string kind_si, string s2, string s3) { throw new NotImplementedException("issue 4: SQL layer"); }
-    public string z_insert_name_s() { throw new NotImplementedException("issue 4: SQL layer"); }
-    public string z_insert_value_s() { throw new NotImplementedException("issue 4: SQL layer"); }
-    public string z_create_s() { throw new NotImplementedException("issue 4: SQL layer"); }
-    public string z_all_name_s(string s_si) { throw new NotImplementedException("issue 4: SQL layer"); }
-    public string work_s() { throw new NotImplementedException("issue 4: SQL layer"); }
-    public string work_table_s() { throw new NotImplementedException("issue 4: SQL layer"); }
-    public void title_bar_v() { throw new NotImplementedException("issue 3: window"); }
 }
