@@ -94,6 +94,7 @@ public partial class ii_program_l {
         ii_zz_l at_n = new ii_zz_l();
         string s = z_n.replace_s(expr_si, " ", "");
         if (z_n.equal_b(s, "")) return true;
+        at_n.c = '\0';
         int value = compute_sum_i(s, at_n);
         if (0 != at_n.c || z_n.length(s) != at_n.i) {
             z_n.err_s = "bad (compute) (" + expr_si + ")";
@@ -150,15 +151,18 @@ public partial class ii_program_l {
         return z_n.return_b;
     }
     /// <summary>
-    /// A line condition: the token of length_ii characters at the cursor, ended by a blank or '|',
-    /// is compared with value_si (or value2_si). Returns 2 when equal, 1 when not (the cursor then
-    /// stands after the token), and 0 when the text there is no token of that length.
+    /// A line condition at the cursor: a run of length_ii digits, or a token of length_ii
+    /// characters in brackets ("[P]", "[EN]", "[INPUT]", "[MENU_OUTPUT]"), compared with value_si
+    /// or value2_si. A digit run must end at a blank or '|'. Returns 2 when equal, 1 when not (the
+    /// cursor then stands after the condition), and 0 when there is no such condition.
     /// </summary>
     private int sw_check_b(int length_ii, string value_si, string value2_si) {
-        string token_s = z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i, length_ii);
-        if (length_ii != z_n.length(token_s) || !z_n.equal_b(z_n.get_c(z_n.prog_s_n.s, z_n.prog_n.i + length_ii), ' ', '|')) return 0;
-        foreach (char c in token_s) if (!char.IsLetterOrDigit(c) && '_' != c) return 0;
-        z_n.prog_n.i += length_ii;
+        int at = z_n.prog_n.i, bracket = char.IsDigit(z_n.get_c(z_n.prog_s_n.s, at)) ? 0 : 1;
+        if (1 == bracket && ('[' != z_n.get_c(z_n.prog_s_n.s, at) || ']' != z_n.get_c(z_n.prog_s_n.s, at + 1 + length_ii))) return 0;
+        if (0 == bracket && !z_n.equal_b(z_n.get_c(z_n.prog_s_n.s, at + length_ii), ' ', '|')) return 0;
+        string token_s = z_n.substring_s(z_n.prog_s_n.s, at + bracket, length_ii);
+        if (0 <= z_n.index_any(token_s, "[] ".ToCharArray(), 0)) return 0;
+        z_n.prog_n.i = at + length_ii + 2 * bracket;
         return z_n.equal_b(token_s, value_si) || !z_n.equal_b(value2_si, "") && z_n.equal_b(token_s, value2_si) ? 2 : 1;
     }
     /// <summary>

@@ -42,6 +42,12 @@ public class ii_z_l {
         Font_n = new Font(FontFamily.GenericMonospace, 10f);
         // Colour numbers index this table (ii_z_mt_l.BACKCOLOR is the background).
         Brush_nx = new Brush[] { Brushes.Black, Brushes.White, Brushes.Red, Brushes.Blue, Brushes.Green, Brushes.Gray };
+        // common_a[0] is the job's counter (_COUNTER); "#NAME" items follow it.
+        ii_data_l counter_n = new ii_data_l(this);
+        counter_n.name_s = "#_COUNTER";
+        counter_n.data_s = "0";
+        counter_n.type1_s = "+";
+        add_v(common_a, counter_n);
     }
 
     public void add_v(ArrayList a, object o) { a.Add(o); }
