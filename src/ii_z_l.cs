@@ -218,7 +218,7 @@ public class ii_z_l {
 
     /// <summary>Script cursor: when prog_s_n.s continues at prog_n.i with t, moves past it and returns true.</summary>
     public bool prog_left_b(string t) {
-        if (string.CompareOrdinal(prog_s_n.s, prog_n.i, t, 0, t.Length) != 0 || length(prog_s_n.s) < prog_n.i + t.Length) return false;
+        if (length(prog_s_n.s) < prog_n.i + t.Length || string.CompareOrdinal(prog_s_n.s, prog_n.i, t, 0, t.Length) != 0) return false;
         prog_n.i += t.Length;
         return true;
     }
