@@ -12,7 +12,7 @@ public partial class ii_program_l {
         z_n.add_v(join_a, "FROM " + table_s + " " + table_alias_s);
         z_n.add_v(keep_alias_a, table_alias_s);
         z_n.add_v(keep_table_a, table_s);
-        if (0 == z_mt_n.sql_n.set_table(table_a, "&" + table_alias_s, z_mt_n.edit_s(table_s), z_n.inp_out_s, 0)) {
+        if (0 == z_mt_n.sql_n.set_table(table_a, "&" + table_alias_s, table_edit_s = z_mt_n.edit_s(table_s), z_n.inp_out_s, 0)) {
             if (z_n.equal_b(z_mt_n.sql_n.z_value_sx[0], "0")) z_mt_n.set_name_data_b(z_n.sw_a, "Z_CANCEL_WHERE", "-");
             return true;
         } else return false;
