@@ -108,7 +108,7 @@ public static class ii_main_l {
         }
         z_n.program_a_max = z_n.count(z_n.program_a);
 
-        if ('T' != z_mt_n.program_c) z_mt_n.form_n = new ii_form_l();
+        if ('T' != z_mt_n.program_c) z_mt_n.form_n = new ii_form_l(z_mt_n);
         ii_program_l program_n = new ii_program_l(z_n, z_mt_n);
         z_n.add_v(z_mt_n.program_list_n.a, program_n);
         return program_n;

@@ -1,15 +1,218 @@
-using System;
+using System.Collections;
 using System.Windows.Forms;
 
 /// <summary>The screen side of ii_program_l: drawing, the key handler and the current item.</summary>
 public partial class ii_program_l {
-    private void display_v(string text_si, int line_ii, int column_ii, int width_ii, char color_ci) { throw new NotImplementedException("issue 3: window"); }
-    private void display_v(int sw_ii, ii_data_l data_ni, string kind_si) { throw new NotImplementedException("issue 3: window"); }
-    private void display_v(int shown_ii, ii_data_l data_ni, int line_ii, int column_ii) { throw new NotImplementedException("issue 3: window"); }
-    private void display_v(int sw_ii) { throw new NotImplementedException("issue 3: window"); }
-    private void display_msg_v(string s_si) { throw new NotImplementedException("issue 3: window"); }
-    private void display_time_v() { throw new NotImplementedException("issue 3: window"); }
-    private void display_page_v() { throw new NotImplementedException("issue 3: window"); }
-    public void main_v(Keys key, bool b, int sw_ii) { throw new NotImplementedException("issue 3: window"); }
-    private bool now_kind_b() { throw new NotImplementedException("issue 3: window"); }
+    /// <summary>Text at a cell, cut to width columns, in a colour letter of ii_data_l.color_n; 'W' is a (white) input cell.</summary>
+    public void display_v(string text_si, int line_ii, int column_ii, int width_ii, char color_ci) {
+        if (null == z_mt_n.form_n) return;
+        z_mt_n.form_n.put_v(z_n.set_unicode_s(text_si, 1, width_ii, 0), line_ii, column_ii, width_ii, ii_data_l.color_n(z_n.to_string_s(color_ci), z_n), 'W' == color_ci ? '#' : ' ');
+    }
+    /// <summary>An item of the current kind at the current base line/column: sw 0 blank, else its value (masked for the password).</summary>
+    private void display_v(int sw_ii, ii_data_l data_ni, string kind_si) {
+        string s = 0 == sw_ii ? "" : data_ni.data_s;
+        if (z_n.equal_b(kind_si, "PASSWORD") && PASSWORD == z_n.security_a.IndexOf(data_ni)) s = z_n.pad_end_s("", z_n.length(s), '*');
+        field_v(data_ni, s, line, column);
+    }
+    /// <summary>An item at its line/column plus the given base: shown 0 blank, 1 its value.</summary>
+    public void display_v(int shown_ii, ii_data_l data_ni, int line_ii, int column_ii) {
+        field_v(data_ni, 0 == shown_ii ? "" : data_ni.data_s, line_ii, column_ii);
+    }
+    /// <summary>The current item now_n (the password prompt draws its two items this way).</summary>
+    private void display_v(int sw_ii) {
+        display_v(sw_ii, now_n, now_kind_s);
+    }
+    private void field_v(ii_data_l data_ni, string s_si, int line_ii, int column_ii) {
+        if (null == z_mt_n.form_n) return;
+        // Form text is no input, whatever its mark.
+        bool input_b = z_n.equal_b(data_ni.mark2_c, ' ', '/', '!', '#') && !form_data_a.Contains(data_ni);
+        z_mt_n.form_n.put_v(z_n.set_unicode_s(s_si, 1, data_ni.length0, 0), line_ii + data_ni.line, column_ii + data_ni.column, data_ni.length0, data_ni.Brush_n, input_b ? '#' : ' ');
+    }
+    /// <summary>The message line ("" clears it).</summary>
+    private void display_msg_v(string s_si) {
+        if (null != z_mt_n.form_n) z_mt_n.form_n.msg_v(s_si);
+    }
+    /// <summary>The clock at the right of line 1, when a query starts.</summary>
+    private void display_time_v() {
+        display_v(z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 9, 8), 1, z_n.X_MAX - 7, 8, 'N');
+    }
+    /// <summary>The page indicator on line 1: "PAGE now/max".</summary>
+    private void display_page_v() {
+        display_v(page_s + " " + z_n.to_string_s(page_now) + "/" + z_n.to_string_s(page_max), 1, z_n.X_MAX - 19, 12, 'N');
+    }
+
+    /// <summary>
+    /// The key handler. b is false at every call site and is not used; sw 1 (a Left key fed while
+    /// the view scrolls) moves only the caret, as any Left does. Keys.None puts the cursor on an
+    /// input field. Return checks the field and goes to the next input field; past the last one
+    /// (mark '/' for DATA, '#' for SET, or the password) the program kind acts. Escape restores the
+    /// saved values. Up/Down and PageUp/PageDown scroll y; with Control, Left/Right and
+    /// PageUp/PageDown scroll x.
+    /// </summary>
+    public void main_v(Keys key, bool b, int sw_ii) {
+        bool control_b = Keys.Control == (key & Keys.Modifiers);
+        switch (key & Keys.KeyCode) {
+            case Keys.Return:
+                return_v();
+                break;
+            case Keys.Escape:
+                if (z_n.equal_b(now_kind_s, "PASSWORD")) break;
+                data_cancel_v(z_n.equal_b(now_kind_s, "SET") ? "SET" : "DATA");
+                first_input_v();
+                break;
+            case Keys.Back:
+                if (!input_now_b() || 0 == keyboard_n.unicode) break;
+                now_n.data_s = z_n.substring_s(now_n.data_s, 0, keyboard_n.unicode - 1) + z_n.substring_s(now_n.data_s, keyboard_n.unicode);
+                keyboard_n.unicode--;
+                break;
+            case Keys.Left:
+                if (control_b) scroll_x_line_up_v();
+                else if (0 < keyboard_n.unicode) keyboard_n.unicode--;
+                break;
+            case Keys.Right:
+                if (control_b) scroll_x_line_down_v();
+                else if (input_now_b() && z_n.length(now_n.data_s) > keyboard_n.unicode) keyboard_n.unicode++;
+                break;
+            case Keys.Up:
+                scroll_y_line_up_v(2);
+                break;
+            case Keys.Down:
+                scroll_y_line_down_v(2);
+                break;
+            case Keys.PageUp:
+                if (control_b) scroll_x_page_up_v(); else scroll_y_page_up_v(2);
+                break;
+            case Keys.PageDown:
+                if (control_b) scroll_x_page_down_v(); else scroll_y_page_down_v(2);
+                break;
+            default:
+                if (!input_now_b()) next_input_b(now_cnt);
+                break;
+        }
+        show_v();
+    }
+    /// <summary>A typed character goes into the current input field at the caret, within the field's width.</summary>
+    public void input_v(char key_ci) {
+        if (!input_now_b()) return;
+        string s = z_n.substring_s(now_n.data_s, 0, keyboard_n.unicode) + key_ci + z_n.substring_s(now_n.data_s, keyboard_n.unicode);
+        if (z_n.form_length(s) > now_n.length0) return;
+        now_n.data_s = s;
+        keyboard_n.unicode++;
+        show_v();
+    }
+    /// <summary>True when there is a current item: now_n is then now_a[now_cnt].</summary>
+    private bool now_kind_b() {
+        if (null == now_a || !z_n.equal_b(now_kind_s, "DATA", "START", "SET", "PASSWORD") || 0 > now_cnt || z_n.count(now_a) <= now_cnt) return false;
+        now_n = (ii_data_l)z_n.get_n(now_a, now_cnt);
+        return true;
+    }
+
+    // The list of the current kind: now_a may be a copy of it after form_data_b.
+    private ArrayList kind_a() {
+        return z_n.equal_b(now_kind_s, "SET") ? set_a : z_n.equal_b(now_kind_s, "PASSWORD") ? z_n.security_a : data_a;
+    }
+    // Fields marked ' ', '/', '!' or '#' take input; set_a[0] never does, data_a[0] (START) only from data_start.
+    private bool input_b(ArrayList list_ai, int cnt_ii) {
+        if (0 > cnt_ii || z_n.count(list_ai) <= cnt_ii) return false;
+        if (list_ai == set_a && 1 > cnt_ii || list_ai == data_a && data_start > cnt_ii) return false;
+        return z_n.equal_b(((ii_data_l)z_n.get_n(list_ai, cnt_ii)).mark2_c, ' ', '/', '!', '#');
+    }
+    private bool input_now_b() {
+        return now_kind_b() && input_b(kind_a(), now_cnt);
+    }
+    // Moves the cursor to the first input field at or after from_ii, with the caret after its text.
+    private bool next_input_b(int from_ii) {
+        ArrayList list_a = kind_a();
+        for (int k = from_ii; z_n.count(list_a) > k; k++) if (input_b(list_a, k)) {
+            if (list_a == data_a) now_kind_s = START == k ? "START" : "DATA";
+            now_a = list_a;
+            now_cnt = k;
+            keyboard_n.unicode = z_n.length(((ii_data_l)z_n.get_n(list_a, k)).data_s);
+            return true;
+        }
+        return false;
+    }
+    private void first_input_v() {
+        next_input_b(z_n.equal_b(now_kind_s, "SET") ? 1 : z_n.equal_b(now_kind_s, "PASSWORD") ? PERSON : data_start);
+    }
+    // Return: a field whose value does not fit its type keeps the cursor and shows the message.
+    private void return_v() {
+        if (now_kind_b()) {
+            if (!check_b(now_n)) {
+                display_msg_v(z_n.err_s);
+                return;
+            }
+            display_msg_v("");
+            bool last_b = z_n.equal_b(now_kind_s, "SET") ? '#' == now_n.mark2_c : z_n.equal_b(now_kind_s, "PASSWORD") ? PASSWORD == now_cnt : '/' == now_n.mark2_c;
+            if (!last_b && next_input_b(now_cnt + 1)) return;
+        }
+        // Past the last input field: SET input runs the query (INPUT then edits its rows), the
+        // password logs in, INPUT data is written, other data is kept as the saved state.
+        if (z_n.equal_b(now_kind_s, "SET")) {
+            if (!run_sql_b()) {
+                display_msg_v(z_n.err_s);
+                return;
+            }
+            if (z_n.equal_b(program_s, "INPUT")) {
+                row_v();
+                return;
+            }
+        } else if (z_n.equal_b(now_kind_s, "PASSWORD")) {
+            if (password_b(0)) {
+                begin2_v();
+                return;
+            }
+            display_msg_v(z_n.err_s);
+        } else if (z_n.equal_b(program_s, "INPUT")) {
+            if (0 != program_i(0, z_n.real_test_s)) display_msg_v(z_n.err_s);
+            else {
+                if (z_n.count(msg_a) > record_cnt) z_n.set_v(msg_a, record_cnt, sw_msg);
+                display_v(z_n.substring_s((string)z_n.get_n(z_n.lang_a, sw_msg), 1), line + ((ii_data_l)z_n.get_n(data_a, 0)).line, 1 + column, 10, 'L');
+                data_save_v("DATA");
+            }
+        } else data_save_v("DATA");
+        first_input_v();
+    }
+    // The current record's row of an INPUT list: its values from sql0_a, saved for the compare.
+    private void row_v() {
+        int pos = (record_cnt - 1) * sql_column_cnt_ix[0];
+        begin_data_v();
+        line = line_start + (line_now - 1) * line_offset;
+        for (int k = 1; z_n.count(data_a) > k; k++) ((ii_data_l)z_n.get_n(data_a, k)).data_s = sql_column_cnt_ix[0] >= k && z_n.count(sql0_a) > pos + k - 1 ? (string)z_n.get_n(sql0_a, pos + k - 1) : "";
+        data_save_v("DATA");
+        first_input_v();
+    }
+    /// <summary>A value fits its type1: '+' a number without sign, '-' a signed one, both within length1 digits of which length2 decimals; 'D' a date; 'E'/'T' a date and time. Empty always fits.</summary>
+    private bool check_b(ii_data_l data_ni) {
+        string s = z_n.replace_s(z_n.trim_s(data_ni.data_s), ",", ""), bad_s = "";
+        if (z_n.equal_b(s, "")) return true;
+        switch (z_n.get_c(data_ni.type1_s, 0)) {
+            case '+':
+            case '-':
+                z_n.to_decimal_d(s, z_n.get_c(data_ni.type1_s, 0), z_n.decimal_d(0), 0);
+                string[] part_sx = z_n.split_sx(z_n.replace_s(z_n.replace_s(s, "-", ""), "+", ""), '.');
+                if (!z_n.return_b || z_n.length(part_sx[0]) > data_ni.length1 - data_ni.length2 || 1 < z_n.count(part_sx) && z_n.length(part_sx[1]) > data_ni.length2) bad_s = "not numeric";
+                break;
+            case 'D':
+                if (z_n.equal_b(z_n.date_good_s(s, 0), "")) bad_s = "not date";
+                break;
+            case 'E':
+            case 'T':
+                if (z_n.equal_b(z_n.date_time_good_s(s), "")) bad_s = "not date time";
+                break;
+        }
+        if (z_n.equal_b(bad_s, "")) return true;
+        z_n.err_s = z_n.equal_b(data_ni.message_s, "") ? bad_s + " (" + data_ni.title_s + ")" : data_ni.message_s;
+        return false;
+    }
+    // Redraws the current input field and puts the caret in it.
+    private void show_v() {
+        if (null == z_mt_n.form_n) return;
+        if (!input_now_b()) {
+            z_mt_n.form_n.caret_v(0, 0);
+            return;
+        }
+        display_v(2);
+        z_mt_n.form_n.caret_v(line + now_n.line, column + now_n.column + z_n.form_length(z_n.substring_s(now_n.data_s, 0, keyboard_n.unicode)));
+    }
 }
