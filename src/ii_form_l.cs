@@ -16,6 +16,7 @@ public class ii_form_l : Form {
     public ArrayList piece_a = new ArrayList();
     public string msg_s = "";
     public int caret_line, caret_column;
+    private int columns, lines;
     private float cell_x, cell_y;
     private ScrollBar x_bar_n, y_bar_n;
 
@@ -37,6 +38,7 @@ public class ii_form_l : Form {
         foreach (ScrollBar bar_n in new ScrollBar[] { x_bar_n, y_bar_n }) {
             bar_n.TabStop = false;
             bar_n.Visible = false;
+            bar_n.Maximum = 0;
             bar_n.Scroll += scroll_v;
             Controls.Add(bar_n);
         }
@@ -48,16 +50,22 @@ public class ii_form_l : Form {
 
     public void repaint_v() { Invalidate(); }
 
-    /// <summary>Client size for a grid of columns x lines, the message line and the visible bars.</summary>
-    public void size_v(int columns, int lines) {
-        ClientSize = new Size((int)Math.Ceiling(columns * cell_x) + (y_bar_n.Visible ? y_bar_n.Width : 0),
-            (int)Math.Ceiling((lines + 1) * cell_y) + (x_bar_n.Visible ? x_bar_n.Height : 0));
+    /// <summary>Client size for a grid of columns x lines, the message line and the bars in use (a bar is in use with a maximum).</summary>
+    public void size_v(int columns_ii, int lines_ii) {
+        columns = columns_ii;
+        lines = lines_ii;
+        size_v();
+    }
+    public void size_v() {
+        ClientSize = new Size((int)Math.Ceiling(columns * cell_x) + (0 < y_bar_n.Maximum ? y_bar_n.Width : 0),
+            (int)Math.Ceiling((lines + 1) * cell_y) + (0 < x_bar_n.Maximum ? x_bar_n.Height : 0));
         Invalidate();
     }
 
     /// <summary>Puts text at a cell; it replaces the piece that started there.</summary>
     public void put_v(string text_s, int line_ii, int column_ii, int width_ii, Brush brush_n, char mark_ci) {
-        for (int k = piece_a.Count - 1; 0 <= k; k--) if (((ii_data_l)piece_a[k]).line == line_ii && ((ii_data_l)piece_a[k]).column == column_ii) piece_a.RemoveAt(k);
+        ii_z_l z_n = z_mt_n.z_n;
+        for (int k = z_n.count(piece_a) - 1; 0 <= k; k--) if (((ii_data_l)z_n.get_n(piece_a, k)).line == line_ii && ((ii_data_l)z_n.get_n(piece_a, k)).column == column_ii) z_n.remove_v(piece_a, k);
         ii_data_l piece_n = new ii_data_l();
         piece_n.data_s = text_s;
         piece_n.line = line_ii;
@@ -65,7 +73,7 @@ public class ii_form_l : Form {
         piece_n.length0 = width_ii;
         piece_n.Brush_n = brush_n;
         piece_n.mark2_c = mark_ci;
-        piece_a.Add(piece_n);
+        z_n.add_v(piece_a, piece_n);
         Invalidate();
     }
     /// <summary>The caret cell; line 0 hides it.</summary>
@@ -110,7 +118,7 @@ public class ii_form_l : Form {
 
     protected override void OnPaint(PaintEventArgs e) {
         base.OnPaint(e);
-        if (0 == z_mt_n.program_list_n.a.Count) return;
+        if (0 == z_mt_n.z_n.count(z_mt_n.program_list_n.a)) return;
         ii_program_l program_n = z_mt_n.program_n();
         Graphics g = e.Graphics;
         g.SetClip(new RectangleF(0, 0, program_n.form_x_max * cell_x, program_n.form_y_max * cell_y));

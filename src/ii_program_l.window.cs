@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>The screen side of ii_program_l: drawing, the key handler and the current item.</summary>
 public partial class ii_program_l {
     /// <summary>Text at a cell, cut to width columns, in a colour letter of ii_data_l.color_n; 'W' is a (white) input cell.</summary>
-    public void display_v(string text_si, int line_ii, int column_ii, int width_ii, char color_ci) {
+    private void display_v(string text_si, int line_ii, int column_ii, int width_ii, char color_ci) {
         if (null == z_mt_n.form_n) return;
         z_mt_n.form_n.put_v(z_n.set_unicode_s(text_si, 1, width_ii, 0), line_ii, column_ii, width_ii, ii_data_l.color_n(z_n.to_string_s(color_ci), z_n), 'W' == color_ci ? '#' : ' ');
     }
