@@ -1,16 +1,152 @@
+using System;
 using System.Collections;
+using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
-/// <summary>The jobs of the SQL layer on PostgreSQL, each through the start as a user runs it.</summary>
+/// <summary>The jobs of the SQL layer on PostgreSQL, each through the start and the keys as a user types them, on the example scripts run on a table of the test's own.</summary>
 public class SqlJobTests {
+    // The example script with its table CUSTOMER replaced by the test's table, parsed and shown.
+    internal static ii_program_l example_n(string example_s, SqlTable t) {
+        string[] lines_sx = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", example_s));
+        for (int k = 0; lines_sx.Length > k; k++) lines_sx[k] = lines_sx[k].Replace(",X1,CUSTOMER", ",X1," + t.name_s).Replace("FROM CUSTOMER X1", "FROM " + t.name_s + " X1");
+        ii_program_l p = TestStart.program_n("", lines_sx);
+        Assert.True(p.fetch_b(), p.z_n.err_s);
+        return p;
+    }
+    internal static void type_v(ii_program_l p, string s) {
+        foreach (char c in s) p.input_v(c);
+    }
+    internal static void key_v(ii_program_l p, Keys key, int times = 1) {
+        for (int k = 0; times > k; k++) p.main_v(key, false, 0);
+    }
+    // The text the window shows starting at a cell, null when nothing starts there.
+    internal static string cell_s(ii_program_l p, int line, int column) {
+        foreach (ii_data_l piece_n in p.z_mt_n.form_n.piece_a) if (piece_n.line == line && piece_n.column == column) return piece_n.data_s;
+        return null;
+    }
     private static string value_s(ii_program_l p, string name_s) {
         ii_zz_l value_n = new ii_zz_l();
         Assert.True(p.get_data_b(value_n, new ii_zz_l(), name_s), p.z_n.err_s);
         return value_n.s;
     }
+    private static string[] rows_sx(SqlTable t) {
+        return SqlTable.cells("SELECT TRIM(CODE),NAME,AMOUNT,TRIM(Z_CANCEL) FROM " + t.name_s + " ORDER BY CODE");
+    }
 
     [Fact]
-    public void copy_at_reads_its_lines_from_the_etc_table_and_table_names_resolve_to_columns() {
+    public void job1_input_mode_2_adds_a_row_refuses_a_live_key_and_revives_a_cancelled_one() {
+        using (SqlTable t = new SqlTable()) {
+            ii_program_l p = example_n("customer_input.txt", t);
+            key_v(p, Keys.Return);
+            type_v(p, "2");
+            key_v(p, Keys.Return);
+            type_v(p, "A1");
+            key_v(p, Keys.Return);
+            type_v(p, "Ann");
+            key_v(p, Keys.Return);
+            type_v(p, "1500");
+            key_v(p, Keys.Return);
+            Assert.Equal("added", cell_s(p, 6, 1));
+            Assert.Equal(new[] { "A1", "Ann", "1500", "" }, rows_sx(t));
+            // The same key again, through mode, key, name and amount.
+            key_v(p, Keys.Return, 4);
+            Assert.Equal("registered", p.z_mt_n.form_n.msg_s);
+            SqlTable.exec("UPDATE " + t.name_s + " SET Z_CANCEL='1'");
+            key_v(p, Keys.Return, 2);
+            key_v(p, Keys.Back, 3);
+            type_v(p, "Bea");
+            key_v(p, Keys.Return, 2);
+            Assert.Equal("", p.z_mt_n.form_n.msg_s);
+            Assert.Equal(new[] { "A1", "Bea", "1500", "" }, rows_sx(t));
+        }
+    }
+
+    [Fact]
+    public void job2_input_mode_3_writes_only_changed_columns_and_refuses_stale_or_unchanged_rows() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500)");
+            ii_program_l p = example_n("customer_input.txt", t);
+            key_v(p, Keys.Return);
+            type_v(p, "3");
+            key_v(p, Keys.Return, 2);
+            key_v(p, Keys.Back, 3);
+            type_v(p, "Bob");
+            key_v(p, Keys.Return, 2);
+            Assert.Equal("changed", cell_s(p, 6, 1));
+            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='Bob',Z_UPDATE_TIME=", p.z_n.sql_old_s);
+            Assert.Equal(new[] { "A1", "Bob", "1500", "" }, rows_sx(t));
+            key_v(p, Keys.Return, 4);
+            Assert.Equal("same data", p.z_mt_n.form_n.msg_s);
+            SqlTable.exec("UPDATE " + t.name_s + " SET AMOUNT=7");
+            key_v(p, Keys.Return, 2);
+            key_v(p, Keys.Back, 3);
+            type_v(p, "Cy");
+            key_v(p, Keys.Return, 2);
+            Assert.Equal("rewritten", p.z_mt_n.form_n.msg_s);
+            Assert.Equal(new[] { "A1", "Bob", "7", "" }, rows_sx(t));
+        }
+    }
+
+    [Fact]
+    public void job3_input_mode_1_marks_the_row_cancelled_and_the_list_shows_it() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500),('B2','Bob',2)");
+            ii_program_l p = example_n("customer_input.txt", t);
+            key_v(p, Keys.Return);
+            type_v(p, "1");
+            key_v(p, Keys.Return, 4);
+            Assert.Equal("cancelled", cell_s(p, 6, 1));
+            Assert.Equal(new[] { "A1", "Ann", "1500", "1", "B2", "Bob", "2", "" }, rows_sx(t));
+            key_v(p, Keys.Return, 4);
+            Assert.Equal("in use", p.z_mt_n.form_n.msg_s);
+            ii_program_l list_n = example_n("customer_input.txt", t);
+            key_v(list_n, Keys.Return);
+            Assert.Equal(new[] { "cancelled", "" }, new[] { cell_s(list_n, 6, 1), cell_s(list_n, 7, 1) });
+            Assert.Equal(list_n.z_mt_n.txt_xx_1, list_n.msg_a[1]);
+        }
+    }
+
+    [Fact]
+    public void job4_output_set_fields_give_the_conditions_and_keys_page_through_the_rows() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),'Customer '||N,N,CASE N WHEN 4 THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1,25) N");
+            ii_program_l p = example_n("customer_list.txt", t);
+            type_v(p, "C00003");
+            key_v(p, Keys.Return, 2);
+            Assert.Equal(new[] { "C00003", "C00005", "C00013" }, new[] { cell_s(p, 7, 1), cell_s(p, 8, 1), cell_s(p, 16, 1) });
+            key_v(p, Keys.PageDown);
+            Assert.Equal(new[] { "C00014", "PAGE 2/3" }, new[] { cell_s(p, 7, 1), cell_s(p, 1, 61) });
+            key_v(p, Keys.Down);
+            Assert.Equal("C00015", cell_s(p, 7, 1));
+            key_v(p, Keys.PageUp);
+            Assert.Equal("C00005", cell_s(p, 7, 1));
+        }
+    }
+
+    [Fact]
+    public void job5_a_failing_statement_rolls_back_and_shows_the_database_message() {
+        using (SqlTable t = new SqlTable()) {
+            ii_program_l p = example_n("customer_input.txt", t);
+            key_v(p, Keys.Return);
+            type_v(p, "2");
+            key_v(p, Keys.Return);
+            type_v(p, "A1");
+            key_v(p, Keys.Return, 2);
+            type_v(p, "99999999");
+            key_v(p, Keys.Return);
+            Assert.StartsWith("new row for relation \"" + t.name_s.ToLowerInvariant() + "\" violates check constraint", p.z_mt_n.form_n.msg_s);
+            Assert.Empty(rows_sx(t));
+            key_v(p, Keys.Return, 3);
+            key_v(p, Keys.Back, 8);
+            type_v(p, "5");
+            key_v(p, Keys.Return);
+            Assert.Equal(new[] { "A1", "", "5", "" }, rows_sx(t));
+        }
+    }
+
+    [Fact]
+    public void job6_copy_at_reads_its_lines_from_the_etc_table_and_table_names_resolve_to_columns() {
         using (SqlTable t = new SqlTable()) {
             // The block's lines, stored out of order, and a cancelled line that must not come.
             SqlTable.exec("INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC,Z_CANCEL) VALUES"
@@ -143,6 +279,60 @@ public class SqlRuleTests {
             Assert.Equal("", p.get_data_s("!TEST_KEEP_NONE"));
         } finally {
             SqlTable.exec("DELETE FROM ZZZZZZ_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_KEEP:' AND SYSTEM_KEY2 LIKE 'TEST_KEEP_%'");
+        }
+    }
+    private static object call_n(ii_program_l p, string method_s, params object[] args_nx) {
+        return typeof(ii_program_l).GetMethod(method_s, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(p, args_nx);
+    }
+    private static void set_v(ii_program_l p, string name_s, string data_s, string save_s) {
+        p.find_name_i = 1;
+        Assert.True(p.find_name_b(name_s, p.data_a));
+        p.find_name_data_n.data_s = data_s;
+        p.find_name_data_n.data_save_s = save_s;
+    }
+
+    [Fact]
+    public void the_change_check_lists_only_changed_columns_as_literals_and_an_unchanged_row_as_nothing() {
+        using (SqlTable t = new SqlTable()) {
+            ii_program_l p = SqlJobTests.example_n("customer_input.txt", t);
+            set_v(p, "CODE", "A'1", "A'1");
+            set_v(p, "NAME", "O'Neil", "Ann");
+            set_v(p, "AMOUNT", "1,500", "1500");
+            Assert.Equal("UPDATE " + t.name_s + " SET NAME='O''Neil',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON='' WHERE CODE='A''1'", call_n(p, "update_s", "CHANGE"));
+            set_v(p, "AMOUNT", "", "1500");
+            Assert.Equal("'O''Neil',NULL", call_n(p, "sql_data_all_s", ",", ' ', 0, ""));
+            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_UPDATE_TIME=", (string)call_n(p, "update_s", "CHANGE"));
+            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_CANCEL=' ',Z_INSERT_TIME=", (string)call_n(p, "update_s", "ADD"));
+            Assert.Equal("UPDATE " + t.name_s + " SET Z_CANCEL='1',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON='' WHERE CODE='A''1'", call_n(p, "update_s", "CANCEL"));
+            set_v(p, "NAME", "Ann ", "Ann");
+            set_v(p, "AMOUNT", "1500.0", "1,500");
+            Assert.Equal("", call_n(p, "update_s", "CHANGE"));
+            Assert.Equal(p.z_mt_n.txt_ng_same, p.sw_msg);
+            // The key goes to the row's SELECT as a parameter.
+            string select_s = (string)call_n(p, "get_sql_select_s", "Z_CANCEL,NAME", 1);
+            Assert.Equal("SELECT Z_CANCEL,NAME FROM " + t.name_s + " WHERE CODE=@P1 FOR UPDATE", select_s);
+            Assert.Equal(new object[] { "A'1" }, p.z_mt_n.sql_n.parameter_a.ToArray());
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME) VALUES ('A''1','Zed')");
+            Assert.Equal(0, p.z_mt_n.sql_n.sql_usr(select_s, "INP"));
+            Assert.Equal(new object[] { "", "Zed" }, p.z_mt_n.sql_n.sql_a.ToArray());
+        }
+    }
+
+    [Fact]
+    public void paging_stops_at_the_first_and_the_last_page() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE) SELECT 'C'||LPAD(N::TEXT,5,'0') FROM GENERATE_SERIES(1,25) N");
+            ii_program_l p = SqlJobTests.example_n("customer_list.txt", t);
+            SqlJobTests.key_v(p, Keys.Return, 2);
+            Assert.Equal(new[] { 25, 3, 10, 29 }, new[] { p.record_max, p.page_max, p.y_largechange, p.y_maximum });
+            SqlJobTests.key_v(p, Keys.PageUp);
+            SqlJobTests.key_v(p, Keys.Up);
+            Assert.Equal(1, p.record_start_cnt);
+            SqlJobTests.key_v(p, Keys.PageDown, 5);
+            Assert.Equal(21, p.record_start_cnt);
+            Assert.Equal(new[] { "C00025", "" }, new[] { SqlJobTests.cell_s(p, 11, 1), SqlJobTests.cell_s(p, 12, 1) });
+            SqlJobTests.key_v(p, Keys.Down);
+            Assert.Equal(21, p.record_start_cnt);
         }
     }
 }
