@@ -230,21 +230,26 @@ public partial class ii_program_l {
         ii_data_l etc_n = (ii_data_l)z_n.get_n(etc_a, etc_ii);
         string save_kind_s = now_kind_s;
         now_kind_s = name_si;
-        int result = statements_i(etc_n.section1_s + etc_n.section2_s);
+        int result = statements_i(etc_n.section1_s + etc_n.section2_s, name_si);
         now_kind_s = save_kind_s;
         return result;
     }
     private int section_color() {
         return section("COLOR", COLOR);
     }
-    private int statements_i(string code_si) {
+    /// <summary>
+    /// Runs the statements of a section of kind_si. PROGRAM{} starts a program on top of this one
+    /// and suspends the section: modori_prog and modori_now_kind_s keep where it resumes.
+    /// </summary>
+    private int statements_i(string code_si, string kind_si) {
         ii_zz_l statement_n = new ii_zz_l(), value_n = new ii_zz_l(), type_n = new ii_zz_l();
-        int at = 0, end, open, close;
+        int at = 0, end, open, close, number = 0, skip = z_n.equal_b(modori_now_kind_s, kind_si) ? modori_prog : 0;
+        modori_prog = 0;
         while (at < z_n.length(code_si)) {
             if (-1 == (end = z_n.index(code_si, ';', at))) end = z_n.length(code_si);
             string raw_s = z_n.trim_s(z_n.substring_s(code_si, at, end - at));
             at = end + 1;
-            if (z_n.equal_b(raw_s, "")) continue;
+            if (z_n.equal_b(raw_s, "") || number++ < skip) continue;
             if (!z_mt_n.edit_b(statement_n, raw_s)) return 1;
             string word_s = z_n.upper_s(z_n.trim_s(z_n.substring_s(statement_n.s, 0, open = z_n.index(statement_n.s, '{'))));
             close = z_n.last_index(statement_n.s, '}');
@@ -268,6 +273,14 @@ public partial class ii_program_l {
                     return 1;
                 }
                 find_name_data_n.data_s = value_n.s;
+                redraw_v(find_name_data_n);
+            } else if (z_n.equal_b(word_s, "PROGRAM")) {
+                if (0 != program_start_i(args_s)) return 1;
+                if (-2 == z_n.sw_program) {
+                    modori_prog = number;
+                    modori_now_kind_s = kind_si;
+                    return 0;
+                }
             } else {
                 z_n.err_s = "bad (statement) (" + raw_s + ")";
                 return 1;

@@ -56,7 +56,12 @@ public partial class ii_program_l {
                 return_v();
                 break;
             case Keys.Escape:
+                // Escape restores changed values; with nothing changed it ends the program.
                 if (z_n.equal_b(now_kind_s, "PASSWORD")) break;
+                if (!changed_b()) {
+                    end_v();
+                    return;
+                }
                 data_cancel_v(z_n.equal_b(now_kind_s, "SET") ? "SET" : "DATA");
                 first_input_v();
                 break;
@@ -90,6 +95,11 @@ public partial class ii_program_l {
                 break;
         }
         show_v();
+    }
+    private bool changed_b() {
+        ArrayList list_a = kind_a();
+        for (int k = 1; z_n.count(list_a) > k; k++) if (!z_n.equal_b(((ii_data_l)z_n.get_n(list_a, k)).data_s, ((ii_data_l)z_n.get_n(list_a, k)).data_save_s)) return true;
+        return false;
     }
     /// <summary>A typed character goes into the current input field at the caret, within the field's width.</summary>
     public void input_v(char key_ci) {
@@ -135,7 +145,8 @@ public partial class ii_program_l {
     private void first_input_v() {
         next_input_b(z_n.equal_b(now_kind_s, "SET") ? 1 : z_n.equal_b(now_kind_s, "PASSWORD") ? PERSON : data_start);
     }
-    // Return: a field whose value does not fit its type keeps the cursor and shows the message.
+    // Return: a field whose value does not fit its type keeps the cursor and shows the message;
+    // a field that fits runs its own code, then the cursor moves on.
     private void return_v() {
         if (now_kind_b()) {
             if (!check_b(now_n)) {
@@ -143,6 +154,12 @@ public partial class ii_program_l {
                 return;
             }
             display_msg_v("");
+            if (!z_n.equal_b(now_kind_s, "PASSWORD") && !field_section_b()) return;
+        }
+        next_field_v();
+    }
+    private void next_field_v() {
+        if (now_kind_b()) {
             bool last_b = z_n.equal_b(now_kind_s, "SET") ? '#' == now_n.mark2_c : z_n.equal_b(now_kind_s, "PASSWORD") ? PASSWORD == now_cnt : '/' == now_n.mark2_c;
             if (!last_b && next_input_b(now_cnt + 1)) return;
         }
@@ -163,15 +180,18 @@ public partial class ii_program_l {
                 return;
             }
             display_msg_v(z_n.err_s);
-        } else if (z_n.equal_b(program_s, "INPUT")) {
-            if (0 != program_i(0, z_n.real_test_s)) display_msg_v(z_n.err_s);
-            else {
-                if (z_n.count(msg_a) > record_cnt) z_n.set_v(msg_a, record_cnt, sw_msg);
-                display_v(z_n.substring_s((string)z_n.get_n(z_n.lang_a, sw_msg), 1), line + ((ii_data_l)z_n.get_n(data_a, 0)).line, 1 + column, 10, 'L');
-                data_save_v("DATA");
-            }
-        } else data_save_v("DATA");
+        } else if (z_n.equal_b(program_s, "INPUT")) write_v();
+        else data_save_v("DATA");
         first_input_v();
+    }
+    // The INPUT write of the current row, and its message in the row.
+    private void write_v() {
+        if (0 != program_i(0, z_n.real_test_s)) display_msg_v(z_n.err_s);
+        else if (-2 != z_n.sw_program) {
+            if (z_n.count(msg_a) > record_cnt) z_n.set_v(msg_a, record_cnt, sw_msg);
+            display_v(z_n.substring_s((string)z_n.get_n(z_n.lang_a, sw_msg), 1), line + ((ii_data_l)z_n.get_n(data_a, 0)).line, 1 + column, 10, 'L');
+            data_save_v("DATA");
+        }
     }
     // The current record's row of an INPUT list: its values from sql0_a, saved for the compare.
     private void row_v() {
@@ -207,7 +227,8 @@ public partial class ii_program_l {
     }
     // Redraws the current input field and puts the caret in it.
     private void show_v() {
-        if (null == z_mt_n.form_n) return;
+        // A program that has started another, or has ended, leaves the window to the running one.
+        if (null == z_mt_n.form_n || 0 == z_n.count(z_mt_n.program_list_n.a) || this != z_mt_n.program_n()) return;
         if (!input_now_b()) {
             z_mt_n.form_n.caret_v(0, 0);
             return;
