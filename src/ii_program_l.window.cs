@@ -51,6 +51,7 @@ public partial class ii_program_l {
     /// </summary>
     public void main_v(Keys key, bool b, int sw_ii) {
         bool control_b = Keys.Control == (key & Keys.Modifiers);
+        int record_was = record_cnt;
         switch (key & Keys.KeyCode) {
             case Keys.Return:
                 return_v();
@@ -94,6 +95,8 @@ public partial class ii_program_l {
                 if (!input_now_b()) next_input_b(now_cnt);
                 break;
         }
+        // The row an INPUT list edits is its top row: scrolling to another record takes its values.
+        if (record_was != record_cnt && z_n.equal_b(program_s, "INPUT") && z_n.equal_b(now_kind_s, "DATA", "START")) row_v();
         show_v();
     }
     private bool changed_b() {
@@ -197,7 +200,7 @@ public partial class ii_program_l {
     private void row_v() {
         int pos = (record_cnt - 1) * sql_column_cnt_ix[0];
         begin_data_v();
-        line = line_start + (line_now - 1) * line_offset;
+        line = line_start;
         for (int k = 1; z_n.count(data_a) > k; k++) ((ii_data_l)z_n.get_n(data_a, k)).data_s = sql_column_cnt_ix[0] >= k && z_n.count(sql0_a) > pos + k - 1 ? (string)z_n.get_n(sql0_a, pos + k - 1) : "";
         data_save_v("DATA");
         first_input_v();

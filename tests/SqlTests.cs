@@ -108,6 +108,23 @@ public class SqlJobTests {
     }
 
     [Fact]
+    public void an_input_list_edits_the_record_scrolled_to_the_top_row() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500),('B2','Bob',2)");
+            ii_program_l p = example_n("customer_input.txt", t);
+            key_v(p, Keys.Return);
+            key_v(p, Keys.Down);
+            Assert.Equal(new[] { "B2", "Bob" }, new[] { cell_s(p, 6, 14), ((ii_data_l)p.data_a[2]).data_s });
+            type_v(p, "3");
+            key_v(p, Keys.Return, 2);
+            key_v(p, Keys.Back, 3);
+            type_v(p, "Eve");
+            key_v(p, Keys.Return, 2);
+            Assert.Equal(new[] { "A1", "Ann", "1500", "", "B2", "Eve", "2", "" }, rows_sx(t));
+        }
+    }
+
+    [Fact]
     public void job4_output_set_fields_give_the_conditions_and_keys_page_through_the_rows() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),'Customer '||N,N,CASE N WHEN 4 THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1,25) N");
