@@ -4,7 +4,7 @@
 -- src/ii_z_mt_l.sql.cs): Z_CANCEL is ' ' for a live row and '1' for a cancelled one; the others
 -- tell when and by whom the row was added and last written.
 
--- The customers of customer_input.txt and customer_list.txt.
+-- The customers of customer_1.txt and customer_2.txt.
 CREATE TABLE IF NOT EXISTS CUSTOMER (
     CODE CHAR(6) NOT NULL,
     NAME VARCHAR(30) NOT NULL DEFAULT '',
@@ -36,7 +36,7 @@ CREATE TABLE IF NOT EXISTS ZZZZZZ_ETC_TABLE (
     CONSTRAINT ZZZZZZ_ETC_TABLE_KEY PRIMARY KEY (SYSTEM_KEY1, SYSTEM_KEY2)
 );
 
--- The customer fields that customer_input.txt and customer_list.txt take with COPY=@CUSTOMER.
+-- The customer fields that customer_1.txt and customer_2.txt take with COPY=@CUSTOMER.
 INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1, SYSTEM_KEY2, SYSTEM_ETC) VALUES
     ('ZZZZZZ_COPY', RPAD('CUSTOMER', 25) || '00010', 'DATA=NAME{30}Name'),
     ('ZZZZZZ_COPY', RPAD('CUSTOMER', 25) || '00020', 'DATA=AMOUNT{9,0,+}Amount')
@@ -46,4 +46,10 @@ ON CONFLICT DO NOTHING;
 INSERT INTO CUSTOMER (CODE, NAME, AMOUNT, Z_INSERT_TIME, Z_UPDATE_TIME)
 SELECT 'C' || LPAD(N::TEXT, 5, '0'), 'Customer ' || N, N * 1000, CURRENT_TIMESTAMP, CURRENT_TIMESTAMP
 FROM GENERATE_SERIES(1, 25) N
+ON CONFLICT DO NOTHING;
+
+-- A person for the login of a job run without menu_security=X: DEMO, password demo. The row is
+-- "password check,security,permission,name", the check being the base64 SHA-256 of "DEMO:demo".
+INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1, SYSTEM_KEY2, SYSTEM_ETC) VALUES
+    ('ZZZZZZ_PERSON', 'DEMO', ENCODE(SHA256(CONVERT_TO('DEMO:demo', 'UTF8')), 'base64') || ',PERSON,0001,Demo User')
 ON CONFLICT DO NOTHING;

@@ -41,6 +41,17 @@ public partial class ii_z_mt_l {
         txt_run = text_i("running...");
         txt_person = text_i("PERSON");
         txt_password = text_i("PASSWORD");
+        // The login prompt's two fields on line 2, after their labels (fetch_b draws the labels).
+        security_v("PERSON", 4 + txt_person_cnt + 1, txt_person_cnt);
+        security_v("PASSWORD", 14 + txt_person_cnt + txt_password_cnt + 1, 16);
+    }
+    private void security_v(string name_si, int column_ii, int length_ii) {
+        ii_data_l data_n = new ii_data_l(z_n);
+        data_n.name_s = data_n.title_s = name_si;
+        data_n.line = 2;
+        data_n.column = column_ii;
+        data_n.length0 = data_n.length1 = length_ii;
+        z_n.add_v(z_n.security_a, data_n);
     }
     private int text_i(string text_s) {
         z_n.add_v(z_n.lang_a, text_s);

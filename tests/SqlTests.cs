@@ -37,7 +37,7 @@ public class SqlJobTests {
     [Fact]
     public void job1_input_mode_2_adds_a_row_refuses_a_live_key_and_revives_a_cancelled_one() {
         using (SqlTable t = new SqlTable()) {
-            ii_program_l p = example_n("customer_input.txt", t);
+            ii_program_l p = example_n("customer_1.txt", t);
             key_v(p, Keys.Return);
             type_v(p, "2");
             key_v(p, Keys.Return);
@@ -66,7 +66,7 @@ public class SqlJobTests {
     public void job2_input_mode_3_writes_only_changed_columns_and_refuses_stale_or_unchanged_rows() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500)");
-            ii_program_l p = example_n("customer_input.txt", t);
+            ii_program_l p = example_n("customer_1.txt", t);
             key_v(p, Keys.Return);
             type_v(p, "3");
             key_v(p, Keys.Return, 2);
@@ -92,7 +92,7 @@ public class SqlJobTests {
     public void job3_input_mode_1_marks_the_row_cancelled_and_the_list_shows_it() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500),('B2','Bob',2)");
-            ii_program_l p = example_n("customer_input.txt", t);
+            ii_program_l p = example_n("customer_1.txt", t);
             key_v(p, Keys.Return);
             type_v(p, "1");
             key_v(p, Keys.Return, 4);
@@ -100,7 +100,7 @@ public class SqlJobTests {
             Assert.Equal(new[] { "A1", "Ann", "1500", "1", "B2", "Bob", "2", "" }, rows_sx(t));
             key_v(p, Keys.Return, 4);
             Assert.Equal("in use", p.z_mt_n.form_n.msg_s);
-            ii_program_l list_n = example_n("customer_input.txt", t);
+            ii_program_l list_n = example_n("customer_1.txt", t);
             key_v(list_n, Keys.Return);
             Assert.Equal(new[] { "cancelled", "" }, new[] { cell_s(list_n, 6, 1), cell_s(list_n, 7, 1) });
             Assert.Equal(list_n.z_mt_n.txt_xx_1, list_n.msg_a[1]);
@@ -111,7 +111,7 @@ public class SqlJobTests {
     public void an_input_list_edits_the_record_scrolled_to_the_top_row() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500),('B2','Bob',2)");
-            ii_program_l p = example_n("customer_input.txt", t);
+            ii_program_l p = example_n("customer_1.txt", t);
             key_v(p, Keys.Return);
             key_v(p, Keys.Down);
             Assert.Equal(new[] { "B2", "Bob" }, new[] { cell_s(p, 6, 14), ((ii_data_l)p.data_a[2]).data_s });
@@ -128,7 +128,7 @@ public class SqlJobTests {
     public void job4_output_set_fields_give_the_conditions_and_keys_page_through_the_rows() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),'Customer '||N,N,CASE N WHEN 4 THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1,25) N");
-            ii_program_l p = example_n("customer_list.txt", t);
+            ii_program_l p = example_n("customer_2.txt", t);
             type_v(p, "C00003");
             key_v(p, Keys.Return, 2);
             Assert.Equal(new[] { "C00003", "C00005", "C00013" }, new[] { cell_s(p, 7, 1), cell_s(p, 8, 1), cell_s(p, 16, 1) });
@@ -144,7 +144,7 @@ public class SqlJobTests {
     [Fact]
     public void job5_a_failing_statement_rolls_back_and_shows_the_database_message() {
         using (SqlTable t = new SqlTable()) {
-            ii_program_l p = example_n("customer_input.txt", t);
+            ii_program_l p = example_n("customer_1.txt", t);
             key_v(p, Keys.Return);
             type_v(p, "2");
             key_v(p, Keys.Return);
@@ -311,7 +311,7 @@ public class SqlRuleTests {
     [Fact]
     public void the_change_check_lists_only_changed_columns_as_literals_and_an_unchanged_row_as_nothing() {
         using (SqlTable t = new SqlTable()) {
-            ii_program_l p = SqlJobTests.example_n("customer_input.txt", t);
+            ii_program_l p = SqlJobTests.example_n("customer_1.txt", t);
             set_v(p, "CODE", "A'1", "A'1");
             set_v(p, "NAME", "O'Neil", "Ann");
             set_v(p, "AMOUNT", "1,500", "1500");
@@ -339,7 +339,7 @@ public class SqlRuleTests {
     public void paging_stops_at_the_first_and_the_last_page() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE) SELECT 'C'||LPAD(N::TEXT,5,'0') FROM GENERATE_SERIES(1,25) N");
-            ii_program_l p = SqlJobTests.example_n("customer_list.txt", t);
+            ii_program_l p = SqlJobTests.example_n("customer_2.txt", t);
             SqlJobTests.key_v(p, Keys.Return, 2);
             Assert.Equal(new[] { 25, 3, 10, 29 }, new[] { p.record_max, p.page_max, p.y_largechange, p.y_maximum });
             SqlJobTests.key_v(p, Keys.PageUp);

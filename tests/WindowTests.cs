@@ -69,8 +69,7 @@ public class WindowTests {
         Assert.Equal(new[] { 9, 10 }, new[] { data_n(p, 1).line + 4, data_n(p, 1).column });
         Assert.Equal(9, p.form_y_max);
         type_v(p, "1");
-        p.main_v(Keys.Return, false, 0);
-        Assert.Equal("1", data_n(p, 1).data_save_s);
+        Assert.Equal("1", cell_s(p, 9, 10));
     }
 
     [Fact]

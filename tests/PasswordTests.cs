@@ -1,0 +1,54 @@
+using System;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>Issue 5, job 4: a job that is not a menu asks for the person and password unless menu_security_s is X.</summary>
+public class PasswordTests {
+    // A job started with the security of the test, shown.
+    private static ii_program_l job_n(string security_s) {
+        ii_program_l p = TestStart.program_n("", "PROGRAM=NOT", "DATA=A{3}A");
+        p.z_n.menu_security_s = security_s;
+        Assert.True(p.fetch_b(), p.z_n.err_s);
+        return p;
+    }
+    private static void type_v(ii_program_l p, string s) {
+        foreach (char c in s) p.input_v(c);
+        p.main_v(Keys.Return, false, 0);
+    }
+
+    [Fact]
+    public void job4_the_prompt_refuses_a_wrong_password_and_lets_the_person_in() {
+        string person_s = "P" + Guid.NewGuid().ToString("N").Substring(0, 7).ToUpperInvariant();
+        {
+            SqlTable.exec("INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC) VALUES ('ZZZZZZ_PERSON','" + person_s + "',ENCODE(SHA256(CONVERT_TO('" + person_s + ":pw1','UTF8')),'base64')||',ADMIN,0009,Test Person')");
+            try {
+                ii_program_l p = job_n("");
+                Assert.Equal("PASSWORD", p.now_kind_s);
+                type_v(p, person_s);
+                type_v(p, "bad");
+                Assert.Equal(new[] { "bad (person or password)", "PASSWORD" }, new[] { p.z_mt_n.form_n.msg_s, p.now_kind_s });
+                Assert.False(p.get_data_b(new ii_zz_l(), new ii_zz_l(), "_PERSON"));
+                type_v(p, "");
+                type_v(p, "pw1");
+                Assert.Equal(new[] { "DATA", person_s, "Test Person", "ADMIN" }, new[] { p.now_kind_s, p.get_data_s("_PERSON"), p.get_data_s("_PERSON_NAME"), p.z_n.person_security_s });
+                Assert.Equal(p.z_n.substring_s(p.z_n.date_time_now_s(), 0, 8), p.z_mt_n.pass_date_s);
+                // The person who passed today is let in again without the prompt.
+                ii_program_l again_n = TestStart.program_n("", "PROGRAM=NOT", "DATA=A{3}A");
+                again_n.z_n.menu_security_s = "";
+                again_n.z_n.person_s = p.z_n.person_s;
+                again_n.z_n.person_security_s = p.z_n.person_security_s;
+                again_n.z_mt_n.pass_date_s = p.z_mt_n.pass_date_s;
+                Assert.True(again_n.fetch_b(), again_n.z_n.err_s);
+                Assert.Equal("DATA", again_n.now_kind_s);
+            } finally {
+                SqlTable.exec("DELETE FROM ZZZZZZ_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_PERSON' AND SYSTEM_KEY2='" + person_s + "'");
+            }
+        }
+    }
+
+    [Fact]
+    public void without_security_x_the_first_program_of_a_job_asks_and_with_x_it_does_not() {
+        Assert.Equal("PASSWORD", job_n("A").now_kind_s);
+        Assert.Equal("DATA", job_n("X").now_kind_s);
+    }
+}
