@@ -88,7 +88,6 @@ public static class ii_main_l {
         z_n.menu_security_s = setting_s(settings, "menu_security", "");
         z_n.part_s = setting_s(settings, "part", "");
         z_n.title_s = setting_s(settings, "title", "");
-        z_n.job_s = z_n.job_name_s = Path.GetFileNameWithoutExtension(path_s);
         z_n.dir_s = Path.GetDirectoryName(path_s);
         z_n.exe_name_s = Path.GetFileName(typeof(ii_main_l).Assembly.Location);
         z_n.exe_path_s = AppDomain.CurrentDomain.BaseDirectory;
@@ -99,14 +98,8 @@ public static class ii_main_l {
         z_n.server_name_s = setting_s(settings, "host", "127.0.0.1");
         z_mt_n.sql_n.connection_s = setting_s(settings, "connection", "");
 
-        z_n.program_name_a.AddRange(new string[] { "", path_s, "", "", "", "", "", "", "", "(ZZZZZZ_COPY)" });
-        int seq = 0;
-        foreach (string raw in File.ReadAllLines(path_s)) {
-            z_n.add_v(z_n.program_a, "1");
-            z_n.add_v(z_n.program_a, z_n.to_string_s(++seq));
-            z_n.add_v(z_n.program_a, raw);
-        }
-        z_n.program_a_max = z_n.count(z_n.program_a);
+        z_n.program_name_a.AddRange(new string[] { "", "", "", "", "", "", "", "", "", "(ZZZZZZ_COPY)" });
+        z_mt_n.script_v(path_s);
 
         if ('T' != z_mt_n.program_c) z_mt_n.form_n = new ii_form_l(z_mt_n);
         ii_program_l program_n = new ii_program_l(z_n, z_mt_n);

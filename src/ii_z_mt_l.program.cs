@@ -21,19 +21,23 @@ public partial class ii_z_mt_l {
             return false;
         }
         z_n.add_v(job_a, new object[] { z_n.program_a, z_n.program_a_max, z_n.program_name_a[1], program_list_n.a, program_c, z_n.job_s });
-        z_n.program_a = new ArrayList();
+        script_v(path_s);
+        program_list_n.a = new ArrayList();
+        program_c = ' ';
+        return true;
+    }
+    /// <summary>Loads a script into z_n.program_a, three entries a line (file number 1, sequence, text); the file is program_name_a[1] and names the job.</summary>
+    public void script_v(string path_si) {
         int seq = 0;
-        foreach (string raw_s in File.ReadAllLines(path_s)) {
+        z_n.program_a = new ArrayList();
+        foreach (string raw_s in File.ReadAllLines(path_si)) {
             z_n.add_v(z_n.program_a, "1");
             z_n.add_v(z_n.program_a, z_n.to_string_s(++seq));
             z_n.add_v(z_n.program_a, raw_s);
         }
         z_n.program_a_max = z_n.count(z_n.program_a);
-        z_n.program_name_a[1] = path_s;
-        program_list_n.a = new ArrayList();
-        program_c = ' ';
-        z_n.job_s = z_n.job_name_s = Path.GetFileNameWithoutExtension(path_s);
-        return true;
+        z_n.program_name_a[1] = path_si;
+        z_n.job_s = z_n.job_name_s = Path.GetFileNameWithoutExtension(path_si);
     }
     /// <summary>Takes the running program off the chain and shows the screen of the one before it; the first program of a job gives the menu back.</summary>
     public void program_pop_v() {
