@@ -25,7 +25,7 @@ public partial class ii_program_l {
             z_n.err_s = "bad (person or password)";
             return false;
         }
-        z_n.person_s = person_s;
+        if (0 != z_mt_n.person_i(person_s)) return false;
         z_n.password64_check_s = etc_sx[0];
         z_n.person_security_s = etc_sx[1];
         z_n.person_permission_s = etc_sx[2];

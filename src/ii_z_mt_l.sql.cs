@@ -39,17 +39,25 @@ public partial class ii_z_mt_l {
         return "'" + sql_string_s(s) + "'";
     }
 
+    // The person of the Z_ columns: the session's setting ii.person, so no value stands in the SQL text.
+    private const string PERSON_SQL_S = "COALESCE(CURRENT_SETTING('ii.person',TRUE),'')";
+
+    /// <summary>The logged-in person, for the screen and, through the session setting ii.person, for the Z_ columns.</summary>
+    public int person_i(string person_si) {
+        z_n.person_s = person_si;
+        z_n.add_v(sql_n.parameter_a, person_si);
+        return sql_n.sql_dbo_zzzz("SELECT SET_CONFIG('ii.person',@P1,FALSE)");
+    }
     /// <summary>The SET list of the Z_ columns for an update of kind ADD (a cancelled row revived), CANCEL or CHANGE. The other two arguments are "" at every call site.</summary>
     public string z_update_s(string kind_si, string s2_si, string s3_si) {
-        string written_s = "Z_UPDATE_TIME=" + db_n.now0_s + ",Z_UPDATE_PERSON='" + sql_string_s(z_n.person_s) + "'";
+        string written_s = "Z_UPDATE_TIME=" + db_n.now0_s + ",Z_UPDATE_PERSON=" + PERSON_SQL_S;
         if (z_n.equal_b(kind_si, "CANCEL")) return "Z_CANCEL='" + Z_CANCEL_S + "'," + written_s;
-        if (z_n.equal_b(kind_si, "ADD")) return "Z_CANCEL=' ',Z_INSERT_TIME=" + db_n.now0_s + ",Z_INSERT_PERSON='" + sql_string_s(z_n.person_s) + "'," + written_s;
+        if (z_n.equal_b(kind_si, "ADD")) return "Z_CANCEL=' ',Z_INSERT_TIME=" + db_n.now0_s + ",Z_INSERT_PERSON=" + PERSON_SQL_S + "," + written_s;
         return written_s;
     }
     public string z_insert_name_s() { return z_all_name_s(""); }
     public string z_insert_value_s() {
-        string person_s = "'" + sql_string_s(z_n.person_s) + "'";
-        return "' '," + db_n.now0_s + "," + person_s + "," + db_n.now0_s + "," + person_s;
+        return "' '," + db_n.now0_s + "," + PERSON_SQL_S + "," + db_n.now0_s + "," + PERSON_SQL_S;
     }
     /// <summary>The column definitions of the Z_ columns, for a CREATE TABLE.</summary>
     public string z_create_s() {

@@ -259,12 +259,12 @@ public class SqlRuleTests {
         using (SqlTable t = new SqlTable()) {
             ii_program_l p = program_n();
             ii_z_mt_l mt = p.z_mt_n;
-            p.z_n.person_s = "O'Neil";
+            Assert.Equal(0, mt.person_i("O'Neil"));
             Assert.Equal(0, mt.sql_n.sql_usr("INSERT INTO " + t.name_s + "(CODE," + mt.z_insert_name_s() + ")VALUES('A1'," + mt.z_insert_value_s() + ")", "INP"));
             string select_s = "SELECT Z_CANCEL,Z_INSERT_PERSON,Z_UPDATE_PERSON FROM " + t.name_s;
             mt.sql_n.sql_usr(select_s, "INP");
             Assert.Equal(new object[] { "", "O'Neil", "O'Neil" }, mt.sql_n.sql_a.ToArray());
-            p.z_n.person_s = "Kay";
+            Assert.Equal(0, mt.person_i("Kay"));
             Assert.Equal(0, mt.sql_n.sql_usr("UPDATE " + t.name_s + " SET " + mt.z_update_s("CANCEL", "", "") + " WHERE CODE='A1'", "INP"));
             mt.sql_n.sql_usr(select_s, "INP");
             Assert.Equal(new object[] { "1", "O'Neil", "Kay" }, mt.sql_n.sql_a.ToArray());
@@ -315,12 +315,12 @@ public class SqlRuleTests {
             set_v(p, "CODE", "A'1", "A'1");
             set_v(p, "NAME", "O'Neil", "Ann");
             set_v(p, "AMOUNT", "1,500", "1500");
-            Assert.Equal("UPDATE " + t.name_s + " SET NAME='O''Neil',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON='' WHERE CODE='A''1'", call_n(p, "update_s", "CHANGE"));
+            Assert.Equal("UPDATE " + t.name_s + " SET NAME='O''Neil',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE='A''1'", call_n(p, "update_s", "CHANGE"));
             set_v(p, "AMOUNT", "", "1500");
             Assert.Equal("'O''Neil',NULL", call_n(p, "sql_data_all_s", ",", ' ', 0, ""));
             Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_UPDATE_TIME=", (string)call_n(p, "update_s", "CHANGE"));
             Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_CANCEL=' ',Z_INSERT_TIME=", (string)call_n(p, "update_s", "ADD"));
-            Assert.Equal("UPDATE " + t.name_s + " SET Z_CANCEL='1',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON='' WHERE CODE='A''1'", call_n(p, "update_s", "CANCEL"));
+            Assert.Equal("UPDATE " + t.name_s + " SET Z_CANCEL='1',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE='A''1'", call_n(p, "update_s", "CANCEL"));
             set_v(p, "NAME", "Ann ", "Ann");
             set_v(p, "AMOUNT", "1500.0", "1,500");
             Assert.Equal("", call_n(p, "update_s", "CHANGE"));
