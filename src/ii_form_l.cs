@@ -101,6 +101,16 @@ public class ii_form_l : Form {
         if (!char.IsControl(e.KeyChar)) z_mt_n.program_n().input_v(e.KeyChar);
         e.Handled = true;
     }
+    // A click goes to the running program's click_v as the cell under the pointer, where the lines
+    // and columns shown stand after scrolling (offset_y_i, offset_x_i).
+    protected override void OnMouseClick(MouseEventArgs e) {
+        base.OnMouseClick(e);
+        if (0 == z_mt_n.z_n.count(z_mt_n.program_list_n.a)) return;
+        ii_program_l program_n = z_mt_n.program_n();
+        int line_i = (int)(e.Y / cell_y) + 1;
+        line_i += program_n.offset_y_i(line_i, 0);
+        program_n.click_v(line_i, (int)(e.X / cell_x) + 1 + program_n.offset_x_i(line_i));
+    }
     // A bar moved by the user calls the program's scroll methods, which set the bar's value.
     private void scroll_v(object sender, ScrollEventArgs e) {
         ii_program_l program_n = z_mt_n.program_n();

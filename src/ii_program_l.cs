@@ -237,8 +237,18 @@ public partial class ii_program_l {
     private int section_color() {
         return section("COLOR", COLOR);
     }
+    /// <summary>A section's SQL1{}, SQL2{} or SQL_SET{} statement on the program's connection, so inside its open transaction where there is one: its rows and columns go to slot slot_ii of sql_record_cnt_ix and sql_column_cnt_ix. Returns 1 with the database's message in z_n.err_s.</summary>
+    private int sql_statement_i(int slot_ii, string sql_si) {
+        if (0 != z_mt_n.sql_n.sql_usr(sql_si, z_n.inp_out_s)) return 1;
+        sql_record_cnt_ix[slot_ii] = z_n.db_record_cnt;
+        sql_column_cnt_ix[slot_ii] = z_n.db_column_cnt;
+        return 0;
+    }
     /// <summary>
-    /// Runs the statements of a section of kind_si. PROGRAM{} starts a program on top of this one
+    /// Runs the statements of a section of kind_si. SQL1{statement} and SQL2{statement} run the
+    /// statement; SQL_SET{A=B,...}statement runs it and gives field A column B of the first row;
+    /// COLOR{NAME=code} gives a field the brush of a colour code; EXIT{NAME} names the field the
+    /// cursor goes to (exit_cnt). PROGRAM{} starts a program on top of this one
     /// and suspends the section: modori_prog and modori_now_kind_s keep where it resumes.
     /// </summary>
     private int statements_i(string code_si, string kind_si) {
@@ -274,6 +284,43 @@ public partial class ii_program_l {
                 }
                 find_name_data_n.data_s = value_n.s;
                 redraw_v(find_name_data_n);
+            } else if (z_n.equal_b(word_s, "SQL1", "SQL2")) {
+                if (0 != sql_statement_i(z_n.equal_b(word_s, "SQL1") ? 1 : 2, args_s)) return 1;
+            } else if (z_n.equal_b(word_s, "SQL_SET")) {
+                close = z_n.index(statement_n.s, '}', open);
+                if (0 != sql_statement_i(4, z_n.substring_s(statement_n.s, close + 1))) return 1;
+                foreach (string pair_s in z_n.split_sx(z_n.substring_s(statement_n.s, open + 1, close - open - 1), ',')) {
+                    if (z_n.equal_b(z_n.trim_s(pair_s), "")) continue;
+                    int equal = z_n.index(pair_s, '='), at_column = z_mt_n.sql_n.name_a.IndexOf(z_n.upper_s(z_n.trim_s(z_n.substring_s(pair_s, equal + 1))));
+                    if (0 > equal) {
+                        z_n.err_s = "not found (=) (" + raw_s + ")";
+                        return 1;
+                    }
+                    if (!find_name_b(z_n.trim_s(z_n.substring_s(pair_s, 0, equal)))) {
+                        z_n.err_s = "not found (data name) SQL_SET{" + z_n.trim_s(z_n.substring_s(pair_s, 0, equal)) + "}";
+                        return 1;
+                    }
+                    if (0 > at_column) {
+                        z_n.err_s = "not found (column) SQL_SET{" + z_n.trim_s(pair_s) + "}";
+                        return 1;
+                    }
+                    find_name_data_n.data_s = z_n.count(z_mt_n.sql_n.sql_a) > at_column ? (string)z_n.get_n(z_mt_n.sql_n.sql_a, at_column) : "";
+                    redraw_v(find_name_data_n);
+                }
+            } else if (z_n.equal_b(word_s, "COLOR")) {
+                int equal = z_n.index(args_s, '=');
+                if (0 > equal) {
+                    z_n.err_s = "not found (=) (" + raw_s + ")";
+                    return 1;
+                }
+                if (!find_name_b(z_n.trim_s(z_n.substring_s(args_s, 0, equal)))) {
+                    z_n.err_s = "not found (data name) COLOR{" + z_n.trim_s(z_n.substring_s(args_s, 0, equal)) + "}";
+                    return 1;
+                }
+                find_name_data_n.Brush_n = ii_data_l.color_n(z_n.trim_s(z_n.substring_s(args_s, equal + 1)), z_n);
+                redraw_v(find_name_data_n);
+            } else if (z_n.equal_b(word_s, "EXIT")) {
+                if (!exit_b(z_n.trim_s(args_s), "EXIT")) return 1;
             } else if (z_n.equal_b(word_s, "PROGRAM")) {
                 if (0 != program_start_i(args_s)) return 1;
                 if (-2 == z_n.sw_program) {

@@ -148,18 +148,47 @@ public partial class ii_program_l {
     private void first_input_v() {
         next_input_b(z_n.equal_b(now_kind_s, "SET") ? 1 : z_n.equal_b(now_kind_s, "PASSWORD") ? PERSON : data_start);
     }
-    // Return: a field whose value does not fit its type keeps the cursor and shows the message;
-    // a field that fits runs its own code, then the cursor moves on.
+    // Return: a field whose value does not fit its type or its checks keeps the cursor and shows
+    // the message; a field that fits runs its own code, then the cursor moves on, or to the field
+    // an EXIT{} of the code named.
     private void return_v() {
         if (now_kind_b()) {
-            if (!check_b(now_n)) {
+            if (!check_b(now_n) || !allowed_b(now_n)) {
                 display_msg_v(z_n.err_s);
                 return;
             }
             display_msg_v("");
+            exit_cnt = -1;
             if (!z_n.equal_b(now_kind_s, "PASSWORD") && !field_section_b()) return;
+            if (0 <= exit_cnt) {
+                next_input_b(exit_cnt);
+                return;
+            }
         }
         next_field_v();
+    }
+    /// <summary>
+    /// A mouse click at a cell: on an input field of the current kind the cursor moves there, when
+    /// the field left passes its checks as with Return, and the field's CLICK= code runs as a
+    /// section (an EXIT{} in it moves the cursor on).
+    /// </summary>
+    public void click_v(int line_ii, int column_ii) {
+        ArrayList list_a = kind_a();
+        for (int k = 0; z_n.count(list_a) > k; k++) {
+            ii_data_l data_n = (ii_data_l)z_n.get_n(list_a, k);
+            if (!input_b(list_a, k) || line + data_n.line != line_ii || column + data_n.column > column_ii || column + data_n.column + data_n.length0 <= column_ii) continue;
+            if (now_kind_b() && (!check_b(now_n) || !allowed_b(now_n))) {
+                display_msg_v(z_n.err_s);
+                return;
+            }
+            display_msg_v("");
+            next_input_b(k);
+            exit_cnt = -1;
+            if (0 != statements_i(data_n.click_s, now_kind_s)) display_msg_v(z_n.err_s);
+            else if (0 <= exit_cnt) next_input_b(exit_cnt);
+            show_v();
+            return;
+        }
     }
     private void next_field_v() {
         if (now_kind_b()) {
@@ -227,6 +256,29 @@ public partial class ii_program_l {
         if (z_n.equal_b(bad_s, "")) return true;
         z_n.err_s = z_n.equal_b(data_ni.message_s, "") ? bad_s + " (" + data_ni.title_s + ")" : data_ni.message_s;
         return false;
+    }
+    /// <summary>
+    /// The field's checks: CHECK= (check_s) lists the allowed values separated by commas; CHECK2=
+    /// (check2_s) too, each value optionally followed by a blank and a comment, or it is a query
+    /// starting with "SELECT " whose first column gives them. A value not allowed fails with the
+    /// field's message, or "not found" and the value. An empty value passes.
+    /// </summary>
+    private bool allowed_b(ii_data_l data_ni) {
+        string s = z_n.trim_s(data_ni.data_s);
+        ii_zz_l query_n = new ii_zz_l();
+        for (int kind = 0; 2 > kind; kind++) {
+            string list_s = 0 == kind ? data_ni.check_s : data_ni.check2_s;
+            ArrayList allowed_a = new ArrayList();
+            if (z_n.equal_b(s, "") || z_n.equal_b(z_n.trim_s(list_s), "")) continue;
+            if (1 == kind && z_n.starts_with_b(z_n.upper_s(z_n.trim_s(list_s)), "SELECT ")) {
+                if (!z_mt_n.edit_b(query_n, list_s) || 0 != z_mt_n.sql_n.sql_usr(query_n.s, z_n.inp_out_s)) return false;
+                for (int k = 0; 0 < z_n.db_column_cnt && z_n.count(z_mt_n.sql_n.sql_a) > k; k += z_n.db_column_cnt) z_n.add_v(allowed_a, z_n.trim_s((string)z_n.get_n(z_mt_n.sql_n.sql_a, k)));
+            } else foreach (string value_s in z_n.split_sx(list_s, ',')) z_n.add_v(allowed_a, 0 == kind ? z_n.trim_s(value_s) : z_n.split_sx(z_n.trim_s(value_s), ' ')[0]);
+            if (allowed_a.Contains(s)) continue;
+            z_n.err_s = z_n.equal_b(data_ni.message_s, "") ? "not found (" + s + ")" : data_ni.message_s;
+            return false;
+        }
+        return true;
     }
     // Redraws the current input field and puts the caret in it.
     private void show_v() {

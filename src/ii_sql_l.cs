@@ -19,6 +19,8 @@ public class ii_sql_l {
     public ArrayList sql_a = new ArrayList(), index_a = new ArrayList();
     // Values of @P1, @P2, ... in the next statement, as text typed by the server from the context; each statement empties it.
     public ArrayList parameter_a = new ArrayList();
+    // The column names of the last statement's result, upper-cased.
+    public ArrayList name_a = new ArrayList();
     // Per Z_ column of ii_z_mt_l.Z_NAME_SX, "1" when the last set_table's table has it, else "0".
     public string[] z_value_sx = { "0" };
     public string connection_s = "";
@@ -42,6 +44,7 @@ public class ii_sql_l {
         NpgsqlConnection connection_ni = null;
         int record_cnt = 0, column_cnt = 0, cancel = -1, affected;
         z_n.clear_v(out_ai);
+        z_n.clear_v(name_a);
         z_mt_n.trace_v(0, sql_si);
         try {
             if (z_n.equal_b(database_si, "")) {
@@ -56,6 +59,7 @@ public class ii_sql_l {
                 z_n.clear_v(parameter_a);
                 using (NpgsqlDataReader reader_n = command_n.ExecuteReader()) {
                     column_cnt = reader_n.FieldCount;
+                    for (int k = 0; column_cnt > k; k++) z_n.add_v(name_a, z_n.upper_s(reader_n.GetName(k)));
                     for (int k = 0; column_cnt > k; k++) if (z_n.equal_b(z_n.upper_s(reader_n.GetName(k)), "Z_CANCEL")) cancel = k;
                     while ((0 >= limit || limit > record_cnt) && reader_n.Read()) {
                         record_cnt++;
