@@ -185,7 +185,7 @@ public partial class ii_program_l {
             next_input_b(k);
             exit_cnt = -1;
             if (0 != statements_i(data_n.click_s, now_kind_s)) display_msg_v(z_n.err_s);
-            else if (0 <= exit_cnt) next_input_b(exit_cnt);
+            else next_input_b(0 <= exit_cnt ? exit_cnt : k);
             show_v();
             return;
         }
