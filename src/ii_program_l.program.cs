@@ -69,5 +69,6 @@ public partial class ii_program_l {
     private void redraw_v(ii_data_l data_ni) {
         if (set_a.Contains(data_ni)) display_v(1, data_ni, 0, 0);
         else if (data_a.Contains(data_ni) && (z_n.equal_b(program_s, "NOT") || 'M' == z_mt_n.program_c)) display_v(1, data_ni, line_offset + (0 < line_start ? line_start - 1 : 0), column_offset);
+        else if (data_a.Contains(data_ni) && z_n.equal_b(program_s, "INPUT")) display_v(1, data_ni, line, column);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Windows.Forms;
 
@@ -141,6 +142,10 @@ public partial class ii_program_l {
             now_a = list_a;
             now_cnt = k;
             keyboard_n.unicode = z_n.length(((ii_data_l)z_n.get_n(list_a, k)).data_s);
+            // A field out of view scrolls into it, to the last line from below, to the first from
+            // above, within the offsets fetch_b allows.
+            int y = line + ((ii_data_l)z_n.get_n(list_a, k)).line;
+            if (1 == sw_y_scroll && scroll_y_line_top <= y && (scroll_y_line_top > y - scroll_y_offset || form_y_max < y - scroll_y_offset)) scroll_y_v(1 + Math.Max(scroll_cnt_start, Math.Min(scroll_cnt_max, form_y_max < y - scroll_y_offset ? y - form_y_max : y - scroll_y_line_top)), 0);
             return true;
         }
         return false;
@@ -173,15 +178,23 @@ public partial class ii_program_l {
                 display_msg_v(z_n.err_s);
                 return;
             }
+            display_page_v();
             if (z_n.equal_b(program_s, "INPUT")) {
                 row_v();
                 return;
             }
         } else if (z_n.equal_b(now_kind_s, "PASSWORD")) {
+            // A login takes the prompt line away and puts the person on line 1, drawn before it.
             if (password_b(0)) {
+                foreach (ii_data_l data_n in z_n.security_a) display_v("", data_n.line, data_n.column, data_n.length0, 'N');
+                display_v("", 2, 4, z_mt_n.txt_person_cnt, 'N');
+                display_v("", 2, 14 + z_mt_n.txt_person_cnt, z_mt_n.txt_password_cnt, 'N');
+                if ('N' == z_n.head_c) display_v(z_n.person_name_s, 1, 1, 16, 'N');
                 begin2_v();
                 return;
             }
+            // The refused password, cleared by password_b, is drawn again.
+            display_v(2);
             display_msg_v(z_n.err_s);
         } else if (z_n.equal_b(program_s, "INPUT")) write_v();
         else data_save_v("DATA");

@@ -136,4 +136,29 @@ public class WindowTests {
         foreach (Keys key in keys) p.main_v(key, false, 0);
         Assert.Equal(new[] { y_offset, -1 == x_offset ? p.form_right_max - 80 : x_offset }, new[] { p.scroll_y_offset, p.scroll_x_offset });
     }
+
+    // Each query draws the page line on line 1, a later one with fewer rows again.
+    [Fact]
+    public void a_query_draws_the_page_line_and_a_second_query_draws_it_again() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) SELECT 'C'||LPAD(N::TEXT,5,'0'),'Customer '||N,N FROM GENERATE_SERIES(1,25) N");
+            ii_program_l p = SqlJobTests.example_n("customer_2.txt", t);
+            SqlJobTests.key_v(p, Keys.Return, 2);
+            Assert.Equal("PAGE 1/3", cell_s(p, 1, 61));
+            type_v(p, "C00020");
+            SqlJobTests.key_v(p, Keys.Return, 2);
+            Assert.Equal(new[] { "C00020", "PAGE 1/1" }, new[] { cell_s(p, 7, 1), cell_s(p, 1, 61) });
+        }
+    }
+
+    // Return moves the cursor to a field below the window and back to one above it: the view follows.
+    [Fact]
+    public void the_cursor_line_stays_within_the_window_when_it_moves_out_of_view() {
+        ii_program_l p = shown_n(start_n("tall.txt"));
+        foreach (int field in new[] { 2, 1 }) {
+            p.main_v(Keys.Return, false, 0);
+            Assert.Equal(field, p.now_cnt);
+            Assert.InRange(p.z_mt_n.form_n.caret_line - p.scroll_y_offset, p.scroll_y_line_top, p.form_y_max);
+        }
+    }
 }
