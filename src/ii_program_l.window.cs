@@ -23,7 +23,7 @@ public partial class ii_program_l {
         display_v(sw_ii, now_n, now_kind_s);
     }
     private void field_v(ii_data_l data_ni, string s_si, int line_ii, int column_ii) {
-        if (null == z_mt_n.form_n) return;
+        if (null == z_mt_n.form_n || 'N' == data_ni.mark2_c) return;
         // Form text is no input, whatever its mark.
         bool input_b = z_n.equal_b(data_ni.mark2_c, ' ', '/', '!', '#') && !form_data_a.Contains(data_ni);
         z_mt_n.form_n.put_v(z_n.set_unicode_s(s_si, 1, data_ni.length0, 0), line_ii + data_ni.line, column_ii + data_ni.column, data_ni.length0, data_ni.Brush_n, input_b ? '#' : ' ');

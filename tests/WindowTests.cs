@@ -50,6 +50,13 @@ public class WindowTests {
     }
 
     [Fact]
+    public void a_field_marked_n_is_not_drawn_when_a_section_gives_it_a_value() {
+        ii_program_l p = shown_n(TestStart.program_n("", "PROGRAM=NOT", "=SET{HIDDEN='SECRET'};", "DATA=CODE{6}Code", "DATA={N}HIDDEN{10}Hidden", "DATA=NAME{20}Name"));
+        Assert.Equal("SECRET", data_n(p, 2).data_s);
+        Assert.DoesNotContain(p.z_mt_n.form_n.piece_a.ToArray(), piece_n => "SECRET" == ((ii_data_l)piece_n).data_s);
+    }
+
+    [Fact]
     public void job3_a_tall_wide_form_scrolls_by_line_and_page() {
         ii_program_l p = shown_n(start_n("tall.txt"));
         p.main_v(Keys.PageDown, false, 0);
