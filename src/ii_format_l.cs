@@ -31,9 +31,9 @@ public static class ii_format_l {
             column += Math.Max(title_n.length0, data_n.length0) + 1;
             right = Math.Max(right, data_n.column + data_n.length0 - 1);
         }
-        // Wider than the desktop: the window keeps the desktop width and scrolls x.
-        if (0 == p.CONTROL_IX[ii_program_l.C_WIDTH] && z_mt_n.form_x_desktop < right) {
-            p.form_x_max = z_mt_n.form_x_desktop;
+        // Wider than the desktop: the window scrolls x; it takes the desktop width unless C_WIDTH keeps its size.
+        if (z_mt_n.form_x_desktop < right) {
+            if (0 == p.CONTROL_IX[ii_program_l.C_WIDTH]) p.form_x_max = z_mt_n.form_x_desktop;
             p.form_right_max = right;
             p.sw_x_scroll = 1;
             p.sw_resize_b = true;
