@@ -40,4 +40,19 @@ public partial class ii_program_l {
         z_n.add_v(z_mt_n.sql_n.parameter_a, name_si);
         z_mt_n.sql_n.sql_dbo_zzzz("SELECT SYSTEM_ETC,Z_CANCEL FROM " + z_mt_n.sql_n.m_real_dbo_zzzzzz_s() + "_ETC_TABLE WHERE SYSTEM_KEY1=@P1 AND SYSTEM_KEY2=@P2");
     }
+    /// <summary>Before the query, for ?_WHEREn? and @WHERE: a SET field with a comparison mark (=, &lt;, &gt;, &lt;=, &gt;=, &lt;&gt;, or the LIKE kinds L, I, E) and a value gets the condition "column, comparison, @Pn" in where_s, n its place in set_a; any other gets "".</summary>
+    private void set_where_v() {
+        for (int k = 1; z_n.count(set_a) > k; k++) {
+            ii_data_l data_n = (ii_data_l)z_n.get_n(set_a, k);
+            bool like_b = z_n.equal_b(data_n.mark3_s, "L", "I", "E");
+            data_n.where_s = (like_b || z_n.equal_b(data_n.mark3_s, "=", "<", ">", "<=", ">=", "<>")) && !z_n.equal_b(z_n.trim_s(data_n.data_s), "") ? select_s(data_n) + (like_b ? " LIKE " : data_n.mark3_s) + "@P" + z_n.to_string_s(k) : "";
+        }
+    }
+    /// <summary>The values of the @Pn of set_where_v, one a SET field in its place, as parameters of the query about to run; a LIKE kind gives its pattern as z_mt_n.sql_data_s does.</summary>
+    public void set_where_parameter_v() {
+        for (int k = 1; z_n.count(set_a) > k; k++) {
+            ii_data_l data_n = (ii_data_l)z_n.get_n(set_a, k);
+            z_n.add_v(z_mt_n.sql_n.parameter_a, z_n.equal_b(data_n.mark3_s, "L", "I", "E") ? (z_n.equal_b(data_n.mark3_s, "L") ? "" : "%") + data_n.data_s + (z_n.equal_b(data_n.mark3_s, "E") ? "" : "%") : z_mt_n.sql_value_s(data_n));
+        }
+    }
 }

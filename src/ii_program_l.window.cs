@@ -169,6 +169,7 @@ public partial class ii_program_l {
         // Past the last input field: SET input runs the query (INPUT then edits its rows), the
         // password logs in, INPUT data is written, other data is kept as the saved state.
         if (z_n.equal_b(now_kind_s, "SET")) {
+            set_where_v();
             if (!run_sql_b()) {
                 display_msg_v(z_n.err_s);
                 return;

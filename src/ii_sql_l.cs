@@ -95,8 +95,9 @@ public class ii_sql_l {
         return Convert.ToString(value_n, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Runs the main query of a program into out_ai. One database serves every selector.</summary>
+    /// <summary>Runs the main query of a program into out_ai, the values of its SET fields' conditions as parameters. One database serves every selector.</summary>
     public int sql_sel(ArrayList out_ai, string sel_si, string sel_test_si, string sql_si) {
+        z_mt_n.program_n().set_where_parameter_v();
         // A restored database (CONTROL=RESTORE_DB) answers this one query.
         string database_s = z_mt_n.restore_db_s;
         z_mt_n.restore_db_s = "";

@@ -142,6 +142,22 @@ public class SqlJobTests {
     }
 
     [Fact]
+    public void a_set_field_with_a_comparison_mark_narrows_the_list_through_where_and_left_empty_does_not() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE) VALUES ('A1'),('B2'),('C3')");
+            ii_program_l p = TestStart.program_n("", "PROGRAM=OUTPUT,X1," + t.name_s, "SET={<=}CODE{6}Up to", "DATA=C_CODE{6}Code", "SQL=SELECT X1.CODE FROM " + t.name_s + " X1 ?_WHERE1? ORDER BY X1.CODE");
+            Assert.True(p.fetch_b(), p.z_n.err_s);
+            type_v(p, "B2");
+            key_v(p, Keys.Return);
+            Assert.Equal(new object[] { "A1", "B2" }, p.sql0_a.ToArray());
+            Assert.Contains(" WHERE(X1.CODE<=@P1) ", p.z_n.sql_s);
+            key_v(p, Keys.Back, 2);
+            key_v(p, Keys.Return);
+            Assert.Equal(new object[] { "A1", "B2", "C3" }, p.sql0_a.ToArray());
+        }
+    }
+
+    [Fact]
     public void job5_a_failing_statement_rolls_back_and_shows_the_database_message() {
         using (SqlTable t = new SqlTable()) {
             ii_program_l p = example_n("customer_1.txt", t);
