@@ -139,11 +139,12 @@ public class ii_z_l {
         return si.SubstringByTextElements(from - 1, count);
     }
 
-    /// <summary>Integer text to int; success in return_b. sign '-' allows a minus, '+' and '0' do not; dflt is returned on failure.</summary>
+    /// <summary>Integer text to int; success in return_b. sign '-' allows a minus, '+' and '0' do not; dflt is returned on failure, and with sw 1 err_s tells of it.</summary>
     public int to_int(string s, char sign, int dflt, int sw) {
         int v;
         s = trim_s(s);
         return_b = int.TryParse(s, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out v) && ('-' == sign || 0 <= v) && !s.StartsWith("+");
+        if (!return_b && 1 == sw) err_s = "not numeric (" + s + ")";
         return return_b ? v : dflt;
     }
     public int to_int(string s) { return to_int(s, '+', 0, 0); }
@@ -222,11 +223,12 @@ public class ii_z_l {
         prog_n.i += t.Length;
         return true;
     }
-    /// <summary>Reads prog_s_n.s from prog_n.i up to stop into w.s and moves past stop; when stop is missing, w.s gets the rest and the cursor stays.</summary>
+    /// <summary>Reads prog_s_n.s from prog_n.i up to stop into w.s and moves past stop; when stop is missing, w.s gets the rest, the cursor stays and err_s tells of it.</summary>
     public bool prog_word_b(ii_zz_l w, string stop) {
         int at = index(prog_s_n.s, stop, prog_n.i);
         if (-1 == at) {
             w.s = substring_s(prog_s_n.s, prog_n.i);
+            err_s = "not found (" + stop + ") (" + prog_s_n.s + ")";
             return false;
         }
         w.s = substring_s(prog_s_n.s, prog_n.i, at - prog_n.i);

@@ -64,6 +64,15 @@ public class ParseTests {
         Assert.StartsWith(Path.GetTempPath(), p.z_n.err2_s);
         Assert.Equal(p.z_n.SW_ABORT, p.z_mt_n.sw_err);
     }
+
+    [Theory]
+    [InlineData("DATA=NOBRACE Title", "not found (}) (DATA=NOBRACE Title)")]
+    [InlineData("DATA=Y{x}Bad length", "not numeric (x)")]
+    public void a_field_line_without_its_brace_or_with_a_bad_length_fails_with_its_message(string line_s, string err_s) {
+        ii_program_l p = TestStart.program_n("", "PROGRAM=NOT", line_s);
+        Assert.False(p.fetch_b());
+        Assert.Equal(err_s, p.z_n.err_s);
+    }
 }
 
 /// <summary>get_data_b on one name of each kind.</summary>
