@@ -47,6 +47,7 @@ public class ParseTests {
     [InlineData("[TEST] WORK=A{1}", false)]
     [InlineData("[MENU_INPUT] WORK=A{1}", true)]
     [InlineData("[F]|[P] WORK=A{1}", true)]
+    [InlineData("[NOT]|[INPUT] WORK=A{1}", true)]
     [InlineData("[P][F] WORK=A{1}", false)]
     [InlineData("%X- WORK=A{1}", false)]
     public void line_conditions_keep_or_skip_the_line(string line_s, bool kept) {

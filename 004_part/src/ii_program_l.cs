@@ -488,6 +488,7 @@ public partial class ii_program_l
                 else if (2 == or_state)
                 {
                     or_state = 0;
+                    while (' ' == z_n.get_c(z_n.prog_s_n.s, z_n.prog_n.i)) z_n.prog_n.i++;
                     state = B_SEQ;
                 }
                 else state = B_NEXT;
