@@ -246,7 +246,9 @@ public partial class ii_program_l {
         int at = 0, end, open, close, number = 0, skip = z_n.equal_b(modori_now_kind_s, kind_si) ? modori_prog : 0;
         modori_prog = 0;
         while (at < z_n.length(code_si)) {
-            if (-1 == (end = z_n.index(code_si, ';', at))) end = z_n.length(code_si);
+            // A ';' between '?' marks belongs to the placeholder ("?F1[2;3]?"), not to the statement's end.
+            int marks = 0;
+            for (end = at; end < z_n.length(code_si) && (';' != z_n.get_c(code_si, end) || 1 == marks % 2); end++) if ('?' == z_n.get_c(code_si, end)) marks++;
             string raw_s = z_n.trim_s(z_n.substring_s(code_si, at, end - at));
             at = end + 1;
             if (z_n.equal_b(raw_s, "") || number++ < skip) continue;

@@ -38,6 +38,13 @@ public class ParseTests {
         Assert.Equal("7", work_n(p, "ITEM1").data_s);
     }
 
+    [Fact]
+    public void a_semicolon_inside_a_placeholder_does_not_end_the_section_statement() {
+        ii_program_l p = TestStart.program_n("-T", "WORK=F1{10}F1", "WORK=F2{10}F2", "=SET{F1='abcdef'};", "=SET{F2='?F1[2;3]?'};");
+        Assert.Equal(0, ii_main_l.run_i(p));
+        Assert.Equal("bcd", work_n(p, "F2").data_s);
+    }
+
     [Theory]
     [InlineData("[P] WORK=A{1}", true)]
     [InlineData("[F] WORK=A{1}", false)]
