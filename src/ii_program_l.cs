@@ -27,7 +27,7 @@ public partial class ii_program_l {
         join_key_othor_a = new ArrayList(), keep_alias_a = new ArrayList(), keep_table_a = new ArrayList(), json_a = new ArrayList(),
         xml_a = new ArrayList();
     public ArrayList now_a;
-    public string[] sx, o_table_sx, o_insert_update_sx;
+    public string[] sx, o_table_sx = new string[0], o_insert_update_sx;
     public int[] CONTROL_IX = new int[CONTROL_SX.Length], sql_cnt_ix = new int[1], sql_record_cnt_ix = new int[6], sql_column_cnt_ix = new int[6];
     public ii_read_l[] read_nx = { new ii_read_l(), new ii_read_l(), new ii_read_l() };
     public ii_zz_l w_s_n = new ii_zz_l(), name_copy_s_n = new ii_zz_l(), name_name_n = new ii_zz_l(), name2_name_n = new ii_zz_l(),
