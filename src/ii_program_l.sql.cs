@@ -5,15 +5,17 @@ public partial class ii_program_l {
     /// <summary>
     /// Joins by sep_si the key columns (kind 'K', program_name_key_s) or the data columns (kind
     /// ' ', program_name_data_s) of the table write, in that list's order: "COLUMN=value" (sw 1)
-    /// or the value alone (sw 0), each value an SQL literal. Mode CHANGE keeps only the columns
-    /// whose value differs from the saved one, so an unchanged row gives "".
+    /// or the value alone (sw 0), each value a parameter @Pn added to z_mt_n.sql_n.parameter_a.
+    /// Mode CHANGE keeps only the columns whose value differs from the saved one, so an unchanged
+    /// row gives "".
     /// </summary>
     private string sql_data_all_s(string sep_si, char kind_ci, int sw_ii, string mode_si) {
         string all_s = "";
         foreach (string column_s in z_n.split_sx('K' == kind_ci ? program_name_key_s : program_name_data_s, ',')) {
             ii_data_l data_n = column_data_n(column_s);
             if (null == data_n || z_n.equal_b(mode_si, "CHANGE") && data_n.compare_save_b(data_n.data_s, z_n)) continue;
-            all_s += (z_n.equal_b(all_s, "") ? "" : sep_si) + (1 == sw_ii ? column_s + "=" : "") + z_mt_n.sql_data_s(data_n, "");
+            z_n.add_v(z_mt_n.sql_n.parameter_a, z_mt_n.sql_value_s(data_n));
+            all_s += (z_n.equal_b(all_s, "") ? "" : sep_si) + (1 == sw_ii ? column_s + "=" : "") + "@P" + z_n.to_string_s(z_n.count(z_mt_n.sql_n.parameter_a));
         }
         return all_s;
     }

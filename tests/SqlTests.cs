@@ -43,12 +43,12 @@ public class SqlJobTests {
             key_v(p, Keys.Return);
             type_v(p, "A1");
             key_v(p, Keys.Return);
-            type_v(p, "Ann");
+            type_v(p, "O'Ann");
             key_v(p, Keys.Return);
             type_v(p, "1500");
             key_v(p, Keys.Return);
             Assert.Equal("added", cell_s(p, 6, 1));
-            Assert.Equal(new[] { "A1", "Ann", "1500", "" }, rows_sx(t));
+            Assert.Equal(new[] { "A1", "O'Ann", "1500", "" }, rows_sx(t));
             // The same key again, through mode, key, name and amount.
             key_v(p, Keys.Return, 4);
             Assert.Equal("registered", p.z_mt_n.form_n.msg_s);
@@ -58,7 +58,7 @@ public class SqlJobTests {
             type_v(p, "Bea");
             key_v(p, Keys.Return, 2);
             Assert.Equal("", p.z_mt_n.form_n.msg_s);
-            Assert.Equal(new[] { "A1", "Bea", "1500", "" }, rows_sx(t));
+            Assert.Equal(new[] { "A1", "O'Bea", "1500", "" }, rows_sx(t));
         }
     }
 
@@ -71,11 +71,11 @@ public class SqlJobTests {
             type_v(p, "3");
             key_v(p, Keys.Return, 2);
             key_v(p, Keys.Back, 3);
-            type_v(p, "Bob");
+            type_v(p, "O'Bob");
             key_v(p, Keys.Return, 2);
             Assert.Equal("changed", cell_s(p, 6, 1));
-            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='Bob',Z_UPDATE_TIME=", p.z_n.sql_old_s);
-            Assert.Equal(new[] { "A1", "Bob", "1500", "" }, rows_sx(t));
+            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME=@P1,Z_UPDATE_TIME=", p.z_n.sql_old_s);
+            Assert.Equal(new[] { "A1", "O'Bob", "1500", "" }, rows_sx(t));
             key_v(p, Keys.Return, 4);
             Assert.Equal("same data", p.z_mt_n.form_n.msg_s);
             SqlTable.exec("UPDATE " + t.name_s + " SET AMOUNT=7");
@@ -84,7 +84,7 @@ public class SqlJobTests {
             type_v(p, "Cy");
             key_v(p, Keys.Return, 2);
             Assert.Equal("rewritten", p.z_mt_n.form_n.msg_s);
-            Assert.Equal(new[] { "A1", "Bob", "7", "" }, rows_sx(t));
+            Assert.Equal(new[] { "A1", "O'Bob", "7", "" }, rows_sx(t));
         }
     }
 
@@ -309,18 +309,26 @@ public class SqlRuleTests {
     }
 
     [Fact]
-    public void the_change_check_lists_only_changed_columns_as_literals_and_an_unchanged_row_as_nothing() {
+    public void the_change_check_lists_only_changed_columns_as_parameters_and_an_unchanged_row_as_nothing() {
         using (SqlTable t = new SqlTable()) {
             ii_program_l p = SqlJobTests.example_n("customer_1.txt", t);
             set_v(p, "CODE", "A'1", "A'1");
             set_v(p, "NAME", "O'Neil", "Ann");
             set_v(p, "AMOUNT", "1,500", "1500");
-            Assert.Equal("UPDATE " + t.name_s + " SET NAME='O''Neil',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE='A''1'", call_n(p, "update_s", "CHANGE"));
+            ArrayList parameter_a = p.z_mt_n.sql_n.parameter_a;
+            Assert.Equal("UPDATE " + t.name_s + " SET NAME=@P1,Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE=@P2", call_n(p, "update_s", "CHANGE"));
+            Assert.Equal(new object[] { "O'Neil", "A'1" }, parameter_a.ToArray());
+            parameter_a.Clear();
             set_v(p, "AMOUNT", "", "1500");
-            Assert.Equal("'O''Neil',NULL", call_n(p, "sql_data_all_s", ",", ' ', 0, ""));
-            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_UPDATE_TIME=", (string)call_n(p, "update_s", "CHANGE"));
-            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_CANCEL=' ',Z_INSERT_TIME=", (string)call_n(p, "update_s", "ADD"));
-            Assert.Equal("UPDATE " + t.name_s + " SET Z_CANCEL='1',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE='A''1'", call_n(p, "update_s", "CANCEL"));
+            Assert.Equal("@P1,@P2", call_n(p, "sql_data_all_s", ",", ' ', 0, ""));
+            Assert.Equal(new object[] { "O'Neil", null }, parameter_a.ToArray());
+            parameter_a.Clear();
+            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME=@P1,AMOUNT=@P2,Z_UPDATE_TIME=", (string)call_n(p, "update_s", "CHANGE"));
+            parameter_a.Clear();
+            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME=@P1,AMOUNT=@P2,Z_CANCEL=' ',Z_INSERT_TIME=", (string)call_n(p, "update_s", "ADD"));
+            parameter_a.Clear();
+            Assert.Equal("UPDATE " + t.name_s + " SET Z_CANCEL='1',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE=@P1", call_n(p, "update_s", "CANCEL"));
+            parameter_a.Clear();
             set_v(p, "NAME", "Ann ", "Ann");
             set_v(p, "AMOUNT", "1500.0", "1,500");
             Assert.Equal("", call_n(p, "update_s", "CHANGE"));
@@ -328,7 +336,7 @@ public class SqlRuleTests {
             // The key goes to the row's SELECT as a parameter.
             string select_s = (string)call_n(p, "get_sql_select_s", "Z_CANCEL,NAME", 1);
             Assert.Equal("SELECT Z_CANCEL,NAME FROM " + t.name_s + " WHERE CODE=@P1 FOR UPDATE", select_s);
-            Assert.Equal(new object[] { "A'1" }, p.z_mt_n.sql_n.parameter_a.ToArray());
+            Assert.Equal(new object[] { "A'1" }, parameter_a.ToArray());
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME) VALUES ('A''1','Zed')");
             Assert.Equal(0, p.z_mt_n.sql_n.sql_usr(select_s, "INP"));
             Assert.Equal(new object[] { "", "Zed" }, p.z_mt_n.sql_n.sql_a.ToArray());
