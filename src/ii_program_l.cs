@@ -27,7 +27,7 @@ public partial class ii_program_l {
         join_key_othor_a = new ArrayList(), keep_alias_a = new ArrayList(), keep_table_a = new ArrayList(), json_a = new ArrayList(),
         xml_a = new ArrayList();
     public ArrayList now_a;
-    public string[] sx, o_table_sx, o_insert_update_sx;
+    public string[] sx, o_table_sx = new string[0], o_insert_update_sx;
     public int[] CONTROL_IX = new int[CONTROL_SX.Length], sql_cnt_ix = new int[1], sql_record_cnt_ix = new int[6], sql_column_cnt_ix = new int[6];
     public ii_read_l[] read_nx = { new ii_read_l(), new ii_read_l(), new ii_read_l() };
     public ii_zz_l w_s_n = new ii_zz_l(), name_copy_s_n = new ii_zz_l(), name_name_n = new ii_zz_l(), name2_name_n = new ii_zz_l(),
@@ -212,6 +212,8 @@ public partial class ii_program_l {
     /// letter of REAL/TEST and of the input/output selector, then permission and part.
     /// </summary>
     private string _pmx_s(string key_si, string real_test_si, string inp_out_si, string permission_si, string part_si) {
+        // One call gives REAL/TEST first and the key second (_W_I and the like): the key is the one that starts with '_'.
+        if ('_' != z_n.get_c(key_si, 0)) { string swap_s = key_si; key_si = real_test_si; real_test_si = swap_s; }
         int end = z_n.index(key_si, '_', 1);
         string head_s = -1 == end ? z_n.substring_s(key_si, 1) : z_n.substring_s(key_si, 1, end - 1);
         return "I" + z_mt_n.db_n.user_sep_s + z_n.system_s + z_mt_n.db_n.user_sep_s + head_s + z_n.substring_s(real_test_si, 0, 1) + z_n.substring_s(inp_out_si, 0, 1) + permission_si + part_si;
@@ -256,7 +258,9 @@ public partial class ii_program_l {
         int at = 0, end, open, close, number = 0, skip = z_n.equal_b(modori_now_kind_s, kind_si) ? modori_prog : 0;
         modori_prog = 0;
         while (at < z_n.length(code_si)) {
-            if (-1 == (end = z_n.index(code_si, ';', at))) end = z_n.length(code_si);
+            // A ';' between '?' marks belongs to the placeholder ("?F1[2;3]?"), not to the statement's end.
+            int marks = 0;
+            for (end = at; end < z_n.length(code_si) && (';' != z_n.get_c(code_si, end) || 1 == marks % 2); end++) if ('?' == z_n.get_c(code_si, end)) marks++;
             string raw_s = z_n.trim_s(z_n.substring_s(code_si, at, end - at));
             at = end + 1;
             if (z_n.equal_b(raw_s, "") || number++ < skip) continue;

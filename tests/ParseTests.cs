@@ -38,6 +38,13 @@ public class ParseTests {
         Assert.Equal("7", work_n(p, "ITEM1").data_s);
     }
 
+    [Fact]
+    public void a_semicolon_inside_a_placeholder_does_not_end_the_section_statement() {
+        ii_program_l p = TestStart.program_n("-T", "WORK=F1{10}F1", "WORK=F2{10}F2", "=SET{F1='abcdef'};", "=SET{F2='?F1[2;3]?'};");
+        Assert.Equal(0, ii_main_l.run_i(p));
+        Assert.Equal("bcd", work_n(p, "F2").data_s);
+    }
+
     [Theory]
     [InlineData("[P] WORK=A{1}", true)]
     [InlineData("[F] WORK=A{1}", false)]
@@ -47,6 +54,7 @@ public class ParseTests {
     [InlineData("[TEST] WORK=A{1}", false)]
     [InlineData("[MENU_INPUT] WORK=A{1}", true)]
     [InlineData("[F]|[P] WORK=A{1}", true)]
+    [InlineData("[NOT]|[INPUT] WORK=A{1}", true)]
     [InlineData("[P][F] WORK=A{1}", false)]
     [InlineData("%X- WORK=A{1}", false)]
     public void line_conditions_keep_or_skip_the_line(string line_s, bool kept) {
@@ -63,6 +71,15 @@ public class ParseTests {
         Assert.EndsWith(".txt [000003] BOGUS LINE", p.z_n.err2_s);
         Assert.StartsWith(Path.GetTempPath(), p.z_n.err2_s);
         Assert.Equal(p.z_n.SW_ABORT, p.z_mt_n.sw_err);
+    }
+
+    [Theory]
+    [InlineData("DATA=NOBRACE Title", "not found (}) (DATA=NOBRACE Title)")]
+    [InlineData("DATA=Y{x}Bad length", "not numeric (x)")]
+    public void a_field_line_without_its_brace_or_with_a_bad_length_fails_with_its_message(string line_s, string err_s) {
+        ii_program_l p = TestStart.program_n("", "PROGRAM=NOT", line_s);
+        Assert.False(p.fetch_b());
+        Assert.Equal(err_s, p.z_n.err_s);
     }
 }
 
