@@ -18,6 +18,9 @@ public class ParseTests {
             "REPEAT=1,3",
             "WORK=ITEM##{5}Item ##",
             "REPEAT=",
+            "REPEAT=1,11",
+            "1 WORK=ONE##{1}",
+            "REPEAT=",
             "%ON+ WORK=YES{1}Yes",
             "%OFF+ WORK=NO{1}No",
             "%OFF- WORK=SIZE{2}Size ?ITEM2@LENGTH1?",
@@ -27,7 +30,7 @@ public class ParseTests {
             "COPY=BUMP",
             "=SET{ITEM1='?TOTAL?'};");
         Assert.Equal(0, ii_main_l.run_i(p));
-        Assert.Equal(new[] { "TOTAL", "ITEM1", "ITEM2", "ITEM3", "YES", "SIZE" }, System.Array.ConvertAll((ii_data_l[])p.work_a.ToArray(typeof(ii_data_l)), d => d.name_s));
+        Assert.Equal(new[] { "TOTAL", "ITEM1", "ITEM2", "ITEM3", "ONE1", "YES", "SIZE" }, System.Array.ConvertAll((ii_data_l[])p.work_a.ToArray(typeof(ii_data_l)), d => d.name_s));
         Assert.Equal("Item 2", work_n(p, "ITEM2").title_s);
         Assert.Equal("Size 5", work_n(p, "SIZE").title_s);
         Assert.True(p.z_mt_n.get_name_b(p.z_n.sw_a, "OFF"));
@@ -56,13 +59,24 @@ public class ParseTests {
     }
 
     [Fact]
-    public void a_bad_line_stops_the_parse_with_file_sequence_and_text() {
+    public void a_bad_line_stops_the_run_and_the_report_gives_the_message_then_file_sequence_and_line() {
         ii_program_l p = TestStart.program_n("-T", "WORK=A{1}", "", "BOGUS LINE");
-        Assert.False(p.fetch_b());
-        Assert.Equal("bad (command) (BOGUS LINE)", p.z_n.err_s);
-        Assert.EndsWith(".txt [000003] BOGUS LINE", p.z_n.err2_s);
-        Assert.StartsWith(Path.GetTempPath(), p.z_n.err2_s);
-        Assert.Equal(p.z_n.SW_ABORT, p.z_mt_n.sw_err);
+        StringWriter error_n = new StringWriter();
+        TextWriter save_n = System.Console.Error;
+        System.Console.SetError(error_n);
+        try {
+            Assert.Equal(1, ii_main_l.run_i(p));
+        } finally {
+            System.Console.SetError(save_n);
+        }
+        string[] lines_sx = error_n.ToString().Split(new[] { System.Environment.NewLine }, System.StringSplitOptions.None);
+        Assert.Equal("bad (command) (BOGUS LINE)", lines_sx[0]);
+        Assert.StartsWith(Path.GetTempPath(), lines_sx[1]);
+        Assert.EndsWith(".txt [000003] BOGUS LINE", lines_sx[1]);
+        // A PROGRAM= line of no known kind names the kinds.
+        ii_program_l kind_n = TestStart.program_n("", "PROGRAM=LIST");
+        Assert.False(kind_n.fetch_b());
+        Assert.Equal("bad (LIST) (OUTPUT,INPUT,NOT)", kind_n.z_n.err_s);
     }
 }
 

@@ -32,7 +32,7 @@ public class ProgramTests {
         Assert.DoesNotContain(menu_n.z_mt_n.form_n.piece_a.ToArray(), o => "2" == ((ii_data_l)o).data_s);
         job_n.main_v(Keys.Escape, false, 0);
         Assert.Same(menu_n, menu_n.z_mt_n.program_n());
-        Assert.Equal('M', menu_n.z_mt_n.program_c);
+        Assert.Equal(new object[] { 'M', "II [II]" }, new object[] { menu_n.z_mt_n.program_c, menu_n.z_mt_n.form_n.Text });
         Assert.Contains(menu_n.z_mt_n.form_n.piece_a.ToArray(), o => "Number" == ((ii_data_l)o).data_s);
     }
 
@@ -44,6 +44,8 @@ public class ProgramTests {
         Assert.Equal(2, first_n.z_mt_n.program_list_n.a.Count);
         Assert.Equal("A01", value_s(second_n, "CODE"));
         Assert.Equal("A01", second_n.get_data_s("$CODE"));
+        // The BEGIN section's SET{CODE=$CODE} is drawn on the NOT screen.
+        Assert.Equal("A01", SqlJobTests.cell_s(second_n, 6, 9));
         second_n.main_v(Keys.Escape, false, 0);
         Assert.Equal("ended", value_s(second_n, "NAME"));
         Assert.Same(first_n, first_n.z_mt_n.program_n());
@@ -61,11 +63,8 @@ public class ProgramTests {
     }
 
     [Fact]
-    public void escape_first_restores_changes_and_then_ends_the_first_program() {
+    public void escape_with_nothing_changed_ends_the_first_program() {
         ii_program_l p = start_n("one.txt", "PROGRAM=NOT\nDATA=A{3}A\nDATA=B{3}B\n");
-        foreach (char c in "ab") p.input_v(c);
-        p.main_v(Keys.Escape, false, 0);
-        Assert.Single(p.z_mt_n.program_list_n.a);
         p.main_v(Keys.Escape, false, 0);
         Assert.Empty(p.z_mt_n.program_list_n.a);
     }

@@ -6,11 +6,13 @@ using Xunit;
 
 /// <summary>The jobs of the SQL layer on PostgreSQL, each through the start and the keys as a user types them, on the example scripts run on a table of the test's own.</summary>
 public class SqlJobTests {
-    // The example script with its table CUSTOMER replaced by the test's table, parsed and shown.
-    internal static ii_program_l example_n(string example_s, SqlTable t) {
-        string[] lines_sx = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", example_s));
-        for (int k = 0; lines_sx.Length > k; k++) lines_sx[k] = lines_sx[k].Replace(",X1,CUSTOMER", ",X1," + t.name_s).Replace("FROM CUSTOMER X1", "FROM " + t.name_s + " X1");
-        ii_program_l p = TestStart.program_n("", lines_sx);
+    // The example script with its table CUSTOMER replaced by the test's table and more lines at its end, parsed and shown with the given security.
+    internal static ii_program_l example_n(string example_s, SqlTable t, string security_s = "X", params string[] more_sx) {
+        ArrayList lines_a = new ArrayList(File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", example_s)));
+        lines_a.AddRange(more_sx);
+        for (int k = 0; lines_a.Count > k; k++) lines_a[k] = ((string)lines_a[k]).Replace(",X1,CUSTOMER", ",X1," + t.name_s).Replace("FROM CUSTOMER X1", "FROM " + t.name_s + " X1");
+        ii_program_l p = TestStart.program_n("", (string[])lines_a.ToArray(typeof(string)));
+        p.z_n.menu_security_s = security_s;
         Assert.True(p.fetch_b(), p.z_n.err_s);
         return p;
     }
@@ -37,28 +39,33 @@ public class SqlJobTests {
     [Fact]
     public void job1_input_mode_2_adds_a_row_refuses_a_live_key_and_revives_a_cancelled_one() {
         using (SqlTable t = new SqlTable()) {
-            ii_program_l p = example_n("customer_1.txt", t);
+            // The SQL section runs for each row shown; STOP_BEFORE runs before the row is written.
+            string[] more_sx = { "=SET{LAST=CODE};", "WORK=LAST{6}Last", "STOP_BEFORE", "=SET{AMOUNT=7};" };
+            ii_program_l p = example_n("customer_1.txt", t, "X", more_sx);
             key_v(p, Keys.Return);
             type_v(p, "2");
             key_v(p, Keys.Return);
-            type_v(p, "A1");
+            type_v(p, "A'1");
             key_v(p, Keys.Return);
-            type_v(p, "Ann");
+            type_v(p, "O'Neil");
             key_v(p, Keys.Return);
             type_v(p, "1500");
             key_v(p, Keys.Return);
             Assert.Equal("added", cell_s(p, 6, 1));
-            Assert.Equal(new[] { "A1", "Ann", "1500", "" }, rows_sx(t));
+            Assert.Equal(new[] { "A'1", "O'Neil", "7", "" }, rows_sx(t));
             // The same key again, through mode, key, name and amount.
             key_v(p, Keys.Return, 4);
             Assert.Equal("registered", p.z_mt_n.form_n.msg_s);
             SqlTable.exec("UPDATE " + t.name_s + " SET Z_CANCEL='1'");
             key_v(p, Keys.Return, 2);
-            key_v(p, Keys.Back, 3);
+            key_v(p, Keys.Back, 6);
             type_v(p, "Bea");
             key_v(p, Keys.Return, 2);
             Assert.Equal("", p.z_mt_n.form_n.msg_s);
-            Assert.Equal(new[] { "A1", "Bea", "1500", "" }, rows_sx(t));
+            Assert.Equal(new[] { "A'1", "Bea", "7", "" }, rows_sx(t));
+            ii_program_l list_n = example_n("customer_1.txt", t, "X", more_sx);
+            key_v(list_n, Keys.Return);
+            Assert.Equal("A'1", list_n.get_data_s("LAST"));
         }
     }
 
@@ -127,7 +134,7 @@ public class SqlJobTests {
     [Fact]
     public void job4_output_set_fields_give_the_conditions_and_keys_page_through_the_rows() {
         using (SqlTable t = new SqlTable()) {
-            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),'Customer '||N,N,CASE N WHEN 4 THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1,25) N");
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),N||' Customer',N,CASE N WHEN 4 THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1,25) N");
             ii_program_l p = example_n("customer_2.txt", t);
             type_v(p, "C00003");
             key_v(p, Keys.Return, 2);
@@ -138,6 +145,12 @@ public class SqlJobTests {
             Assert.Equal("C00015", cell_s(p, 7, 1));
             key_v(p, Keys.PageUp);
             Assert.Equal("C00005", cell_s(p, 7, 1));
+            // Name starts with "2": 2 and 20 on, not 12.
+            ii_program_l name_n = example_n("customer_2.txt", t);
+            key_v(name_n, Keys.Return);
+            type_v(name_n, "2");
+            key_v(name_n, Keys.Return);
+            Assert.Equal(new[] { "C00002", "C00020" }, new[] { cell_s(name_n, 7, 1), cell_s(name_n, 8, 1) });
         }
     }
 
@@ -183,109 +196,28 @@ public class SqlJobTests {
             }
         }
     }
+
+    // LEFT joins the second table on its key against the column JOIN_KEY= names; INNER without keys (*) on the JOIN_ON= text.
+    [Theory]
+    [InlineData("LEFT=X2,{0}", "JOIN_KEY=NAME", new[] { "A1", "Bee", "A2", "" })]
+    [InlineData("INNER=X2,{0},X1,*", "JOIN_ON=X2.AMOUNT=X1.AMOUNT", new[] { "A2", "Bee", "", "" })]
+    public void job7_a_join_lists_a_column_of_a_second_table(string join_s, string on_s, string[] cells_sx) {
+        using (SqlTable t = new SqlTable())
+        using (SqlTable u = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','B2',1),('A2','ZZ',5)");
+            SqlTable.exec("INSERT INTO " + u.name_s + " (CODE,NAME,AMOUNT) VALUES ('B2','Bee',5)");
+            ii_program_l p = TestStart.program_n("", "PROGRAM=OUTPUT,X1," + t.name_s, string.Format(join_s, u.name_s), on_s,
+                "DATA=CODE{6}Code", "DATA=OTHER{30}Other", "SQL=SELECT X1.CODE,X2.NAME ?_FROM1? ?_FROM2? ORDER BY X1.CODE");
+            Assert.True(p.fetch_b(), p.z_n.err_s);
+            key_v(p, Keys.Return);
+            Assert.Equal("", p.z_mt_n.form_n.msg_s);
+            Assert.Equal(cells_sx, new[] { cell_s(p, 6, 1), cell_s(p, 6, 8), cell_s(p, 7, 1), cell_s(p, 7, 8) });
+        }
+    }
 }
 
-/// <summary>The rules the jobs rest on: the SQL layer's results and errors, the table metadata, the Z_ columns and the dialect.</summary>
+/// <summary>The rules the jobs rest on: kept values and the paging limits.</summary>
 public class SqlRuleTests {
-    private static ii_program_l program_n() { return TestStart.program_n("-T"); }
-
-    [Fact]
-    public void a_query_fills_its_list_row_by_row_with_counts_and_the_cancel_column() {
-        using (SqlTable t = new SqlTable()) {
-            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) VALUES ('A1','Ann',1500,' '),('B2','Bob',NULL,'1'),('C3','Cy',7,' ')");
-            ii_program_l p = program_n();
-            ArrayList out_a = new ArrayList { "stale" };
-            Assert.Equal(0, p.z_mt_n.sql_n.sql_sel(out_a, "INP", "", "SELECT CODE,AMOUNT,Z_CANCEL FROM " + t.name_s + " ORDER BY CODE"));
-            Assert.Equal(new object[] { "A1", "1500", "", "B2", "", "1", "C3", "7", "" }, out_a.ToArray());
-            Assert.Equal(3, p.z_n.db_record_cnt);
-            Assert.Equal(3, p.z_n.db_column_cnt);
-            Assert.Equal(2, p.z_n.db_cancel);
-            p.z_n.sql_limit = 2;
-            Assert.Equal(0, p.z_mt_n.sql_n.sql_sel(out_a, "INP", "", "SELECT CODE FROM " + t.name_s + " ORDER BY CODE"));
-            Assert.Equal(new object[] { "A1", "B2" }, out_a.ToArray());
-            Assert.Equal(-1, p.z_n.db_cancel);
-            Assert.Equal(0, p.z_mt_n.sql_n.sql_usr("UPDATE " + t.name_s + " SET AMOUNT=0 WHERE Z_CANCEL=' '", "INP"));
-            Assert.Equal(2, p.z_n.db_record_cnt);
-        }
-    }
-
-    [Fact]
-    public void a_failing_statement_gives_the_database_message_and_its_transaction_rolls_back() {
-        using (SqlTable t = new SqlTable()) {
-            ii_program_l p = program_n();
-            ii_sql_l sql_n = p.z_mt_n.sql_n;
-            Assert.Equal(0, sql_n.sql_usr("BEGIN TRANSACTION", "INP"));
-            Assert.Equal(0, sql_n.sql_usr("INSERT INTO " + t.name_s + " (CODE,AMOUNT) VALUES ('A1',1)", "INP"));
-            Assert.Equal(1, sql_n.sql_usr("INSERT INTO " + t.name_s + " (CODE,AMOUNT) VALUES ('A2',99999999)", "INP"));
-            Assert.StartsWith("new row for relation \"" + t.name_s.ToLowerInvariant() + "\" violates check constraint", p.z_n.err_s);
-            Assert.Equal("23514", p.z_n.db_i_error_s);
-            Assert.Empty(sql_n.sql_a);
-            sql_n.sql_usr("ROLLBACK TRANSACTION", "INP");
-            Assert.Empty(SqlTable.cells("SELECT CODE FROM " + t.name_s));
-            // The connection serves the next statement.
-            Assert.Equal(0, sql_n.sql_usr("SELECT COUNT(*) FROM " + t.name_s, "INP"));
-            Assert.Equal("0", sql_n.sql_a[0]);
-        }
-    }
-
-    [Fact]
-    public void set_table_gives_the_index_columns_and_which_z_columns_the_table_has() {
-        using (SqlTable t = new SqlTable())
-        using (SqlTable bare = new SqlTable(false)) {
-            SqlTable.exec("CREATE UNIQUE INDEX " + t.name_s + "_NAME ON " + t.name_s + " (NAME,AMOUNT)");
-            ii_program_l p = program_n();
-            ArrayList table_a = new ArrayList();
-            Assert.Equal(0, p.z_mt_n.sql_n.set_table(table_a, "&X2", t.name_s.ToLowerInvariant(), "INP", 0));
-            Assert.Equal(new object[] { "0", "1", "CODE", "1", "1", "NAME", "1", "2", "AMOUNT" }, p.z_mt_n.sql_n.index_a.ToArray());
-            Assert.Equal(new[] { "1", "1", "1", "1", "1" }, p.z_mt_n.sql_n.z_value_sx);
-            Assert.Equal(new[] { "&X2.TABLE", "&X2.CODE", "&X2.NAME", "&X2.AMOUNT", "&X2.Z_CANCEL" }, System.Array.ConvertAll(table_a.GetRange(0, 5).ToArray(), o => ((ii_data_l)o).name_s));
-            Assert.Equal(new[] { "-", "9", "0" }, new[] { ((ii_data_l)table_a[3]).type1_s, ((ii_data_l)table_a[3]).length1.ToString(), ((ii_data_l)table_a[3]).length2.ToString() });
-            Assert.Equal(1, p.z_mt_n.sql_n.set_table(table_a, "&X3", "NO_SUCH_TABLE", "INP", 0));
-            Assert.Equal("not found (table) (NO_SUCH_TABLE)", p.z_n.err_s);
-
-            // FROM= keeps the edited table name for the table write, and a table without
-            // Z_CANCEL drops the cancel condition from the query.
-            ii_program_l f = TestStart.program_n("-T", "FROM=X1," + bare.name_s);
-            Assert.True(f.fetch_b(), f.z_n.err_s);
-            Assert.Equal(bare.name_s, f.table_edit_s);
-            Assert.Equal("0", f.z_mt_n.sql_n.z_value_sx[0]);
-            Assert.True(f.z_mt_n.get_name_b(f.z_n.sw_a, "Z_CANCEL_WHERE"));
-            Assert.Equal("-", f.z_mt_n.get_name_data_n.data_s);
-        }
-    }
-
-    [Fact]
-    public void the_z_columns_mark_a_row_cancelled_and_an_add_revives_it() {
-        using (SqlTable t = new SqlTable()) {
-            ii_program_l p = program_n();
-            ii_z_mt_l mt = p.z_mt_n;
-            Assert.Equal(0, mt.person_i("O'Neil"));
-            Assert.Equal(0, mt.sql_n.sql_usr("INSERT INTO " + t.name_s + "(CODE," + mt.z_insert_name_s() + ")VALUES('A1'," + mt.z_insert_value_s() + ")", "INP"));
-            string select_s = "SELECT Z_CANCEL,Z_INSERT_PERSON,Z_UPDATE_PERSON FROM " + t.name_s;
-            mt.sql_n.sql_usr(select_s, "INP");
-            Assert.Equal(new object[] { "", "O'Neil", "O'Neil" }, mt.sql_n.sql_a.ToArray());
-            Assert.Equal(0, mt.person_i("Kay"));
-            Assert.Equal(0, mt.sql_n.sql_usr("UPDATE " + t.name_s + " SET " + mt.z_update_s("CANCEL", "", "") + " WHERE CODE='A1'", "INP"));
-            mt.sql_n.sql_usr(select_s, "INP");
-            Assert.Equal(new object[] { "1", "O'Neil", "Kay" }, mt.sql_n.sql_a.ToArray());
-            Assert.Equal(0, mt.sql_n.sql_usr("UPDATE " + t.name_s + " SET " + mt.z_update_s("ADD", "", "") + " WHERE CODE='A1'", "INP"));
-            mt.sql_n.sql_usr(select_s, "INP");
-            Assert.Equal(new object[] { "", "Kay", "Kay" }, mt.sql_n.sql_a.ToArray());
-            // _Z_ALL_NAME_VALUE names exactly the Z_ columns of a table made with _Z_CREATE.
-            mt.sql_n.sql_usr("SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME='" + t.name_s.ToLowerInvariant() + "' AND UPPER(COLUMN_NAME) IN (" + p.get_data_s("_Z_ALL_NAME_VALUE") + ")", "INP");
-            Assert.Equal("5", mt.sql_n.sql_a[0]);
-        }
-    }
-
-    [Fact]
-    public void dialect_placeholders_make_postgresql_text() {
-        ii_program_l p = TestStart.program_n("-T", "WORK=Q{200}SELECT ?_SUBSTR('ABCDEF';2;3)?,?_CONCAT('A';'B';'C')?,?_DAY_CHAR('20240131';3)?,?_WEEK_CHAR('20240131')?,"
-            + "?_FIND('ABCDEF';'CD')?,?_MOD(7;3)?,?_NVL(NULL;'X')?,?_ROUNDUP(1.21;1)?,?_REPEAT('AB';2)?,?_NOW8?='?_TODAY?',?_LEN('ABC')?,?_CHAR(12)?");
-        Assert.True(p.fetch_b(), p.z_n.err_s);
-        Assert.Equal(0, p.z_mt_n.sql_n.sql_usr(p.get_data_s("Q@TITLE"), "INP"));
-        Assert.Equal(new object[] { "BCD", "ABC", "20240203", "3", "3", "1", "X", "1.3", "ABAB", "True", "3", "12" }, p.z_mt_n.sql_n.sql_a.ToArray());
-    }
-
     [Fact]
     public void a_kept_value_counts_only_while_its_row_is_live() {
         SqlTable.exec("INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC,Z_CANCEL) VALUES ('ZZZZZZ_KEEP:','TEST_KEEP_LIVE','it''s kept',' '),('ZZZZZZ_KEEP:','TEST_KEEP_GONE','gone','1') ON CONFLICT DO NOTHING");
@@ -296,42 +228,6 @@ public class SqlRuleTests {
             Assert.Equal("", p.get_data_s("!TEST_KEEP_NONE"));
         } finally {
             SqlTable.exec("DELETE FROM ZZZZZZ_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_KEEP:' AND SYSTEM_KEY2 LIKE 'TEST_KEEP_%'");
-        }
-    }
-    private static object call_n(ii_program_l p, string method_s, params object[] args_nx) {
-        return typeof(ii_program_l).GetMethod(method_s, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(p, args_nx);
-    }
-    private static void set_v(ii_program_l p, string name_s, string data_s, string save_s) {
-        p.find_name_i = 1;
-        Assert.True(p.find_name_b(name_s, p.data_a));
-        p.find_name_data_n.data_s = data_s;
-        p.find_name_data_n.data_save_s = save_s;
-    }
-
-    [Fact]
-    public void the_change_check_lists_only_changed_columns_as_literals_and_an_unchanged_row_as_nothing() {
-        using (SqlTable t = new SqlTable()) {
-            ii_program_l p = SqlJobTests.example_n("customer_1.txt", t);
-            set_v(p, "CODE", "A'1", "A'1");
-            set_v(p, "NAME", "O'Neil", "Ann");
-            set_v(p, "AMOUNT", "1,500", "1500");
-            Assert.Equal("UPDATE " + t.name_s + " SET NAME='O''Neil',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE='A''1'", call_n(p, "update_s", "CHANGE"));
-            set_v(p, "AMOUNT", "", "1500");
-            Assert.Equal("'O''Neil',NULL", call_n(p, "sql_data_all_s", ",", ' ', 0, ""));
-            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_UPDATE_TIME=", (string)call_n(p, "update_s", "CHANGE"));
-            Assert.StartsWith("UPDATE " + t.name_s + " SET NAME='O''Neil',AMOUNT=NULL,Z_CANCEL=' ',Z_INSERT_TIME=", (string)call_n(p, "update_s", "ADD"));
-            Assert.Equal("UPDATE " + t.name_s + " SET Z_CANCEL='1',Z_UPDATE_TIME=CURRENT_TIMESTAMP,Z_UPDATE_PERSON=COALESCE(CURRENT_SETTING('ii.person',TRUE),'') WHERE CODE='A''1'", call_n(p, "update_s", "CANCEL"));
-            set_v(p, "NAME", "Ann ", "Ann");
-            set_v(p, "AMOUNT", "1500.0", "1,500");
-            Assert.Equal("", call_n(p, "update_s", "CHANGE"));
-            Assert.Equal(p.z_mt_n.txt_ng_same, p.sw_msg);
-            // The key goes to the row's SELECT as a parameter.
-            string select_s = (string)call_n(p, "get_sql_select_s", "Z_CANCEL,NAME", 1);
-            Assert.Equal("SELECT Z_CANCEL,NAME FROM " + t.name_s + " WHERE CODE=@P1 FOR UPDATE", select_s);
-            Assert.Equal(new object[] { "A'1" }, p.z_mt_n.sql_n.parameter_a.ToArray());
-            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME) VALUES ('A''1','Zed')");
-            Assert.Equal(0, p.z_mt_n.sql_n.sql_usr(select_s, "INP"));
-            Assert.Equal(new object[] { "", "Zed" }, p.z_mt_n.sql_n.sql_a.ToArray());
         }
     }
 

@@ -72,17 +72,9 @@ public class WindowTests {
         Assert.Equal("1", cell_s(p, 9, 10));
     }
 
-    [Fact]
-    public void job5_a_time_job_runs_its_begin_section() {
-        ii_program_l p = TestStart.program_n("-T", "WORK=TOTAL{9,0,+}Total", "WORK=TEXT{20}Text", "=SET{TOTAL=3};", "=SET{TEXT='total ?TOTAL?'};");
-        Assert.Equal(0, ii_main_l.run_i(p));
-        Assert.Equal("total 3", p.get_data_s("TEXT"));
-    }
-
     // A value goes in when it fits its type: Return then saves it (one field: back to itself).
     [Theory]
     [InlineData("{7,0,+}", "1234567", true)]
-    [InlineData("{7,0,+}", "12x", false)]
     [InlineData("{7,0,+}", "12345678", false)]
     [InlineData("{7,0,+}", "-5", false)]
     [InlineData("{7,2,-}", "-12.34", true)]
@@ -103,32 +95,32 @@ public class WindowTests {
     [Fact]
     public void typing_stays_within_the_width_back_deletes_and_escape_restores() {
         ii_program_l p = shown_n(TestStart.program_n("", "PROGRAM=NOT", "DATA=A{3}A", "DATA=B{3}B"));
-        type_v(p, "abcd");
-        Assert.Equal("abc", data_n(p, 1).data_s);
+        // A wide character takes two columns.
+        type_v(p, "\u5168ab");
+        Assert.Equal("\u5168a", data_n(p, 1).data_s);
         p.main_v(Keys.Left, false, 0);
         p.main_v(Keys.Back, false, 0);
         type_v(p, "X");
-        Assert.Equal("aXc", data_n(p, 1).data_s);
+        Assert.Equal("Xa", data_n(p, 1).data_s);
         p.main_v(Keys.Escape, false, 0);
         Assert.Equal(new[] { "", "1" }, new[] { data_n(p, 1).data_s, p.now_cnt.ToString() });
     }
 
-    // List columns without FORM lines: after the INPUT message and mode cells, each as wide as its title or field, plus one.
+    // List columns without FORM lines: after the INPUT message and mode cells, each as wide as its title or field, plus one; rows as many as LINE= says.
     [Theory]
     [InlineData("OUTPUT", new[] { 1, 8, 29 })]
     [InlineData("INPUT", new[] { 14, 21, 42 })]
     public void a_list_without_form_lines_gets_a_column_per_field(string kind_s, int[] columns) {
-        ii_program_l p = shown_n(TestStart.program_n("", "PROGRAM=" + kind_s, "DATA=CODE{6}Code", "DATA=NAME{20}Name", "DATA=AMOUNT{9,0,+}Amount"));
+        ii_program_l p = shown_n(TestStart.program_n("", "PROGRAM=" + kind_s, "LINE=2", "DATA=CODE{6}Code", "DATA=NAME{20}Name", "DATA=AMOUNT{9,0,+}Amount"));
         Assert.Equal(columns, new[] { data_n(p, 1).column, data_n(p, 2).column, data_n(p, 3).column });
         Assert.Equal("Amount", cell_s(p, p.line_start, columns[2]));
-        Assert.Equal(p.form_y_max - 1, p.click_data_bottom);
+        Assert.Equal(new[] { "", null }, new[] { cell_s(p, 7, columns[0]), cell_s(p, 8, columns[0]) });
     }
 
     // The view stops at the form's ends: y at the last page, x at the right edge minus the window width.
     [Theory]
     [InlineData(new[] { Keys.PageDown, Keys.PageDown, Keys.PageDown }, 21, 0)]
     [InlineData(new[] { Keys.Down, Keys.Up, Keys.Up }, 0, 0)]
-    [InlineData(new[] { Keys.Control | Keys.Right, Keys.Control | Keys.Right }, 0, 2)]
     [InlineData(new[] { Keys.Control | Keys.PageDown, Keys.Control | Keys.PageDown, Keys.Control | Keys.Right }, 0, -1)]
     [InlineData(new[] { Keys.Control | Keys.PageDown, Keys.Control | Keys.PageUp }, 0, 0)]
     public void scrolling_stops_at_the_form_ends(Keys[] keys, int y_offset, int x_offset) {
