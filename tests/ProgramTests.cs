@@ -44,8 +44,6 @@ public class ProgramTests {
         Assert.Equal(2, first_n.z_mt_n.program_list_n.a.Count);
         Assert.Equal("A01", value_s(second_n, "CODE"));
         Assert.Equal("A01", second_n.get_data_s("$CODE"));
-        // The BEGIN section's SET{CODE=$CODE} is drawn on the NOT screen.
-        Assert.Equal("A01", SqlJobTests.cell_s(second_n, 6, 9));
         second_n.main_v(Keys.Escape, false, 0);
         Assert.Equal("ended", value_s(second_n, "NAME"));
         Assert.Same(first_n, first_n.z_mt_n.program_n());
@@ -63,8 +61,10 @@ public class ProgramTests {
     }
 
     [Fact]
-    public void escape_with_nothing_changed_ends_the_first_program() {
-        ii_program_l p = start_n("one.txt", "PROGRAM=NOT\nDATA=A{3}A\nDATA=B{3}B\n");
+    public void a_field_set_by_code_is_drawn_and_escape_with_nothing_changed_ends_the_first_program() {
+        ii_program_l p = start_n("one.txt", "PROGRAM=NOT\nDATA=A{3}A\n=SET{B='x'};\nDATA={O}B{3}B\nFORM=@@@ @@@\n");
+        type_v(p, "a");
+        Assert.Equal("x", SqlJobTests.cell_s(p, 4, 5));
         p.main_v(Keys.Escape, false, 0);
         Assert.Empty(p.z_mt_n.program_list_n.a);
     }

@@ -39,8 +39,8 @@ public class SqlJobTests {
     [Fact]
     public void job1_input_mode_2_adds_a_row_refuses_a_live_key_and_revives_a_cancelled_one() {
         using (SqlTable t = new SqlTable()) {
-            // The SQL section runs for each row shown; STOP_BEFORE runs before the row is written.
-            string[] more_sx = { "=SET{LAST=CODE};", "WORK=LAST{6}Last", "STOP_BEFORE", "=SET{AMOUNT=7};" };
+            // The SQL section runs for each row shown; STOP_BEFORE before the row is written, STOP_AFTER after.
+            string[] more_sx = { "=SET{LAST=CODE};", "WORK=LAST{6}Last", "STOP_BEFORE", "=SET{AMOUNT=7};", "STOP_AFTER", "=SET{LAST=NAME};" };
             ii_program_l p = example_n("customer_1.txt", t, "X", more_sx);
             key_v(p, Keys.Return);
             type_v(p, "2");
@@ -53,6 +53,7 @@ public class SqlJobTests {
             key_v(p, Keys.Return);
             Assert.Equal("added", cell_s(p, 6, 1));
             Assert.Equal(new[] { "A'1", "O'Neil", "7", "" }, rows_sx(t));
+            Assert.Equal("O'Neil", p.get_data_s("LAST"));
             // The same key again, through mode, key, name and amount.
             key_v(p, Keys.Return, 4);
             Assert.Equal("registered", p.z_mt_n.form_n.msg_s);
@@ -220,14 +221,16 @@ public class SqlJobTests {
 public class SqlRuleTests {
     [Fact]
     public void a_kept_value_counts_only_while_its_row_is_live() {
-        SqlTable.exec("INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC,Z_CANCEL) VALUES ('ZZZZZZ_KEEP:','TEST_KEEP_LIVE','it''s kept',' '),('ZZZZZZ_KEEP:','TEST_KEEP_GONE','gone','1') ON CONFLICT DO NOTHING");
+        // Names of this run alone: other runs use the same table at the same time.
+        string key_s = "TEST_KEEP_" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+        SqlTable.exec("INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC,Z_CANCEL) VALUES ('ZZZZZZ_KEEP:','" + key_s + "_LIVE','it''s kept',' '),('ZZZZZZ_KEEP:','" + key_s + "_GONE','gone','1')");
         try {
             ii_program_l p = TestStart.program_n("");
-            Assert.Equal("it's kept", p.get_data_s("!TEST_KEEP_LIVE"));
-            Assert.Equal("", p.get_data_s("!TEST_KEEP_GONE"));
-            Assert.Equal("", p.get_data_s("!TEST_KEEP_NONE"));
+            Assert.Equal("it's kept", p.get_data_s("!" + key_s + "_LIVE"));
+            Assert.Equal("", p.get_data_s("!" + key_s + "_GONE"));
+            Assert.Equal("", p.get_data_s("!" + key_s + "_NONE"));
         } finally {
-            SqlTable.exec("DELETE FROM ZZZZZZ_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_KEEP:' AND SYSTEM_KEY2 LIKE 'TEST_KEEP_%'");
+            SqlTable.exec("DELETE FROM ZZZZZZ_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_KEEP:' AND SYSTEM_KEY2 LIKE '" + key_s + "%'");
         }
     }
 
