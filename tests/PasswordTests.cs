@@ -38,7 +38,7 @@ public class PasswordTests {
                 type_v(p, "");
                 type_v(p, "pw1");
                 Assert.Equal(new[] { person_s, "Test Person", "ADMIN" }, new[] { p.get_data_s("_PERSON"), p.get_data_s("_PERSON_NAME"), p.z_n.person_security_s });
-                Assert.Equal(p.z_n.substring_s(p.z_n.date_time_now_s(), 0, 8), p.z_mt_n.pass_date_s);
+                Assert.Equal(DateTime.Today.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture), p.z_mt_n.pass_date_s);
                 // A row added in mode 2 carries the person in its Z_ columns.
                 SqlJobTests.key_v(p, Keys.Return);
                 type_v(p, "2");
