@@ -32,7 +32,7 @@ public class ProgramTests {
         Assert.DoesNotContain(menu_n.z_mt_n.form_n.piece_a.ToArray(), o => "2" == ((ii_data_l)o).data_s);
         job_n.main_v(Keys.Escape, false, 0);
         Assert.Same(menu_n, menu_n.z_mt_n.program_n());
-        Assert.Equal('M', menu_n.z_mt_n.program_c);
+        Assert.Equal(new object[] { 'M', "II [II]" }, new object[] { menu_n.z_mt_n.program_c, menu_n.z_mt_n.form_n.Text });
         Assert.Contains(menu_n.z_mt_n.form_n.piece_a.ToArray(), o => "Number" == ((ii_data_l)o).data_s);
     }
 
@@ -61,11 +61,10 @@ public class ProgramTests {
     }
 
     [Fact]
-    public void escape_first_restores_changes_and_then_ends_the_first_program() {
-        ii_program_l p = start_n("one.txt", "PROGRAM=NOT\nDATA=A{3}A\nDATA=B{3}B\n");
-        foreach (char c in "ab") p.input_v(c);
-        p.main_v(Keys.Escape, false, 0);
-        Assert.Single(p.z_mt_n.program_list_n.a);
+    public void a_field_set_by_code_is_drawn_and_escape_with_nothing_changed_ends_the_first_program() {
+        ii_program_l p = start_n("one.txt", "PROGRAM=NOT\nDATA=A{3}A\n=SET{B='x'};\nDATA={O}B{3}B\nFORM=@@@ @@@\n");
+        type_v(p, "a");
+        Assert.Equal("x", SqlJobTests.cell_s(p, 4, 5));
         p.main_v(Keys.Escape, false, 0);
         Assert.Empty(p.z_mt_n.program_list_n.a);
     }
