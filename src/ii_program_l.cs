@@ -47,7 +47,9 @@ public partial class ii_program_l {
         having_s = "", login_id_s = "", lower_s = "", upper_s = "", next_s = "", o_o_s = "", o_where_s = "", program_read_data_s = "", space_s = "",
         space_erase_s = "", url_s = "", url_decode_s = "", url_encode_s = "", variable_s = "";
     public char set_data_type_c = ' ';
-    public bool sw_resize_b, sw_set_input_b, sw_set_key_input_b, sw_security_b;
+    public bool sw_resize_b, sw_set_input_b, sw_set_key_input_b;
+    /// <summary>The person has logged in: held by z_mt_n, so every program of the session answers ?_PERSON? and the like.</summary>
+    public bool sw_security_b { get { return z_mt_n.sw_security_b; } set { z_mt_n.sw_security_b = value; } }
     public int line, column, begin_line, line_start, line_occurs, line_offset, line_default, line_max, line_now, line_cnt, column_max, column_occurs,
         column_offset, column_cnt, form_column_offset, form_occurs_start, form_max, form_x_max, form_y_max, form_right_max, scroll_cnt_start,
         scroll_cnt_max, scroll_x_line_top, scroll_y_line_top, scroll_x_offset, scroll_y_offset, sw_x_scroll, sw_y_scroll, record_max, record_cnt,

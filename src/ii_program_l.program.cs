@@ -6,7 +6,8 @@ public partial class ii_program_l {
     /// PROGRAM{[job][,kind]}: without a job, the next PROGRAM= block of this script runs on top of
     /// this program; with one, the job file job.txt beside the script starts a chain of its own.
     /// kind (INPUT, OUTPUT, NOT) becomes z_n.menu_kind_s for a PROGRAM= line without a kind. When
-    /// the program runs, z_n.sw_program is -2, so the caller stops. Returns 1 with z_n.err_s set.
+    /// the program runs, z_n.sw_program is -2, so the caller stops. Returns 1 with z_n.err_s set,
+    /// also when the program's BEGIN section fails (z_mt_n.sw_err).
     /// </summary>
     private int program_start_i(string args_si) {
         string[] args_sx = z_n.split_sx(args_si, ',');
@@ -21,8 +22,9 @@ public partial class ii_program_l {
         ii_program_l next_n = new ii_program_l(z_n, z_mt_n);
         z_mt_n.screen_push_v();
         z_n.add_v(z_mt_n.program_list_n.a, next_n);
-        bool ok = next_n.fetch_b();
-        // A program whose PROGRAM= block is missing, or whose script fails, goes again at once.
+        z_mt_n.sw_err = z_n.SW_OFF;
+        bool ok = next_n.fetch_b() && z_n.SW_OFF == z_mt_n.sw_err;
+        // A program whose PROGRAM= block is missing, or whose script or BEGIN fails, goes again at once.
         if (!ok || 0 <= z_n.sw_program) {
             z_mt_n.sw_err = z_n.SW_OFF;
             z_mt_n.program_pop_v();
@@ -31,12 +33,13 @@ public partial class ii_program_l {
         z_n.sw_program = -2;
         return 0;
     }
-    /// <summary>Ends this program: its END section runs, then the program before it goes on, or the window closes after the first.</summary>
+    /// <summary>Ends this program: its END section runs, then the program before it goes on, or the window closes after the first. A program the END section starts runs first; its end resumes the section.</summary>
     private void end_v() {
         if (!end_b()) {
             display_msg_v(z_n.err_s);
             return;
         }
+        if (-2 == z_n.sw_program) return;
         z_mt_n.program_pop_v();
         if (0 == z_n.count(z_mt_n.program_list_n.a)) {
             if (null != z_mt_n.form_n) z_mt_n.form_n.Close();
@@ -45,10 +48,11 @@ public partial class ii_program_l {
         z_n.sw_program = -1;
         z_mt_n.program_n().resume_v();
     }
-    /// <summary>Goes on where a section started the program that has ended: BEGIN and the STOP sections resume after that statement, a field's section too.</summary>
+    /// <summary>Goes on where a section started the program that has ended: BEGIN, END and the STOP sections resume after that statement, a field's section too.</summary>
     private void resume_v() {
         if (0 == modori_prog) main_v(Keys.None, false, 0);
         else if (z_n.equal_b(modori_now_kind_s, "BEGIN")) begin2_v();
+        else if (z_n.equal_b(modori_now_kind_s, "END")) end_v();
         else if (z_n.starts_with_b(modori_now_kind_s, "STOP")) {
             write_v();
             main_v(Keys.None, false, 0);

@@ -50,6 +50,8 @@ public partial class ii_program_l {
     /// PageUp/PageDown scroll x.
     /// </summary>
     public void main_v(Keys key, bool b, int sw_ii) {
+        // -2 stopped the call chain that started a program; a key starts a new chain.
+        z_n.sw_program = -1;
         bool control_b = Keys.Control == (key & Keys.Modifiers);
         int record_was = record_cnt;
         switch (key & Keys.KeyCode) {
@@ -169,6 +171,7 @@ public partial class ii_program_l {
         // Past the last input field: SET input runs the query (INPUT then edits its rows), the
         // password logs in, INPUT data is written, other data is kept as the saved state.
         if (z_n.equal_b(now_kind_s, "SET")) {
+            z_mt_n.sw_err = z_n.SW_OFF;
             if (!run_sql_b()) {
                 display_msg_v(z_n.err_s);
                 return;

@@ -9,6 +9,7 @@ public partial class ii_z_mt_l {
     public ii_z_l z_n;
     public char program_c = ' ';
     public int sw_err;
+    public bool sw_security_b;
     public ii_program_list_l program_list_n = new ii_program_list_l();
     public ii_sql_l sql_n;
     public ii_db_l db_n = new ii_db_l();

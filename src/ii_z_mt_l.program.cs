@@ -12,7 +12,7 @@ public partial class ii_z_mt_l {
         form_n.piece_a = new ArrayList();
         form_n.msg_v("");
     }
-    /// <summary>Loads a job file beside the running script as a new chain of programs; the menu's chain comes back when the job ends.</summary>
+    /// <summary>Loads a job file beside the running script as a new chain of programs, with a cache of COPY=@ blocks of its own; the menu's chain and cache come back when the job ends.</summary>
     public bool job_push_b(string job_si) {
         string path_s = Path.Combine(z_n.dir_s, job_si + ".txt");
         if (!File.Exists(path_s)) path_s = Path.Combine(z_n.dir_s, z_n.lower_s(job_si) + ".txt");
@@ -20,8 +20,11 @@ public partial class ii_z_mt_l {
             z_n.err_s = "not found (job) (" + job_si + ")";
             return false;
         }
-        z_n.add_v(job_a, new object[] { z_n.program_a, z_n.program_a_max, z_n.program_name_a[1], program_list_n.a, program_c, z_n.job_s });
+        z_n.add_v(job_a, new object[] { z_n.program_a, z_n.program_a_max, z_n.program_name_a[1], program_list_n.a, program_c, z_n.job_s, z_n.copy_etc_name_a, z_n.copy_etc_start_a, z_n.copy_etc_end_a });
         script_v(path_s);
+        z_n.copy_etc_name_a = new ArrayList();
+        z_n.copy_etc_start_a = new ArrayList();
+        z_n.copy_etc_end_a = new ArrayList();
         program_list_n.a = new ArrayList();
         program_c = ' ';
         return true;
@@ -51,6 +54,9 @@ public partial class ii_z_mt_l {
             program_list_n.a = (ArrayList)job_nx[3];
             program_c = (char)job_nx[4];
             z_n.job_s = z_n.job_name_s = (string)job_nx[5];
+            z_n.copy_etc_name_a = (ArrayList)job_nx[6];
+            z_n.copy_etc_start_a = (ArrayList)job_nx[7];
+            z_n.copy_etc_end_a = (ArrayList)job_nx[8];
         }
         if (null == form_n || 0 == z_n.count(screen_a)) return;
         form_n.piece_a = (ArrayList)z_n.get_n(screen_a, z_n.count(screen_a) - 1);
