@@ -34,6 +34,24 @@ public class ProgramTests {
         Assert.Same(menu_n, menu_n.z_mt_n.program_n());
         Assert.Equal('M', menu_n.z_mt_n.program_c);
         Assert.Contains(menu_n.z_mt_n.form_n.piece_a.ToArray(), o => "Number" == ((ii_data_l)o).data_s);
+        // The list job and then the maintenance job, both with the COPY=@ fields NAME and AMOUNT, list their rows after Return.
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500)");
+            foreach (string sel_s in new[] { "2", "1" }) {
+                File.WriteAllText(Path.Combine(menu_n.z_n.dir_s, "job_" + sel_s + ".txt"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", "customer_" + sel_s + ".txt"))
+                    .Replace(",X1,CUSTOMER", ",X1," + t.name_s).Replace("FROM CUSTOMER X1", "FROM " + t.name_s + " X1"));
+                menu_n.main_v(Keys.Back, false, 0);
+                type_v(menu_n, sel_s);
+                job_n = menu_n.z_mt_n.program_n();
+                job_n.main_v(Keys.Return, false, 0);
+                job_n.main_v(Keys.Return, false, 0);
+                Assert.Equal(new object[] { "job_" + sel_s, "" }, new object[] { menu_n.z_n.job_name_s, menu_n.z_mt_n.form_n.msg_s });
+                Assert.Contains(job_n.z_mt_n.form_n.piece_a.ToArray(), o => "Ann" == ((ii_data_l)o).data_s);
+                Assert.Contains(job_n.z_mt_n.form_n.piece_a.ToArray(), o => "1500" == ((ii_data_l)o).data_s);
+                job_n.main_v(Keys.Escape, false, 0);
+                Assert.Same(menu_n, menu_n.z_mt_n.program_n());
+            }
+        }
     }
 
     [Fact]
@@ -53,11 +71,23 @@ public class ProgramTests {
     [Theory]
     [InlineData("=PROGRAM{};", "not found (PROGRAM=) (2)")]
     [InlineData("=PROGRAM{nosuch};", "not found (job) (nosuch)")]
+    [InlineData("=PROGRAM{};\nPROGRAM=NOT\nDATA=B{1}B\nBEGIN\n=SET{NOSUCH='1'};", "not found (data name) SET{NOSUCH}")]
     public void a_program_that_cannot_start_leaves_the_message_and_the_cursor(string statement_s, string err_s) {
         ii_program_l p = start_n("one.txt", "PROGRAM=NOT\nDATA=A{1}A\n" + statement_s + "\n");
         type_v(p, "x");
         Assert.Same(p, p.z_mt_n.program_n());
         Assert.Equal(err_s, p.z_mt_n.form_n.msg_s);
+    }
+
+    [Fact]
+    public void a_program_the_end_section_starts_runs_and_then_the_end_goes_on() {
+        ii_program_l p = start_n("one.txt", "PROGRAM=NOT\nDATA=A{4}A\nEND\n=PROGRAM{};\n=SET{A='back'};\nPROGRAM=NOT\nDATA=B{1}B\n");
+        p.main_v(Keys.Escape, false, 0);
+        ii_program_l second_n = p.z_mt_n.program_n();
+        Assert.NotSame(p, second_n);
+        second_n.main_v(Keys.Escape, false, 0);
+        Assert.Equal("back", value_s(p, "A"));
+        Assert.Empty(p.z_mt_n.program_list_n.a);
     }
 
     [Fact]

@@ -163,6 +163,20 @@ public class SqlJobTests {
     }
 
     [Fact]
+    public void a_failed_query_shows_its_message_and_the_next_query_lists_the_rows() {
+        using (SqlTable t = new SqlTable()) {
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500)");
+            ii_program_l p = example_n("customer_2.txt", t);
+            SqlTable.exec("ALTER TABLE " + t.name_s + " RENAME TO " + t.name_s + "_GONE");
+            key_v(p, Keys.Return, 2);
+            SqlTable.exec("ALTER TABLE " + t.name_s + "_GONE RENAME TO " + t.name_s);
+            Assert.Equal("relation \"" + t.name_s.ToLowerInvariant() + "\" does not exist", p.z_mt_n.form_n.msg_s);
+            key_v(p, Keys.Return);
+            Assert.Equal(new[] { "", "A1", "Ann" }, new[] { p.z_mt_n.form_n.msg_s, cell_s(p, 7, 1), cell_s(p, 7, 8) });
+        }
+    }
+
+    [Fact]
     public void job6_copy_at_reads_its_lines_from_the_etc_table_and_table_names_resolve_to_columns() {
         using (SqlTable t = new SqlTable()) {
             // The block's lines, stored out of order, and a cancelled line that must not come.
