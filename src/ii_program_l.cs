@@ -249,6 +249,23 @@ public partial class ii_program_l {
         return 0;
     }
     /// <summary>
+    /// The NAME=value of a word_si{} statement: the field NAME goes to find_name_data_n and value
+    /// to value_ni.s, for SET{} as the value of a name, a number or a 'text'. False with z_n.err_s set.
+    /// </summary>
+    private bool target_b(string pair_si, string word_si, string raw_si, ii_zz_l value_ni) {
+        int equal = z_n.index(pair_si, '=');
+        if (0 > equal) {
+            z_n.err_s = "not found (=) (" + raw_si + ")";
+            return false;
+        }
+        string target_s = z_n.trim_s(z_n.substring_s(pair_si, 0, equal));
+        value_ni.s = z_n.equal_b(word_si, "SET") ? "" : z_n.trim_s(z_n.substring_s(pair_si, equal + 1));
+        if (z_n.equal_b(word_si, "SET") && !get_data_b(value_ni, new ii_zz_l(), z_n.trim_s(z_n.substring_s(pair_si, equal + 1)))) return false;
+        if (find_name_b(target_s)) return true;
+        z_n.err_s = "not found (data name) " + word_si + "{" + target_s + "}";
+        return false;
+    }
+    /// <summary>
     /// Runs the statements of a section of kind_si. SQL1{statement} and SQL2{statement} run the
     /// statement; SQL_SET{A=B,...}statement runs it and gives field A column B of the first row;
     /// COLOR{NAME=code} gives a field the brush of a colour code; EXIT{NAME} names the field the
@@ -256,7 +273,7 @@ public partial class ii_program_l {
     /// and suspends the section: modori_prog and modori_now_kind_s keep where it resumes.
     /// </summary>
     private int statements_i(string code_si, string kind_si) {
-        ii_zz_l statement_n = new ii_zz_l(), value_n = new ii_zz_l(), type_n = new ii_zz_l();
+        ii_zz_l statement_n = new ii_zz_l(), value_n = new ii_zz_l();
         int at = 0, end, open, close, number = 0, skip = z_n.equal_b(modori_now_kind_s, kind_si) ? modori_prog : 0;
         modori_prog = 0;
         while (at < z_n.length(code_si)) {
@@ -275,19 +292,7 @@ public partial class ii_program_l {
             }
             string args_s = z_n.substring_s(statement_n.s, open + 1, close - open - 1);
             if (z_n.equal_b(word_s, "SET")) {
-                int equal = z_n.index(args_s, '=');
-                if (0 > equal) {
-                    z_n.err_s = "not found (=) (" + raw_s + ")";
-                    return 1;
-                }
-                string target_s = z_n.trim_s(z_n.substring_s(args_s, 0, equal));
-                value_n.s = "";
-                if (!get_data_b(value_n, type_n, z_n.trim_s(z_n.substring_s(args_s, equal + 1)))) return 1;
-                find_name_i = 0;
-                if (!find_name_b(target_s)) {
-                    z_n.err_s = "not found (data name) SET{" + target_s + "}";
-                    return 1;
-                }
+                if (!target_b(args_s, word_s, raw_s, value_n)) return 1;
                 find_name_data_n.data_s = value_n.s;
                 redraw_v(find_name_data_n);
             } else if (z_n.equal_b(word_s, "SQL1", "SQL2")) {
@@ -297,15 +302,8 @@ public partial class ii_program_l {
                 if (0 != sql_statement_i(4, z_n.substring_s(statement_n.s, close + 1))) return 1;
                 foreach (string pair_s in z_n.split_sx(z_n.substring_s(statement_n.s, open + 1, close - open - 1), ',')) {
                     if (z_n.equal_b(z_n.trim_s(pair_s), "")) continue;
-                    int equal = z_n.index(pair_s, '='), at_column = z_mt_n.sql_n.name_a.IndexOf(z_n.upper_s(z_n.trim_s(z_n.substring_s(pair_s, equal + 1))));
-                    if (0 > equal) {
-                        z_n.err_s = "not found (=) (" + raw_s + ")";
-                        return 1;
-                    }
-                    if (!find_name_b(z_n.trim_s(z_n.substring_s(pair_s, 0, equal)))) {
-                        z_n.err_s = "not found (data name) SQL_SET{" + z_n.trim_s(z_n.substring_s(pair_s, 0, equal)) + "}";
-                        return 1;
-                    }
+                    if (!target_b(pair_s, word_s, raw_s, value_n)) return 1;
+                    int at_column = z_mt_n.sql_n.name_a.IndexOf(z_n.upper_s(value_n.s));
                     if (0 > at_column) {
                         z_n.err_s = "not found (column) SQL_SET{" + z_n.trim_s(pair_s) + "}";
                         return 1;
@@ -314,16 +312,8 @@ public partial class ii_program_l {
                     redraw_v(find_name_data_n);
                 }
             } else if (z_n.equal_b(word_s, "COLOR")) {
-                int equal = z_n.index(args_s, '=');
-                if (0 > equal) {
-                    z_n.err_s = "not found (=) (" + raw_s + ")";
-                    return 1;
-                }
-                if (!find_name_b(z_n.trim_s(z_n.substring_s(args_s, 0, equal)))) {
-                    z_n.err_s = "not found (data name) COLOR{" + z_n.trim_s(z_n.substring_s(args_s, 0, equal)) + "}";
-                    return 1;
-                }
-                find_name_data_n.Brush_n = ii_data_l.color_n(z_n.trim_s(z_n.substring_s(args_s, equal + 1)), z_n);
+                if (!target_b(args_s, word_s, raw_s, value_n)) return 1;
+                find_name_data_n.Brush_n = ii_data_l.color_n(value_n.s, z_n);
                 redraw_v(find_name_data_n);
             } else if (z_n.equal_b(word_s, "EXIT")) {
                 if (!exit_b(z_n.trim_s(args_s), "EXIT")) return 1;
