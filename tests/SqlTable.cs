@@ -4,15 +4,15 @@ using Npgsql;
 
 /// <summary>
 /// A customer table of the test's own (the CUSTOMER columns of examples/schema.sql, Z_ columns
-/// from z_create_s unless left out), dropped at the end; and statements run straight on the
+/// from z_create_s), dropped at the end; and statements run straight on the
 /// database of ii.config, apart from the runtime.
 /// </summary>
 public sealed class SqlTable : IDisposable {
     public readonly string name_s = "T_" + Guid.NewGuid().ToString("N").Substring(0, 12).ToUpperInvariant();
 
-    public SqlTable(bool z_b = true) {
-        exec("CREATE TABLE " + name_s + " (CODE CHAR(6) NOT NULL PRIMARY KEY, NAME VARCHAR(30) NOT NULL DEFAULT '', AMOUNT DECIMAL(9,0) CHECK (AMOUNT <= 10000000)"
-            + (z_b ? "," + new ii_z_mt_l(new ii_z_l()).z_create_s() : "") + ")");
+    public SqlTable() {
+        exec("CREATE TABLE " + name_s + " (CODE CHAR(6) NOT NULL PRIMARY KEY, NAME VARCHAR(30) NOT NULL DEFAULT '', AMOUNT DECIMAL(9,0) CHECK (AMOUNT <= 10000000),"
+            + new ii_z_mt_l(new ii_z_l()).z_create_s() + ")");
     }
     public void Dispose() { exec("DROP TABLE IF EXISTS " + name_s); }
 
