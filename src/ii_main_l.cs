@@ -36,9 +36,9 @@ public static class ii_main_l {
             return 0;
         }
         Application.Run(program_n.z_mt_n.form_n);
-        return 0;
+        return Environment.ExitCode;
     }
-    private static int error_i(ii_program_l program_n) {
+    public static int error_i(ii_program_l program_n) {
         string text_s = program_n.z_n.err_s + Environment.NewLine + program_n.z_n.err2_s;
         Console.Error.WriteLine(text_s);
         if ('T' != program_n.z_mt_n.program_c && !Console.IsErrorRedirected) MessageBox.Show(text_s, program_n.z_n.job_name_s);

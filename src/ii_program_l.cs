@@ -243,6 +243,7 @@ public partial class ii_program_l {
     }
     /// <summary>A section's SQL1{}, SQL2{} or SQL_SET{} statement on the program's connection, so inside its open transaction where there is one: its rows and columns go to slot slot_ii of sql_record_cnt_ix and sql_column_cnt_ix. Returns 1 with the database's message in z_n.err_s.</summary>
     private int sql_statement_i(int slot_ii, string sql_si) {
+        set_where_parameter_v();
         if (0 != z_mt_n.sql_n.sql_usr(sql_si, z_n.inp_out_s)) return 1;
         sql_record_cnt_ix[slot_ii] = z_n.db_record_cnt;
         sql_column_cnt_ix[slot_ii] = z_n.db_column_cnt;

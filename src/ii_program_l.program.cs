@@ -33,6 +33,22 @@ public partial class ii_program_l {
         z_n.sw_program = -2;
         return 0;
     }
+    /// <summary>A BEGIN that fails after the login ends the program as a failing fetch_b does: the program that started it shows the message where its PROGRAM{} failed, or the message and its place are reported and the window closes.</summary>
+    private void begin_failed_v() {
+        z_mt_n.program_pop_v();
+        if (0 == z_n.count(z_mt_n.program_list_n.a)) {
+            System.Environment.ExitCode = ii_main_l.error_i(this);
+            z_mt_n.form_n.Close();
+            return;
+        }
+        z_mt_n.sw_err = z_n.SW_OFF;
+        z_n.sw_program = -1;
+        ii_program_l back_n = z_mt_n.program_n();
+        string err_s = z_n.err_s;
+        back_n.modori_prog = 0;
+        back_n.main_v(Keys.None, false, 0);
+        back_n.display_msg_v(err_s);
+    }
     /// <summary>Ends this program: its END section runs, then the program before it goes on, or the window closes after the first. A program the END section starts runs first; its end resumes the section.</summary>
     private void end_v() {
         if (!end_b()) {

@@ -224,6 +224,7 @@ public partial class ii_program_l {
                 display_v("", 2, 14 + z_mt_n.txt_person_cnt, z_mt_n.txt_password_cnt, 'N');
                 if ('N' == z_n.head_c) display_v(z_n.person_name_s, 1, 1, 16, 'N');
                 begin2_v();
+                if (z_n.SW_OFF != z_mt_n.sw_err) begin_failed_v();
                 return;
             }
             // The refused password, cleared by password_b, is drawn again.
@@ -288,7 +289,9 @@ public partial class ii_program_l {
             ArrayList allowed_a = new ArrayList();
             if (z_n.equal_b(s, "") || z_n.equal_b(z_n.trim_s(list_s), "")) continue;
             if (1 == kind && z_n.starts_with_b(z_n.upper_s(z_n.trim_s(list_s)), "SELECT ")) {
-                if (!z_mt_n.edit_b(query_n, list_s) || 0 != z_mt_n.sql_n.sql_usr(query_n.s, z_n.inp_out_s)) return false;
+                if (!z_mt_n.edit_b(query_n, list_s)) return false;
+                set_where_parameter_v();
+                if (0 != z_mt_n.sql_n.sql_usr(query_n.s, z_n.inp_out_s)) return false;
                 for (int k = 0; 0 < z_n.db_column_cnt && z_n.count(z_mt_n.sql_n.sql_a) > k; k += z_n.db_column_cnt) z_n.add_v(allowed_a, z_n.trim_s((string)z_n.get_n(z_mt_n.sql_n.sql_a, k)));
             } else foreach (string value_s in z_n.split_sx(list_s, ',')) z_n.add_v(allowed_a, 0 == kind ? z_n.trim_s(value_s) : z_n.split_sx(z_n.trim_s(value_s), ' ')[0]);
             if (allowed_a.Contains(s)) continue;

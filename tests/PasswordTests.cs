@@ -54,6 +54,14 @@ public class PasswordTests {
                 again_n.z_mt_n.pass_date_s = p.z_mt_n.pass_date_s;
                 Assert.True(again_n.fetch_b(), again_n.z_n.err_s);
                 Assert.Equal("DATA", again_n.now_kind_s);
+                // A BEGIN that fails after the login reports its message, and the window closes as without the login.
+                ii_program_l begin_n = TestStart.program_n("", "PROGRAM=NOT", "DATA=A{3}A", "BEGIN", "=SET{NO_SUCH=1};");
+                begin_n.z_n.menu_security_s = "";
+                Assert.True(begin_n.fetch_b(), begin_n.z_n.err_s);
+                type_v(begin_n, person_s);
+                type_v(begin_n, "pw1");
+                Assert.Equal(new object[] { "not found (data name) SET{NO_SUCH}", 1, 0 }, new object[] { begin_n.z_n.err_s, Environment.ExitCode, begin_n.z_mt_n.program_list_n.a.Count });
+                Environment.ExitCode = 0;
             }
         } finally {
             SqlTable.exec("DELETE FROM ZZZZZZ_ETC_TABLE" + where_s);

@@ -37,6 +37,12 @@ public class StatementTests {
             ii_program_l bad_n = TestStart.program_n("-T", "WORK=N{30}Name", "=SQL_SET{N=NONE}SELECT NAME FROM " + t.name_s + ";");
             Assert.Equal(1, ii_main_l.run_i(bad_n));
             Assert.Equal("not found (column) SQL_SET{N=NONE}", bad_n.z_n.err_s);
+            // A SET field's condition (?_WHERE1?) gets its value in a section's statement as in the query.
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE) VALUES ('C3')");
+            ii_program_l list_n = shown_n("PROGRAM=OUTPUT,X1," + t.name_s, "SET={<=}CODE{6}Up to", "DATA=C_CODE{6}Code", "SQL=SELECT X1.CODE FROM " + t.name_s + " X1 ?_WHERE1? ORDER BY X1.CODE", "WORK=W{9}Count", "COLOR", "=SQL_SET{W=N}SELECT COUNT(*) AS N FROM " + t.name_s + " X1 ?_WHERE1?;");
+            SqlJobTests.type_v(list_n, "B2");
+            SqlJobTests.key_v(list_n, Keys.Return);
+            Assert.Equal(new[] { "2", "" }, new[] { list_n.get_data_s("W"), list_n.z_mt_n.form_n.msg_s });
         }
     }
 
