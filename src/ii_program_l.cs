@@ -214,8 +214,6 @@ public partial class ii_program_l {
     /// letter of REAL/TEST and of the input/output selector, then permission and part.
     /// </summary>
     private string _pmx_s(string key_si, string real_test_si, string inp_out_si, string permission_si, string part_si) {
-        // One call gives REAL/TEST first and the key second (_W_I and the like): the key is the one that starts with '_'.
-        if ('_' != z_n.get_c(key_si, 0)) { string swap_s = key_si; key_si = real_test_si; real_test_si = swap_s; }
         int end = z_n.index(key_si, '_', 1);
         string head_s = -1 == end ? z_n.substring_s(key_si, 1) : z_n.substring_s(key_si, 1, end - 1);
         return "I" + z_mt_n.db_n.user_sep_s + z_n.system_s + z_mt_n.db_n.user_sep_s + head_s + z_n.substring_s(real_test_si, 0, 1) + z_n.substring_s(inp_out_si, 0, 1) + permission_si + part_si;

@@ -90,7 +90,8 @@ public class ParseTests {
     [Theory]
     [InlineData("DATA=NOBRACE Title", "not found (}) (DATA=NOBRACE Title)")]
     [InlineData("DATA=Y{x}Bad length", "not numeric (x)")]
-    public void a_field_line_without_its_brace_or_with_a_bad_length_fails_with_its_message(string line_s, string err_s) {
+    [InlineData("DATA={ k x}CODE{6}Code", "bad mark \"X\"")]
+    public void a_field_line_without_its_brace_or_with_a_bad_length_or_mark_fails_with_its_message(string line_s, string err_s) {
         ii_program_l p = TestStart.program_n("", "PROGRAM=NOT", line_s);
         Assert.False(p.fetch_b());
         Assert.Equal(err_s, p.z_n.err_s);
@@ -110,6 +111,9 @@ public class GetDataTests {
     [InlineData("'it''s'", "it's")]
     [InlineData("_R(ABCA;A;X)", "XBCX")]
     [InlineData("0X41", "A")]
+    [InlineData("_W_OUT", "I_II_WRO")]
+    [InlineData("_SQL_VALUE_1", "")]
+    [InlineData("_GROUP1", "")]
     public void names_resolve(string name_s, string value_s) {
         ii_program_l p = TestStart.program_n("-T", new[] { "WORK=CITY{20}City", "=SET{CITY='Kyoto-shi'};" }, "first", "second");
         Assert.Equal(0, ii_main_l.run_i(p));
@@ -122,6 +126,8 @@ public class GetDataTests {
     [InlineData("NOWHERE", "not found (data name) (NOWHERE)")]
     [InlineData("CITY[0;2]", "bad (position) (0) ")]
     [InlineData("CITY@NOSUCH", "bad (option) (@NOSUCH)")]
+    [InlineData("_MP_I_ABCD", "not found (data name) (_MP_I_ABCD)")]
+    [InlineData("_NOSUCH)", "not found (data name) (_NOSUCH))")]
     public void bad_names_fail_with_their_message(string name_s, string err_s) {
         ii_program_l p = TestStart.program_n("-T", "WORK=CITY{20}City");
         Assert.True(p.fetch_b());

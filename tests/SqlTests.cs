@@ -54,9 +54,13 @@ public class SqlJobTests {
             Assert.Equal("added", cell_s(p, 6, 1));
             Assert.Equal(new[] { "A'1", "O'Neil", "7", "" }, rows_sx(t));
             Assert.Equal("O'Neil", p.get_data_s("LAST"));
-            // The same key again, through mode, key, name and amount.
-            key_v(p, Keys.Return, 4);
+            // The same key again with another name: refused, and STOP_AFTER does not run.
+            key_v(p, Keys.Return, 2);
+            key_v(p, Keys.Back, 6);
+            type_v(p, "Zed");
+            key_v(p, Keys.Return, 2);
             Assert.Equal("registered", p.z_mt_n.form_n.msg_s);
+            Assert.Equal("O'Neil", p.get_data_s("LAST"));
             SqlTable.exec("UPDATE " + t.name_s + " SET Z_CANCEL='1'");
             key_v(p, Keys.Return, 2);
             key_v(p, Keys.Back, 6);
@@ -133,6 +137,35 @@ public class SqlJobTests {
     }
 
     [Fact]
+    public void a_jump_of_the_scroll_bar_keeps_each_rows_own_mark() {
+        using (SqlTable t = new SqlTable()) {
+            ii_program_l p = example_n("customer_1.txt", t);
+            int rows = p.form_max;
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),CASE WHEN N>" + 2 * rows + " THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1," + 3 * rows + ") N");
+            key_v(p, Keys.Return);
+            // The bar moved as a drag does, past a page never shown, then back to it.
+            p.scroll_y_v(2 * rows + 1, 0);
+            Assert.Equal("cancelled", cell_s(p, 6, 1));
+            p.scroll_y_v(rows + 1, 0);
+            Assert.Equal(new[] { "C" + (rows + 1).ToString("00000"), "" }, new[] { cell_s(p, 6, 14), cell_s(p, 6, 1) });
+        }
+    }
+
+    [Fact]
+    public void a_section_that_fails_on_a_row_while_scrolling_leaves_the_cursor_in_its_field() {
+        using (SqlTable t = new SqlTable()) {
+            // The SQL section fails on the row 00001X, the ninth of page 2.
+            SqlTable.exec("INSERT INTO " + t.name_s + " (CODE) SELECT CASE N WHEN 14 THEN '00001X' ELSE LPAD(N::TEXT,6,'0') END FROM GENERATE_SERIES(1,25) N");
+            ii_program_l p = example_n("customer_2.txt", t, "X", "=SET{N=?CODE?};", "WORK=N{6}N");
+            key_v(p, Keys.Return, 2);
+            string kind_s = p.now_kind_s;
+            int cnt = p.now_cnt;
+            key_v(p, Keys.PageDown);
+            Assert.Equal(new object[] { kind_s, cnt }, new object[] { p.now_kind_s, p.now_cnt });
+        }
+    }
+
+    [Fact]
     public void job4_output_set_fields_give_the_conditions_and_keys_page_through_the_rows() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),N||' Customer',N,CASE N WHEN 4 THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1,25) N");
@@ -142,7 +175,10 @@ public class SqlJobTests {
             Assert.Equal(new[] { "C00003", "C00005", "C00013" }, new[] { cell_s(p, 7, 1), cell_s(p, 8, 1), cell_s(p, 16, 1) });
             key_v(p, Keys.PageDown);
             Assert.Equal(new[] { "C00014", "PAGE 2/3" }, new[] { cell_s(p, 7, 1), cell_s(p, 1, 61) });
-            key_v(p, Keys.Down);
+            // The tenth record on top is still on page 1.
+            key_v(p, Keys.Up);
+            Assert.Equal(new[] { "C00013", "PAGE 1/3" }, new[] { cell_s(p, 7, 1), cell_s(p, 1, 61) });
+            key_v(p, Keys.Down, 2);
             Assert.Equal("C00015", cell_s(p, 7, 1));
             key_v(p, Keys.PageUp);
             Assert.Equal("C00005", cell_s(p, 7, 1));

@@ -249,7 +249,7 @@ public partial class ii_program_l {
             if (z_n.equal_b(((ii_data_l)z_n.get_n(etc_a, STOP_AFTER)).section1_s, "") && z_n.equal_b(((ii_data_l)z_n.get_n(etc_a, STOP_AFTER)).section2_s, "")) stage = st_after_skip;
             else if (0 == sw_tran && 0 != z_mt_n.sql_n.sql_usr("BEGIN TRANSACTION", z_n.inp_out_s)) stage = st_abort; else sw_tran = 1;
         }
-        if (0 <= stage) if (0 != section("STOP_AFTER", STOP_AFTER)) {
+        if (st_after_resume >= stage) if (0 != section("STOP_AFTER", STOP_AFTER)) {
             sw_msg = z_mt_n.txt_ng_xxxx;
             stage = st_abort;
         } else {
@@ -441,14 +441,14 @@ public partial class ii_program_l {
                 column_cnt = line_cnt = 1;
             }
             sql_cnt_ix[0] = (record_start_cnt - 1) * sql_column_cnt_ix[0];
-            if (1 < form_max) page_now = record_start_cnt / form_max + 1; else page_now = record_start_cnt;
+            if (1 < form_max) page_now = (record_start_cnt - 1) / form_max + 1; else page_now = record_start_cnt;
             line_now = record_start_cnt - form_max * (page_now - 1);
             if (0 != sw_ii) {
                 record_cnt = record_start_cnt;
                 column_cnt = line_cnt = 1;
             }
             sql_cnt_ix[0] = (record_start_cnt - 1) * sql_column_cnt_ix[0];
-            if (1 < form_max) page_now = record_start_cnt / form_max + 1; else page_now = record_start_cnt;
+            if (1 < form_max) page_now = (record_start_cnt - 1) / form_max + 1; else page_now = record_start_cnt;
             line_now = record_start_cnt - form_max * (page_now - 1);
             form_data_b(1);
             display_page_v();
@@ -458,6 +458,7 @@ public partial class ii_program_l {
     public bool form_data_b(int sw_ii) {
         // record_no is 1-based across pages; msg_a[0] is the placeholder added in run_sql_b.
         int shown, col_i, line_i, field, sql_pos = sql_cnt_ix[0], record_no = form_max * (page_now - 1) + line_now, msg_no = -1;
+        bool result_b = true;
         string save_kind_s = now_kind_s;
         int save_cnt = now_cnt, save_line = line, save_column = column;
         // Section calls below change the current position, so it is saved here and restored at the
@@ -473,12 +474,14 @@ public partial class ii_program_l {
                     // row whose cancel column is non-empty. The first value seen for a record is
                     // kept in msg_a.
                     if (0 == sw_ii) msg_no = -1;
-                    else if (z_n.count(msg_a) > record_no) msg_no = (int)z_n.get_n(msg_a, record_no);
+                    else if (z_n.count(msg_a) > record_no && -3 != (int)z_n.get_n(msg_a, record_no)) msg_no = (int)z_n.get_n(msg_a, record_no);
                     else if (!(-1 == cancel || sql_pos + cancel >= z_n.count(sql0_a) || z_n.equal_b((string)z_n.get_n(sql0_a, sql_pos + cancel), ""))) msg_no = z_mt_n.txt_xx_1;
                     else if (record_max < record_no) msg_no = -1;
                     else msg_no = -2;
                     display_v(0 > msg_no ? "" : z_n.substring_s((string)z_n.get_n(z_n.lang_a, msg_no), 1), line + ((ii_data_l)z_n.get_n(data_a, 0)).line, 1 + column, 10, 'L');
-                    if (!(z_n.count(msg_a) > record_no)) z_n.add_v(msg_a, msg_no);
+                    // Records jumped over get -3 until they are shown.
+                    while (z_n.count(msg_a) < record_no) z_n.add_v(msg_a, -3);
+                    if (!(z_n.count(msg_a) > record_no)) z_n.add_v(msg_a, msg_no); else if (-3 == (int)z_n.get_n(msg_a, record_no)) z_n.set_v(msg_a, record_no, msg_no);
                     display_v("", line + ((ii_data_l)z_n.get_n(data_a, 0)).line, column + 12, 1, 'W');
                 }
                 if (z_n.equal_b(program_s, "OUTPUT")) if (0 != CONTROL_IX[C_0]) display_v("", line + ((ii_data_l)z_n.get_n(data_a, 0)).line, column + 1, 1, 'W');
@@ -499,9 +502,10 @@ public partial class ii_program_l {
                     display_v(shown, w_data_n, line, column);
                 }
                 if (0 != sw_ii) if (record_max >= record_no) {
-                    if (0 != section("SQL", SQL)) return false;
+                    // A failing section ends both loops, and the saved position is restored below.
+                    if (0 != section("SQL", SQL)) { result_b = false; col_i = column_occurs; break; }
                     now_kind_s = "SQL";
-                    if (0 != section_color()) return false;
+                    if (0 != section_color()) { result_b = false; col_i = column_occurs; break; }
                 }
                 sql_pos += sql_column_cnt_ix[0];
                 record_no++;
@@ -512,7 +516,7 @@ public partial class ii_program_l {
         now_a = save_a;
         line = save_line;
         column = save_column;
-        return true;
+        return result_b;
     }
     private bool data_set_b(ii_zz_l s_ni) {
         return data_set_b(s_ni, 0);

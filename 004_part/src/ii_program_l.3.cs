@@ -1055,7 +1055,7 @@ public partial class ii_program_l{
 						// All other cases give empty text.
 						if((z_n.equal_b((z_n.person_security_s),"PERSON","ADMIN")&&z_n.equal_b((z_n.menu_permission_s),"ZZZZ",z_n.person_permission_s))||z_n.equal_b((z_n.person_security_s),"GUEST"))value_s=z_n.person_security_s;
 						else value_s="";
-						step=step_number;
+						step=step_text;
 						break;
 					case "_SERVER":
 						value_s=z_n.replace_s(z_n.server_name_s,'-','_');
@@ -1318,7 +1318,7 @@ public partial class ii_program_l{
 					case "_W_INP":
 					case "_W_O":
 					case "_W_OUT":
-						value_s=_pmx_s(z_n.real_test_s,key_s,z_n.substring_s(key_s,3,1),job_permission_s,job_part_s);
+						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.substring_s(key_s,3,1),job_permission_s,job_part_s);
 						step=step_text;
 						break;
 					case "_W_REAL":
@@ -1687,7 +1687,7 @@ public partial class ii_program_l{
 							markup_raw=1;
 							name_case=2;
 						}
-						else if(-1!=(args_at=(z_n.index(key_s,'(')+1)))plain_call=1;
+						else if(0!=(args_at=(z_n.index(key_s,'(')+1)))plain_call=1;
 						else break;
 						string
 							args_s=z_n.substring_s(key_s,args_at,z_n.length(key_s)-args_at-1);
@@ -1840,10 +1840,10 @@ public partial class ii_program_l{
 										}
 									quote_s="";
 									// XML values are always quoted. JSON values with a number type
-									// ('+', '-', 'E') stay bare. In the raw JSON variants a value
-									// that already starts with '{' and ends with '}' is also left
-									// bare, so nested objects pass through.
-									if(markup_xml==markup_kind||(markup_json==markup_kind&&!z_n.equal_b(sub_type_ni.c,'+','-','E')))
+									// ('+', '-', 'E') stay bare unless empty. In the raw JSON
+									// variants a value that already starts with '{' and ends with
+									// '}' is also left bare, so nested objects pass through.
+									if(markup_xml==markup_kind||(markup_json==markup_kind&&(!z_n.equal_b(sub_type_ni.c,'+','-','E')||0==z_n.length(sub_ni.s))))
 										if(markup_raw==0||markup_xml==markup_kind||z_n.length(sub_ni.s)==0||(!(z_n.equal_b(z_n.substring_s(sub_ni.s,0,1),"{")))||(!(z_n.equal_b(z_n.substring_s(sub_ni.s,z_n.length(sub_ni.s)-1,1),"}"))))quote_s="\"";
 									// For XML the first part opens the element and is held back as
 									// its content. For example, _XML(#A.ROW;#B.ID) with values v1
@@ -1938,7 +1938,7 @@ public partial class ii_program_l{
 										else value_s=func_date_s(params_sx[0],0);
 								}
 								else if(7==args_at)
-									value_s=(params_sx[2]+" <input type=\"text\" name=\""+z_n.lower_s(params_sx[0])+"\" value=\""+get_data_s("#"+params_sx[0])+"\" size=\""+params_sx[1]+"\" maxlength=\""+params_sx[1]+"\">");
+									value_s=(params_sx[2]+" <input type=\"text\" name=\""+z_n.lower_s(params_sx[0])+"\" value=\""+System.Web.HttpUtility.HtmlAttributeEncode(get_data_s("#"+params_sx[0]))+"\" size=\""+params_sx[1]+"\" maxlength=\""+params_sx[1]+"\">");
 								else if(8==args_at)
 									if(z_n.starts_with_b(key_s,"_REPEAT(")){
 										string
@@ -2229,7 +2229,7 @@ public partial class ii_program_l{
 								cube_rollup_s=(z_n.equal_b(z_mt_n.db_n.rollup2_s,"")?")":(z_mt_n.db_n.rollup2_s+" "));
 							}
 						}
-						if(z_n.count(data_a)>i)if(!z_n.equal_b(((ii_data_l)z_n.get_n(data_a,i)).mark4_s,"G")){
+						if(!(z_n.count(data_a)>i)||!z_n.equal_b(((ii_data_l)z_n.get_n(data_a,i)).mark4_s,"G")){
 								value_s="";
 								step=step_text;
 								break;
@@ -2256,8 +2256,9 @@ public partial class ii_program_l{
 					if(z_n.count(sql0_a)<i)value_s="";
 					else value_s=((string)z_n.get_n(sql0_a,--i));
 					// After the decrement i counts from 0, so the modulo gives the column counting
-					// from 1.
-					i=(1+i%sql_column_cnt_ix[0]);
+					// from 1. With no columns (no query yet) the value stays empty and takes no
+					// type.
+					i=(0==sql_column_cnt_ix[0]?z_n.count(data_a):1+i%sql_column_cnt_ix[0]);
 					if(z_n.count(data_a)>i)type_c_ni.c=z_n.get_c(((ii_data_l)z_n.get_n(data_a,i)).type1_s,0);
 					step=step_text;
 					break;
@@ -2277,7 +2278,7 @@ public partial class ii_program_l{
 						step=step_text;
 						break;
 					}
-					if('M'==z_n.get_c(key_s,2))return(set_data_err_b(s2_si));
+					if('M'==z_n.get_c(key_s,1))return(set_data_err_b(s2_si));
 					if(10==z_n.length(key_s)&&'_'==z_n.get_c(key_s,5)){
 						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.substring_s(key_s,4,1),(z_n.substring_s(key_s,6,4)),(job_part_s));
 						step=step_text;
@@ -2529,7 +2530,7 @@ public partial class ii_program_l{
 							}
 							else return(set_data_err_b(s2_si));
 							if(!(z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).sql0_a)<i))value_s=((string)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).sql0_a,--i));
-							i=(1+i%((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).sql_column_cnt_ix[0]);
+							i=(0==((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).sql_column_cnt_ix[0]?z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).data_a):1+i%((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).sql_column_cnt_ix[0]);
 							if(z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).data_a)>i)type_c_ni.c=z_n.get_c(((ii_data_l)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,j)).data_a,i)).type1_s,0);
 							break;
 						}

@@ -3059,7 +3059,7 @@ public partial class ii_program_l
         if (B_BAD_NAME == state) z_n.err_s = string.Concat("bad name \"", w_s_n.s, "\"");
         else if (B_BAD_TYPE1 == state) z_n.err_s = string.Concat("bad type1 \"", z_n.trim_s(sx[2]), "\"");
         else if (B_BAD_TYPE2 == state) z_n.err_s = string.Concat("bad type2 \"", z_n.trim_s(sx[3]), "\"");
-        else if (B_BAD_MARK == state) z_n.err_s = string.Concat("bad mark \"", z_n.get_c(sx[0], i), "\"");
+        else if (B_BAD_MARK == state) z_n.err_s = string.Concat("bad mark \"", z_n.get_c(w_s_n.s, i), "\"");
         else if (B_BAD_FILLER == state) z_n.err_s = string.Concat("not numeric or < 1 filler \"", z_n.trim_s(sx[2]), "\"");
 
         if (B_ERROR <= state)
