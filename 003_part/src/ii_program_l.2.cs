@@ -329,7 +329,7 @@ private int program_i(int sw_ii,string real_test_si) {
         }
     }
 
-    if(section("STOP_AFTER",STOP_AFTER) != 0) {
+    if(SW_AFTER >= reg_err) if(section("STOP_AFTER",STOP_AFTER) != 0) {
         sw_msg = z_mt_n.txt_ng_xxxx;
         reg_err = SW_END;
     } else {
@@ -574,7 +574,7 @@ public void scroll_y_v(int i_ii,int sw_ii) {
 
     sql_cnt_ix[0] = (record_start_cnt - 1) * sql_column_cnt_ix[0];
     if(1 >= form_max) page_now = record_start_cnt;
-    else page_now = record_start_cnt / form_max + 1;
+    else page_now = (record_start_cnt - 1) / form_max + 1;
     line_now = record_start_cnt - form_max * (page_now - 1);
 
     // カーソルをリセットしてから読み込む
@@ -586,7 +586,7 @@ public void scroll_y_v(int i_ii,int sw_ii) {
 
     sql_cnt_ix[0] = (record_start_cnt - 1) * sql_column_cnt_ix[0];
     if(1 >= form_max) page_now = record_start_cnt;
-    else page_now = record_start_cnt / form_max + 1;
+    else page_now = (record_start_cnt - 1) / form_max + 1;
     line_now = record_start_cnt - form_max * (page_now - 1);
 
     form_data_b(1);
@@ -600,6 +600,7 @@ public bool form_data_b(int sw_ii) {
     int o = sql_cnt_ix[0];
     int s = form_max * (page_now - 1) + line_now;
     int x = -1;
+    bool ret_b = true;
     string save_now_s = now_kind_s; int save_now_cnt = now_cnt;
     int save_line = line, save_column = column;
     System.Collections.ArrayList save_now_a = new System.Collections.ArrayList((System.Collections.ICollection)now_a);
@@ -612,14 +613,15 @@ public bool form_data_b(int sw_ii) {
 
             // 作成前「空白」全て消す
             if(sw_ii == 0) x = -1;
-            else if(z_n.count(msg_a) > s) x = (int)z_n.get_n(msg_a,s);
+            else if(z_n.count(msg_a) > s && -3 != (int)z_n.get_n(msg_a,s)) x = (int)z_n.get_n(msg_a,s);
             else if(-1 == cancel || o + cancel >= z_n.count(sql0_a) || z_n.equal_b((string)z_n.get_n(sql0_a,o + cancel),"")) { // 消去
                 if(record_max < s) x = -1; // 空白
                 else x = -2; // 消去
             } else x = z_mt_n.txt_xx_1; // キャンセル１消去
 
             display_v(0 <= x ? z_n.substring_s(((string)z_n.get_n(z_n.lang_a,x)),1) : "",line + ((ii_data_l)z_n.get_n(data_a,0)).line,1 + column,10,'L');
-            if(z_n.count(msg_a) <= s) z_n.add_v(msg_a,x);
+            while(z_n.count(msg_a) < s) z_n.add_v(msg_a,-3);
+            if(z_n.count(msg_a) <= s) z_n.add_v(msg_a,x); else if(-3 == (int)z_n.get_n(msg_a,s)) z_n.set_v(msg_a,s,x);
             display_v("",line + ((ii_data_l)z_n.get_n(data_a,0)).line,column + 12,1,'W');
         }
         //»»»
@@ -647,11 +649,11 @@ public bool form_data_b(int sw_ii) {
         if(sw_ii != 0) {
             if(record_max >= s) {
                 //««« 設定行実行「行と列のオフセット・更新・入力修正を直す」1-1-1
-                if(section("SQL",SQL) != 0) return false;
+                if(section("SQL",SQL) != 0) { ret_b = false; i = column_occurs; break; }
                 now_kind_s = "SQL";
 
                 // 設定ＳＥＴ修正確認登録
-                if(section_color() != 0) return false;
+                if(section_color() != 0) { ret_b = false; i = column_occurs; break; }
                 //»»»
             }
         }
@@ -663,7 +665,7 @@ public bool form_data_b(int sw_ii) {
 
     now_kind_s = save_now_s; now_cnt = save_now_cnt; now_a = save_now_a;
     line = save_line; column = save_column;
-    return true;
+    return ret_b;
 }
 //»»»
 //«««1

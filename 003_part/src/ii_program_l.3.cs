@@ -1446,7 +1446,7 @@ public class ii_program_l {
                             } else {
                                 x = "";
                             }
-                            be = ba;
+                            be = bb;
                             goto L1;
                         case 207:
                             x = z_n.replace_s(z_n.server_name_s, '-', '_');
@@ -1703,7 +1703,7 @@ public class ii_program_l {
                             be = bb;
                             goto L1;
                         case 269:
-                            x = _pmx_s(z_n.real_test_s, ai, z_n.substring_s(ai, 3, 1), job_permission_s, job_part_s);
+                            x = _pmx_s(ai, z_n.real_test_s, z_n.substring_s(ai, 3, 1), job_permission_s, job_part_s);
                             be = bb;
                             goto L1;
                         case 270:
@@ -2020,7 +2020,7 @@ public class ii_program_l {
                         bm = 1;
                         bn = 1;
                         bo = 2;
-                    } else if ((bq = z_n.index(ai, '(') + 1) != -1) {
+                    } else if ((bq = z_n.index(ai, '(') + 1) != 0) {
                         bt = 1;
                     } else {
                         goto L1;
@@ -2188,10 +2188,10 @@ public class ii_program_l {
                                         }
                                     }
                                     cq = "";
-                                    // In JSON, numeric types '+', '-' and 'E' go unquoted. In raw
-                                    // mode, a value that already looks like an object "{...}" is
-                                    // embedded as it is.
-                                    if (ci == bm || cj == bm && !z_n.equal_b(cn.c, '+', '-', 'E')) {
+                                    // In JSON, numeric types '+', '-' and 'E' go unquoted unless
+                                    // empty. In raw mode, a value that already looks like an
+                                    // object "{...}" is embedded as it is.
+                                    if (ci == bm || cj == bm && (!z_n.equal_b(cn.c, '+', '-', 'E') || z_n.length(cm.s) == 0)) {
                                         if (bn == 0 || ci == bm || z_n.length(cm.s) == 0 || !z_n.equal_b(z_n.substring_s(cm.s, 0, 1), "{") || !z_n.equal_b(z_n.substring_s(cm.s, z_n.length(cm.s) - 1, 1), "}")) {
                                             cq = "\"";
                                         }
@@ -2322,7 +2322,7 @@ public class ii_program_l {
                                         // _INPUT(name;size;label) writes an HTML text box. The
                                         // current value comes from the "#" name of the same field,
                                         // and size is also used as the maximum length.
-                                        x = cu[2] + " <input type=\"text\" name=\"" + z_n.lower_s(cu[0]) + "\" value=\"" + get_data_s("#" + cu[0]) + "\" size=\"" + cu[1] + "\" maxlength=\"" + cu[1] + "\">";
+                                        x = cu[2] + " <input type=\"text\" name=\"" + z_n.lower_s(cu[0]) + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(get_data_s("#" + cu[0])) + "\" size=\"" + cu[1] + "\" maxlength=\"" + cu[1] + "\">";
                                     } else if (bq == 8) {
                                         if (z_n.starts_with_b(ai, "_REPEAT(")) {
                                             // Engine 'O' has no REPEAT, so it pads the text with
@@ -2611,7 +2611,7 @@ public class ii_program_l {
                 if (z_n.starts_with_b(ai, "_EXE_PARAMETER")) {
                     x = "";
                     i = z_n.to_int(z_n.substring_s(ai, 14), '-', 0, 1);
-                    if (!z_n.return_b && 0 < i && z_n.parameter_sx != null && i - 1 < z_n.count(z_n.parameter_sx)) {
+                    if (z_n.return_b && 0 < i && z_n.parameter_sx != null && i - 1 < z_n.count(z_n.parameter_sx)) {
                         x = z_n.parameter_sx[i - 1];
                     }
                     be = bb;
@@ -2683,9 +2683,9 @@ public class ii_program_l {
                                 cube_rollup_s = !z_n.equal_b(z_mt_n.db_n.rollup2_s, "") ? z_mt_n.db_n.rollup2_s + " " : ")";
                             }
                         }
-                        // Only columns marked G are grouped. An n beyond the column count is not
-                        // checked here.
-                        if (z_n.count(data_a) > i && !z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark4_s, "G")) {
+                        // Only columns marked G are grouped. An n beyond the column count gives
+                        // empty.
+                        if (!(z_n.count(data_a) > i) || !z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark4_s, "G")) {
                             x = "";
                             be = bb;
                             break;
@@ -2708,7 +2708,7 @@ public class ii_program_l {
                     }
                     // The values are a flat row-major list, 1-based. A number past the end gives
                     // empty. The type comes from column (n-1) mod the column count + 1, so with 3
-                    // columns _SQL_VALUE_5 takes column 2. A column count of 0 would fail.
+                    // columns _SQL_VALUE_5 takes column 2. A column count of 0 gives no type.
                     if (z_n.count(sql0_a) < i) {
                         x = "";
                     } else {
@@ -2717,7 +2717,7 @@ public class ii_program_l {
                         i = bf = i - 1;
                         x = (string)hj.get_n(hk, bf);
                     }
-                    i = 1 + i % sql_column_cnt_ix[0];
+                    i = (0 == sql_column_cnt_ix[0] ? z_n.count(data_a) : 1 + i % sql_column_cnt_ix[0]);
                     if (z_n.count(data_a) > i) {
                         type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(data_a, i)).type1_s, 0);
                     }
@@ -2739,7 +2739,7 @@ public class ii_program_l {
                     }
                     // Only the W families accept the inp/out forms below, so an M name of any
                     // other shape is an error.
-                    if (z_n.get_c(ai, 2) == 'M') {
+                    if (z_n.get_c(ai, 1) == 'M') {
                         return set_data_err_b(s2_si);
                     }
                     if (z_n.length(ai) == 10 && z_n.get_c(ai, 5) == '_') {
@@ -2999,8 +2999,8 @@ public class ii_program_l {
                                 i = bf = i - 1;
                                 x = (string)ht.get_n(hu, bf);
                             }
-                            i = 1 + i % ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql_column_cnt_ix[0];
-                            if (((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).z_n.count(data_a) > i) {
+                            i = (0 == ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql_column_cnt_ix[0] ? z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).data_a) : 1 + i % ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql_column_cnt_ix[0]);
+                            if (z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).data_a) > i) {
                                 type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).data_a, i)).type1_s, 0);
                             }
                             break;

@@ -2371,7 +2371,7 @@ public partial class ii_program_l {
         } else if (step_bad_type2 == step) {
             z_n.err_s = "bad type2 \"" + z_n.trim_s(sx[3]) + "\"";
         } else if (step_bad_mark == step) {
-            z_n.err_s = "bad mark \"" + z_n.get_c(sx[0], i) + "\"";
+            z_n.err_s = "bad mark \"" + z_n.get_c(w_s_n.s, i) + "\"";
         } else if (step_bad_filler == step) {
             z_n.err_s = "not numeric or < 1 filler \"" + z_n.trim_s(sx[2]) + "\"";
         }
