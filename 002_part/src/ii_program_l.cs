@@ -2010,7 +2010,7 @@ if(L_ERR_NAME==step)
   z_n.err_s="bad type2 \""+z_n.trim_s(sx[3])+"\"";
 }else if(L_ERR_MARK==step)
 { /* if */
-  z_n.err_s="bad mark \""+z_n.get_c(sx[0],w_i)+"\"";
+  z_n.err_s="bad mark \""+z_n.get_c(w_s_n.s,w_i)+"\"";
 }else if(L_ERR_FILLER==step)
 { /* if */
   z_n.err_s="not numeric or < 1 filler \""+z_n.trim_s(sx[2])+"\"";

@@ -609,7 +609,7 @@ value_s
 ?z_n.person_security_s
 :""
 ;
-start=start_5;
+start=start_6;
 break;
 case "_SERVER":value_s=z_n.replace_s(z_n.server_name_s,'-','_');start=start_6;break;
 case "_SERVER_NAME":value_s=z_n.server_name_s;start=start_6;break;
@@ -688,7 +688,7 @@ case "_W_I":
 case "_W_INP":
 case "_W_O":
 case "_W_OUT":
-value_s=_pmx_s(z_n.real_test_s,s_size_s,z_n.substring_s(s_size_s,3,1),job_permission_s,job_part_s);start=start_6;break;
+value_s=_pmx_s(s_size_s,z_n.real_test_s,z_n.substring_s(s_size_s,3,1),job_permission_s,job_part_s);start=start_6;break;
 
 case "_W_REAL":
 case "_W_TEST":
@@ -1056,7 +1056,7 @@ else if(z_n.starts_with_b(s_size_s,"_XML2_P("))
 parameter_i=8;
 paren_i=1;raw_i=1;case_i=2;
 }
-else if((parameter_i=z_n.index(s_size_s,'(')+1)!=-1)
+else if((parameter_i=z_n.index(s_size_s,'(')+1)!=0)
 {
 generic_i=1;
 }
@@ -1291,10 +1291,10 @@ s_cx.s=z_n.replace_s(s_cx.s,"\"","&quot;");
 }
 }
 quote_s="";
-// JSON numbers (types '+', '-' and 'E') are left unquoted. In raw JSON mode, a value already
-// wrapped in braces is also left unquoted so that objects can nest.
+// Non-empty JSON numbers (types '+', '-' and 'E') are left unquoted. In raw JSON mode, a value
+// already wrapped in braces is also left unquoted so that objects can nest.
 if(xml_i==paren_i || 
-(json_i==paren_i && !z_n.equal_b(kind_cx.c,'+','-','E')))
+(json_i==paren_i && (!z_n.equal_b(kind_cx.c,'+','-','E') || 0==z_n.length(s_cx.s))))
 {
 if(0==raw_i || xml_i==paren_i || z_n.length(s_cx.s)==0 
 || !z_n.equal_b(z_n.substring_s(s_cx.s,0,1),"{")
@@ -1491,7 +1491,7 @@ else if(7==parameter_i)
 value_s=
 sx2[2]+" "
 +"<input type=\"text\" name=\""+z_n.lower_s(sx2[0])+"\" value=\""
-+get_data_s("#"+sx2[0])+"\" size=\""+sx2[1]+"\" maxlength=\""+sx2[1]+"\">"
++System.Web.HttpUtility.HtmlAttributeEncode(get_data_s("#"+sx2[0]))+"\" size=\""+sx2[1]+"\" maxlength=\""+sx2[1]+"\">"
 ;
 }
 else if(8==parameter_i)
@@ -1990,7 +1990,7 @@ cube_rollup_s=!z_n.equal_b(z_mt_n.db_n.rollup2_s,"")?z_mt_n.db_n.rollup2_s+" ":"
 }
 }
 
-if(z_n.count(data_a)>i && !z_n.equal_b(((ii_data_l)z_n.get_n(data_a,i)).mark4_s,"G"))
+if(!(z_n.count(data_a)>i) || !z_n.equal_b(((ii_data_l)z_n.get_n(data_a,i)).mark4_s,"G"))
 {
 value_s="";
 start=start_6;
@@ -2031,7 +2031,7 @@ value_s=(string)z_n.get_n(sql0_a,--i);
 
 // Values are stored row by row, so the position maps back to a column. With 3 columns,
 // _SQL_VALUE_5 reads index 4 and takes its type from field 1+4%3=2.
-i=1+i%sql_column_cnt_ix[0];
+i=(0==sql_column_cnt_ix[0]?z_n.count(data_a):1+i%sql_column_cnt_ix[0]);
 if(z_n.count(data_a)>i)
 {
 type_c_ni.c=z_n.get_c(((ii_data_l)z_n.get_n(data_a,i)).type1_s,0);
@@ -2065,7 +2065,7 @@ z_n.inp_out_s,
 z_n.substring_s(s_size_s,9,4),job_part_s);start=start_6;
 break;
 }
-else if(z_n.get_c(s_size_s,2)=='M')
+else if(z_n.get_c(s_size_s,1)=='M')
 {
 return set_data_err_b(s2_si);
 }
@@ -2449,7 +2449,7 @@ if(z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).sql
 value_s=(string)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).sql0_a,--i);
 }
 
-i=1+i%((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).sql_column_cnt_ix[0];
+i=(0==((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).sql_column_cnt_ix[0]?z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).data_a):1+i%((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).sql_column_cnt_ix[0]);
 if(z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).data_a)>i)
 {
 type_c_ni.c=z_n.get_c(((ii_data_l)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a,program_no_i)).data_a,i)).type1_s,0);
@@ -2522,6 +2522,7 @@ if(z_n.starts_with_b(now_kind_s,"STOP"))
 z_n.err_s="bad (data name STOP.. !..) ("+s2_si+")";
 return false;
 }
+value_s="";
 start=start_6;
 break;
 }
