@@ -1099,7 +1099,7 @@ public partial class ii_program_l
 						if (z_n.equal_b(z_n.person_security_s, "PERSON", "ADMIN") && z_n.equal_b(z_n.menu_permission_s, "ZZZZ", z_n.person_permission_s)
 							|| z_n.equal_b(z_n.person_security_s, "GUEST"))
 							c_s = z_n.person_security_s;
-						sw1 = st_number;
+						sw1 = st_string;
 						break;
 					case "_SERVER":
 						c_s = z_n.replace_s(z_n.server_name_s, '-', '_');
@@ -1355,10 +1355,8 @@ public partial class ii_program_l
 					case "_W_INP":
 					case "_W_O":
 					case "_W_OUT":
-						// The argument order here differs from the other _W cases: real_test_s
-						// comes first and i_s second. Character 3 ('I' or 'O') is taken as the
-						// input or output kind.
-						c_s = _pmx_s(z_n.real_test_s, i_s, z_n.substring_s(i_s, 3, 1), job_permission_s, job_part_s);
+						// Character 3 ('I' or 'O') is taken as the input or output kind.
+						c_s = _pmx_s(i_s, z_n.real_test_s, z_n.substring_s(i_s, 3, 1), job_permission_s, job_part_s);
 						sw1 = st_string;
 						break;
 					case "_W_REAL":
@@ -1966,11 +1964,11 @@ public partial class ii_program_l
 										}
 									}
 									quote_s = "";
-									// JSON numbers (types +, - and E) are not quoted. A raw JSON
-									// value that is wrapped in { } is also left unquoted, so
-									// objects can be nested.
+									// JSON numbers (types +, - and E) are not quoted unless
+									// empty. A raw JSON value that is wrapped in { } is also left
+									// unquoted, so objects can be nested.
 									if (1 == xml_json_i
-										|| 2 == xml_json_i && !z_n.equal_b(tmp_type_n.c, '+', '-', 'E'))
+										|| 2 == xml_json_i && (!z_n.equal_b(tmp_type_n.c, '+', '-', 'E') || 0 == z_n.length(tmp_n.s)))
 									{
 										if (0 == raw_i
 											|| 1 == xml_json_i
@@ -2128,7 +2126,7 @@ public partial class ii_program_l
 												+ " <input type=\"text\" name=\""
 												+ z_n.lower_s(val_sx[0])
 												+ "\" value=\""
-												+ get_data_s("#" + val_sx[0])
+												+ System.Web.HttpUtility.HtmlAttributeEncode(get_data_s("#" + val_sx[0]))
 												+ "\" size=\""
 												+ val_sx[1]
 												+ "\" maxlength=\""
@@ -2587,9 +2585,10 @@ public partial class ii_program_l
 										")" : (z_mt_n.db_n.rollup2_s + " "));
 							}
 						}
-						// Only columns with 'G' in mark4 are grouped. Others give an empty string.
-						if (z_n.count(data_a) > i)
-							if (!z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark4_s, "G")) // G(GROUP)
+						// Only columns with 'G' in mark4 are grouped. Others, and numbers beyond the
+						// columns, give an empty string.
+						if (!(z_n.count(data_a) > i)
+							|| !z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark4_s, "G")) // G(GROUP)
 							{
 								c_s = "";
 								sw1 = st_string;
@@ -2622,8 +2621,8 @@ public partial class ii_program_l
 					else
 						c_s = (string)z_n.get_n(sql0_a, (i = i - 1));
 					// Maps a flat value index to its column. With 3 columns, index 4 (0-based 3)
-					// gives column 1. A zero column count would throw here.
-					i = 1 + i % sql_column_cnt_ix[0];
+					// gives column 1. A zero column count skips the type lookup.
+					i = (0 == sql_column_cnt_ix[0] ? z_n.count(data_a) : 1 + i % sql_column_cnt_ix[0]);
 					if (z_n.count(data_a) > i)
 						type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(data_a, i)).type1_s, 0);
 					sw1 = st_string;
@@ -2649,7 +2648,7 @@ public partial class ii_program_l
 						sw1 = st_string;
 						break;
 					}
-					if ('M' == z_n.get_c(i_s, 2))
+					if ('M' == z_n.get_c(i_s, 1))
 						return set_data_err_b(s2_si);
 					if (10 == z_n.length(i_s) && '_' == z_n.get_c(i_s, 5))
 					{
@@ -3024,7 +3023,7 @@ public partial class ii_program_l
 								return set_data_err_b(s2_si);
 							if (z_n.count(program_n.sql0_a) >= i)
 								c_s = (string)z_n.get_n(program_n.sql0_a, (i = i - 1));
-							i = 1 + i % program_n.sql_column_cnt_ix[0];
+							i = (0 == program_n.sql_column_cnt_ix[0] ? program_n.z_n.count(program_n.data_a) : 1 + i % program_n.sql_column_cnt_ix[0]);
 							if (program_n.z_n.count(program_n.data_a) > i)
 								type_c_ni.c =
 									z_n.get_c(((ii_data_l)z_n.get_n(program_n.data_a, i)).type1_s, 0);
@@ -3095,6 +3094,7 @@ public partial class ii_program_l
 					z_n.err_s = "bad (data name STOP.. !..) (" + s2_si + ")";
 					return false;
 				}
+				c_s = "";
 				sw1 = st_string;
 				break;
 			}

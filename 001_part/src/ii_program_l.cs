@@ -1584,7 +1584,7 @@ public partial class ii_program_l {
         if (fetch_bad_name_k == repeat_ok_m) z_n.err_s = "bad name \"" + w_s_n.s + "\"";
         else if (fetch_bad_type1_k == repeat_ok_m) z_n.err_s = "bad type1 \"" + z_n.trim_s(sx[2]) + "\"";
         else if (fetch_bad_type2_k == repeat_ok_m) z_n.err_s = "bad type2 \"" + z_n.trim_s(sx[3]) + "\"";
-        else if (fetch_bad_mark_k == repeat_ok_m) z_n.err_s = "bad mark \"" + z_n.get_c(sx[0], idx) + "\"";
+        else if (fetch_bad_mark_k == repeat_ok_m) z_n.err_s = "bad mark \"" + z_n.get_c(w_s_n.s, idx) + "\"";
         else if (fetch_bad_filler_k == repeat_ok_m) z_n.err_s = "not numeric or < 1 filler \"" + z_n.trim_s(sx[2]) + "\"";
         // err2_s shows the script name for the line's number, the sequence padded to six digits,
         // and the line text; sequence "12" gives "[000012]". Number 0 uses entry 9, as do rows
