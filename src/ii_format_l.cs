@@ -58,7 +58,7 @@ public static class ii_format_l {
     // The list: the header at line_start, rows below it as many as the desktop holds (capped by
     // LINE=), '=' rules above and below, as fetch_b lays out a one-line FORM0 block.
     private static void list_v(ii_z_l z_n, ii_z_mt_l z_mt_n, ii_program_l p) {
-        ((ii_data_l)z_n.get_n(p.data_a, 0)).line = 1;
+        ((ii_data_l)z_n.get_n(p.data_a, ii_program_l.START)).line = 1;
         p.form_occurs_start = 1;
         p.line_offset = 1;
         p.line_start = 4 > p.click_set_bottom ? 5 : p.click_set_bottom + 2;

@@ -2700,7 +2700,7 @@ public partial class ii_program_l
                                             // tab_pos is shifted to match.
                                             if (0 < indent)
                                             {
-                                                ((ii_data_l)z_n.get_n(data_a, 0)).line = i;
+                                                ((ii_data_l)z_n.get_n(data_a, START)).line = i;
                                                 k = 0;
                                                 while (k < z_n.length(work_s))
                                                 {
@@ -2823,7 +2823,7 @@ public partial class ii_program_l
                                     if (first_b)
                                     {
                                         first_b = false;
-                                        ((ii_data_l)z_n.get_n(data_a, 0)).line = i;
+                                        ((ii_data_l)z_n.get_n(data_a, START)).line = i;
                                         if (-1 == form_occurs_start) form_occurs_start = i;
                                     }
                                     if (0 == data_n.line) data_n.line = i;
@@ -2944,7 +2944,7 @@ public partial class ii_program_l
                             // otherwise.
                             if (z_n.equal_b(program_s, "INPUT"))
                             {
-                                ((ii_data_l)z_n.get_n(data_a, 0)).column = 12;
+                                ((ii_data_l)z_n.get_n(data_a, START)).column = 12;
                                 z_n.clear_v(msg_a);
                                 record_limit = form_max;
                                 // record_down_limit follows record_limit unless CONTROL C_2 or
@@ -2968,12 +2968,12 @@ public partial class ii_program_l
                             }
                             else
                             {
-                                ((ii_data_l)z_n.get_n(data_a, 0)).column = 1;
+                                ((ii_data_l)z_n.get_n(data_a, START)).column = 1;
                             }
-                            ((ii_data_l)z_n.get_n(data_a, 0)).length0 = 1;
-                            ((ii_data_l)z_n.get_n(data_a, 0)).length1 = 1;
+                            ((ii_data_l)z_n.get_n(data_a, START)).length0 = 1;
+                            ((ii_data_l)z_n.get_n(data_a, START)).length1 = 1;
 
-                            ((ii_data_l)z_n.get_n(data_a, 0)).title_s = "_START";
+                            ((ii_data_l)z_n.get_n(data_a, START)).title_s = "_START";
 
                             if (1 == sw_y_scroll)
                             {

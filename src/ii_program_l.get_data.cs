@@ -650,17 +650,17 @@ public partial class ii_program_l{
 					case "_M":
 					case "_MM":
 					case "_MX":
-						value_s=_pmx_s(key_s,z_n.real_test_s,"",(job_permission_s),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.real_test_s,"",job_permission_s,job_part_s);
 						step=step_text;
 						break;
 					case "_M_REAL":
 					case "_M_TEST":
-						value_s=_pmx_s(key_s,z_n.substring_s(key_s,3,4),"",(job_permission_s),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.substring_s(key_s,3,4),"",job_permission_s,job_part_s);
 						step=step_text;
 						break;
 					case "_MM_REAL":
 					case "_MM_TEST":
-						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),"",(job_permission_s),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),"",job_permission_s,job_part_s);
 						step=step_text;
 						break;
 					case "_MENU_KIND":
@@ -1193,7 +1193,7 @@ public partial class ii_program_l{
 					case "_START":
 						// _START reads slot 0 of data_a, the one slot that numbered references
 						// cannot reach.
-						value_s=((ii_data_l)z_n.get_n(data_a,0)).data_s;
+						value_s=((ii_data_l)z_n.get_n(data_a,START)).data_s;
 						step=step_text;
 						break;
 					case "_STRING_0_9":
@@ -2269,33 +2269,33 @@ public partial class ii_program_l{
 				// (17). The M kinds stop after the first two shapes.
 				if(z_n.starts_with_b(key_s,"_MP_")||z_n.starts_with_b(key_s,"_MX_")||z_n.starts_with_b(key_s,"_WP_")||z_n.starts_with_b(key_s,"_WX_")){
 					if(8==z_n.length(key_s)){
-						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.inp_out_s,(z_n.substring_s(key_s,4,4)),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.inp_out_s,z_n.substring_s(key_s,4,4),job_part_s);
 						step=step_text;
 						break;
 					}
 					if(13==z_n.length(key_s)&&'_'==z_n.get_c(key_s,8)){
-						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),z_n.inp_out_s,(z_n.substring_s(key_s,9,4)),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),z_n.inp_out_s,z_n.substring_s(key_s,9,4),job_part_s);
 						step=step_text;
 						break;
 					}
 					if('M'==z_n.get_c(key_s,1))return(set_data_err_b(s2_si));
 					if(10==z_n.length(key_s)&&'_'==z_n.get_c(key_s,5)){
-						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.substring_s(key_s,4,1),(z_n.substring_s(key_s,6,4)),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.substring_s(key_s,4,1),z_n.substring_s(key_s,6,4),job_part_s);
 						step=step_text;
 						break;
 					}
 					if(12==z_n.length(key_s)&&'_'==z_n.get_c(key_s,7)){
-						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.substring_s(key_s,4,3),(z_n.substring_s(key_s,8,4)),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.real_test_s,z_n.substring_s(key_s,4,3),z_n.substring_s(key_s,8,4),job_part_s);
 						step=step_text;
 						break;
 					}
 					if(15==z_n.length(key_s)&&'_'==z_n.get_c(key_s,8)&&'_'==z_n.get_c(key_s,10)){
-						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),z_n.substring_s(key_s,9,1),(z_n.substring_s(key_s,11,4)),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),z_n.substring_s(key_s,9,1),z_n.substring_s(key_s,11,4),job_part_s);
 						step=step_text;
 						break;
 					}
 					if(17==z_n.length(key_s)&&'_'==z_n.get_c(key_s,8)&&'_'==z_n.get_c(key_s,12)){
-						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),z_n.substring_s(key_s,9,3),(z_n.substring_s(key_s,13,4)),(job_part_s));
+						value_s=_pmx_s(key_s,z_n.substring_s(key_s,4,4),z_n.substring_s(key_s,9,3),z_n.substring_s(key_s,13,4),job_part_s);
 						step=step_text;
 						break;
 					}
@@ -2313,7 +2313,7 @@ public partial class ii_program_l{
 					}
 					string
 						etc_s=((string)z_n.get_n(z_mt_n.sql_n.sql_a,0));
-					value_s=_pmx_s("_MP",z_n.real_test_s,"",z_n.substring_s(etc_s,0,4),(job_part_s))+z_n.substring_s(etc_s,4,2);
+					value_s=_pmx_s("_MP",z_n.real_test_s,"",z_n.substring_s(etc_s,0,4),job_part_s)+z_n.substring_s(etc_s,4,2);
 					step=step_text;
 					break;
 				}

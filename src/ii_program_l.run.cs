@@ -132,7 +132,7 @@ public partial class ii_program_l {
         return result;
     }
     private int program_i(int sw_ii, string real_test_si) {
-        int result; string mode_s = ((ii_data_l)z_n.get_n(data_a, 0)).data_s;
+        int result; string mode_s = ((ii_data_l)z_n.get_n(data_a, START)).data_s;
         z_n.err_s = "";
         z_n.real_test_s = real_test_si;
         // Stages run in this order, and each block runs only while stage is at or below its own
@@ -240,10 +240,10 @@ public partial class ii_program_l {
         // The message follows the original mode in data_a[0], not the possibly downgraded mode_s.
         // A change that fell back to add still reports txt_ok_3.
         if (st_program_skip >= stage) {
-            if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, 0)).data_s, "2")) sw_msg = z_mt_n.txt_ok_2;
-            else if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, 0)).data_s, "3")) sw_msg = z_mt_n.txt_ok_3;
-            else if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, 0)).data_s, "1")) sw_msg = z_mt_n.txt_ok_1;
-            else if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, 0)).data_s, "0")) sw_msg = z_mt_n.txt_ok_0;
+            if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, START)).data_s, "2")) sw_msg = z_mt_n.txt_ok_2;
+            else if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, START)).data_s, "3")) sw_msg = z_mt_n.txt_ok_3;
+            else if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, START)).data_s, "1")) sw_msg = z_mt_n.txt_ok_1;
+            else if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, START)).data_s, "0")) sw_msg = z_mt_n.txt_ok_0;
             // If a transaction is already open and there is no STOP_AFTER section, sw_tran stays 1
             // and it is committed below.
             if (z_n.equal_b(((ii_data_l)z_n.get_n(etc_a, STOP_AFTER)).section1_s, "") && z_n.equal_b(((ii_data_l)z_n.get_n(etc_a, STOP_AFTER)).section2_s, "")) stage = st_after_skip;
@@ -478,13 +478,13 @@ public partial class ii_program_l {
                     else if (!(-1 == cancel || sql_pos + cancel >= z_n.count(sql0_a) || z_n.equal_b((string)z_n.get_n(sql0_a, sql_pos + cancel), ""))) msg_no = z_mt_n.txt_xx_1;
                     else if (record_max < record_no) msg_no = -1;
                     else msg_no = -2;
-                    display_v(0 > msg_no ? "" : z_n.substring_s((string)z_n.get_n(z_n.lang_a, msg_no), 1), line + ((ii_data_l)z_n.get_n(data_a, 0)).line, 1 + column, 10, 'L');
+                    display_v(0 > msg_no ? "" : z_n.substring_s((string)z_n.get_n(z_n.lang_a, msg_no), 1), line + ((ii_data_l)z_n.get_n(data_a, START)).line, 1 + column, 10, 'L');
                     // Records jumped over get -3 until they are shown.
                     while (z_n.count(msg_a) < record_no) z_n.add_v(msg_a, -3);
                     if (!(z_n.count(msg_a) > record_no)) z_n.add_v(msg_a, msg_no); else if (-3 == (int)z_n.get_n(msg_a, record_no)) z_n.set_v(msg_a, record_no, msg_no);
-                    display_v("", line + ((ii_data_l)z_n.get_n(data_a, 0)).line, column + 12, 1, 'W');
+                    display_v("", line + ((ii_data_l)z_n.get_n(data_a, START)).line, column + 12, 1, 'W');
                 }
-                if (z_n.equal_b(program_s, "OUTPUT")) if (0 != CONTROL_IX[C_0]) display_v("", line + ((ii_data_l)z_n.get_n(data_a, 0)).line, column + 1, 1, 'W');
+                if (z_n.equal_b(program_s, "OUTPUT")) if (0 != CONTROL_IX[C_0]) display_v("", line + ((ii_data_l)z_n.get_n(data_a, START)).line, column + 1, 1, 'W');
                 for (field = 1; z_n.count(data_a) > field; field++) {
                     w_data_n = (ii_data_l)z_n.get_n(data_a, field);
 

@@ -239,7 +239,7 @@ public partial class ii_program_l {
         if (0 != program_i(0, z_n.real_test_s)) display_msg_v(z_n.err_s);
         else if (-2 != z_n.sw_program) {
             if (z_n.count(msg_a) > record_cnt) z_n.set_v(msg_a, record_cnt, sw_msg);
-            display_v(z_n.substring_s((string)z_n.get_n(z_n.lang_a, sw_msg), 1), line + ((ii_data_l)z_n.get_n(data_a, 0)).line, 1 + column, 10, 'L');
+            display_v(z_n.substring_s((string)z_n.get_n(z_n.lang_a, sw_msg), 1), line + ((ii_data_l)z_n.get_n(data_a, START)).line, 1 + column, 10, 'L');
             data_save_v("DATA");
         }
     }
