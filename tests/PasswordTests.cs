@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Xunit;
 
-/// <summary>Issue 5, job 4: a job that is not a menu asks for the person and password unless menu_security_s is X.</summary>
+/// <summary>A job that is not a menu asks for the person and password unless menu_security_s is X.</summary>
 public class PasswordTests {
     // A job started with the security of the test, shown.
     private static ii_program_l job_n(string security_s) {
@@ -17,7 +17,7 @@ public class PasswordTests {
     }
 
     [Fact]
-    public void job4_the_prompt_refuses_a_wrong_password_and_a_cancelled_person_and_the_person_let_in_marks_the_row_added() {
+    public void the_prompt_refuses_a_wrong_password_and_a_cancelled_person_and_the_person_let_in_marks_the_row_added() {
         string person_s = "P" + Guid.NewGuid().ToString("N").Substring(0, 7).ToUpperInvariant();
         string where_s = " WHERE SYSTEM_KEY1='ZZZZZZ_PERSON' AND SYSTEM_KEY2='" + person_s + "'";
         SqlTable.exec("INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC) VALUES ('ZZZZZZ_PERSON','" + person_s + "',ENCODE(SHA256(CONVERT_TO('" + person_s + ":pw1','UTF8')),'base64')||',ADMIN,0009,Test Person')");

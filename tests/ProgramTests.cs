@@ -21,7 +21,7 @@ public class ProgramTests {
     private static string value_s(ii_program_l p, string name_s) { return p.get_data_s(name_s); }
 
     [Fact]
-    public void job1_a_menu_starts_the_job_of_the_chosen_entry_and_gets_it_back_at_its_end() {
+    public void a_menu_starts_the_job_of_the_chosen_entry_and_gets_it_back_at_its_end() {
         ii_program_l menu_n = start_n("i1_menu.txt", "DATA=SEL{1,0,+}Select\n=PROGRAM{job_?SEL?,NOT};\nFORM=  Number @\n",
             "job_2.txt", "PROGRAM=\nDATA=TOTAL{5,0,+}Total\nFORM=  JOB TWO\nFORM=  Total @@@@@\n");
         type_v(menu_n, "2");
@@ -55,7 +55,7 @@ public class ProgramTests {
     }
 
     [Fact]
-    public void job2_and_3_the_second_block_reads_the_first_through_dollar_names_and_its_end_returns() {
+    public void the_second_block_reads_the_first_through_dollar_names_and_its_end_returns() {
         ii_program_l first_n = start_n("two.txt", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", "two_blocks.txt")));
         type_v(first_n, "A01");
         ii_program_l second_n = first_n.z_mt_n.program_n();

@@ -37,7 +37,7 @@ public class SqlJobTests {
     }
 
     [Fact]
-    public void job1_input_mode_2_adds_a_row_refuses_a_live_key_and_revives_a_cancelled_one() {
+    public void input_mode_2_adds_a_row_refuses_a_live_key_and_revives_a_cancelled_one() {
         using (SqlTable t = new SqlTable()) {
             // The SQL section runs for each row shown; STOP_BEFORE before the row is written, STOP_AFTER after.
             string[] more_sx = { "=SET{LAST=CODE};", "WORK=LAST{6}Last", "STOP_BEFORE", "=SET{AMOUNT=7};", "STOP_AFTER", "=SET{LAST=NAME};" };
@@ -75,7 +75,7 @@ public class SqlJobTests {
     }
 
     [Fact]
-    public void job2_input_mode_3_writes_only_changed_columns_and_refuses_stale_or_unchanged_rows() {
+    public void input_mode_3_writes_only_changed_columns_and_refuses_stale_or_unchanged_rows() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500)");
             ii_program_l p = example_n("customer_1.txt", t);
@@ -101,7 +101,7 @@ public class SqlJobTests {
     }
 
     [Fact]
-    public void job3_input_mode_1_marks_the_row_cancelled_and_the_list_shows_it() {
+    public void input_mode_1_marks_the_row_cancelled_and_the_list_shows_it() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',1500),('B2','Bob',2)");
             ii_program_l p = example_n("customer_1.txt", t);
@@ -166,7 +166,7 @@ public class SqlJobTests {
     }
 
     [Fact]
-    public void job4_output_set_fields_give_the_conditions_and_keys_page_through_the_rows() {
+    public void output_set_fields_give_the_conditions_and_keys_page_through_the_rows() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT,Z_CANCEL) SELECT 'C'||LPAD(N::TEXT,5,'0'),N||' Customer',N,CASE N WHEN 4 THEN '1' ELSE ' ' END FROM GENERATE_SERIES(1,25) N");
             ii_program_l p = example_n("customer_2.txt", t);
@@ -208,7 +208,7 @@ public class SqlJobTests {
     }
 
     [Fact]
-    public void job5_a_failing_statement_rolls_back_and_shows_the_database_message() {
+    public void a_failing_statement_rolls_back_and_shows_the_database_message() {
         using (SqlTable t = new SqlTable()) {
             ii_program_l p = example_n("customer_1.txt", t);
             key_v(p, Keys.Return);
@@ -243,7 +243,7 @@ public class SqlJobTests {
     }
 
     [Fact]
-    public void job6_copy_at_reads_its_lines_from_the_etc_table_and_table_names_resolve_to_columns() {
+    public void copy_at_reads_its_lines_from_the_etc_table_and_table_names_resolve_to_columns() {
         using (SqlTable t = new SqlTable()) {
             // The block's lines, stored out of order, and a cancelled line that must not come.
             SqlTable.exec("INSERT INTO ZZZZZZ_ETC_TABLE (SYSTEM_KEY1,SYSTEM_KEY2,SYSTEM_ETC,Z_CANCEL) VALUES"
@@ -268,7 +268,7 @@ public class SqlJobTests {
     [Theory]
     [InlineData("LEFT=X2,{0}", "JOIN_KEY=NAME", new[] { "A1", "Bee", "A2", "" })]
     [InlineData("INNER=X2,{0},X1,*", "JOIN_ON=X2.AMOUNT=X1.AMOUNT", new[] { "A2", "Bee", "", "" })]
-    public void job7_a_join_lists_a_column_of_a_second_table(string join_s, string on_s, string[] cells_sx) {
+    public void a_join_lists_a_column_of_a_second_table(string join_s, string on_s, string[] cells_sx) {
         using (SqlTable t = new SqlTable())
         using (SqlTable u = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','B2',1),('A2','ZZ',5)");

@@ -19,7 +19,7 @@ public class StatementTests {
     private static ii_data_l data_n(ii_program_l p, int i) { return (ii_data_l)p.data_a[i]; }
 
     [Fact]
-    public void job1_sql1_in_a_time_job_writes_a_row_and_sql2_counts_its_rows_and_columns() {
+    public void sql1_in_a_time_job_writes_a_row_and_sql2_counts_its_rows_and_columns() {
         using (SqlTable t = new SqlTable()) {
             ii_program_l p = TestStart.program_n("-T", new[] { "=SQL1{INSERT INTO " + t.name_s + " (CODE,NAME) VALUES ('A1','?_EXE_PARAMETER1?')};", "=SQL2{SELECT CODE,NAME FROM " + t.name_s + "};" }, "Ann");
             Assert.Equal(0, ii_main_l.run_i(p));
@@ -29,7 +29,7 @@ public class StatementTests {
     }
 
     [Fact]
-    public void job2_sql_set_gives_fields_the_columns_of_the_first_row() {
+    public void sql_set_gives_fields_the_columns_of_the_first_row() {
         using (SqlTable t = new SqlTable()) {
             SqlTable.exec("INSERT INTO " + t.name_s + " (CODE,NAME,AMOUNT) VALUES ('A1','Ann',5),('B2','Bob',7)");
             ii_program_l p = time_job_n("WORK=N{30}Name", "WORK=M{9,0,+}Amount", "=SQL_SET{N=NAME, M=amount}SELECT NAME,AMOUNT FROM " + t.name_s + " ORDER BY CODE;");
@@ -47,7 +47,7 @@ public class StatementTests {
     }
 
     [Fact]
-    public void job3_a_color_section_colours_a_field_by_a_value() {
+    public void a_color_section_colours_a_field_by_a_value() {
         ii_program_l p = shown_n("PROGRAM=NOT", "DATA=CODE{1}Colour", "DATA=NAME{10}Name", "COLOR", "=COLOR{NAME=?CODE?};", "FORM=@", "FORM=@@@@@@@@@@");
         Assert.Same(Brushes.Black, data_n(p, 2).Brush_n);
         SqlJobTests.type_v(p, "R");
@@ -57,7 +57,7 @@ public class StatementTests {
     }
 
     [Fact]
-    public void job4_exit_in_a_fields_code_moves_the_cursor_to_the_named_field() {
+    public void exit_in_a_fields_code_moves_the_cursor_to_the_named_field() {
         ii_program_l p = shown_n("PROGRAM=NOT", "DATA=A{3}A", "=EXIT{C};", "DATA=B{3}B", "DATA=C{3}C", "=EXIT{A};");
         SqlJobTests.key_v(p, Keys.Return);
         Assert.Equal(3, p.now_cnt);

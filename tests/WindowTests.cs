@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
-/// <summary>The window jobs of issue 3, run from the example scripts through the start and main_v, then the rules they rest on.</summary>
+/// <summary>The window jobs, run from the example scripts through the start and main_v, then the rules they rest on.</summary>
 public class WindowTests {
     private static ii_program_l start_n(string example_s) {
         string path_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "examples", example_s);
@@ -24,7 +24,7 @@ public class WindowTests {
     private static ii_data_l data_n(ii_program_l p, int i) { return (ii_data_l)p.data_a[i]; }
 
     [Fact]
-    public void job1_form_lines_show_titles_fields_and_title_bar_and_refuse_a_non_number() {
+    public void form_lines_show_titles_fields_and_title_bar_and_refuse_a_non_number() {
         ii_program_l p = shown_n(start_n("not_form.txt"));
         Assert.Equal("II (not_form)", p.z_mt_n.form_n.Text);
         Assert.Equal("Code", cell_s(p, 6, 3));
@@ -41,7 +41,7 @@ public class WindowTests {
     }
 
     [Fact]
-    public void job2_without_form_lines_ii_format_puts_each_field_after_the_widest_title() {
+    public void without_form_lines_ii_format_puts_each_field_after_the_widest_title() {
         ii_program_l p = shown_n(start_n("not_noform.txt"));
         Assert.Equal("Amount", cell_s(p, 6, 1));
         Assert.Equal(new[] { 4, 5, 6 }, new[] { data_n(p, 1).line + 4, data_n(p, 2).line + 4, data_n(p, 3).line + 4 });
@@ -57,7 +57,7 @@ public class WindowTests {
     }
 
     [Fact]
-    public void job3_a_tall_wide_form_scrolls_by_line_and_page() {
+    public void a_tall_wide_form_scrolls_by_line_and_page() {
         ii_program_l p = shown_n(start_n("tall.txt"));
         p.main_v(Keys.PageDown, false, 0);
         p.main_v(Keys.Up, false, 0);
@@ -68,7 +68,7 @@ public class WindowTests {
     }
 
     [Fact]
-    public void job4_a_menu_file_shows_its_static_page() {
+    public void a_menu_file_shows_its_static_page() {
         ii_program_l p = shown_n(start_n("i1_menu.txt"));
         Assert.Equal('M', p.z_mt_n.program_c);
         Assert.Equal("II [II]", p.z_mt_n.form_n.Text);
