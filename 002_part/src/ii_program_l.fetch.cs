@@ -45,9 +45,9 @@ public bool fetch_b()
 	w_s="";
   ii_zz_l
 	w_get_type_n	=new ii_zz_l(),
-	w_t	=new ii_zz_l();
+	data_type_n	=new ii_zz_l();
   int
-	w_column=0;
+	or_state=0;
   char[]
 	sep_c	={'+','-'};
   string
@@ -55,7 +55,7 @@ public bool fetch_b()
 	w_sw_s	="";
   int
 	w_i=0,
-	w_w=0,
+	j=0,
 	w_section_end=0,
 	w_index=0,
 	w_section_start=0,
@@ -142,8 +142,8 @@ while(L_ERROR>step)
 { /* while */
   if(L_BEGIN>=step)
   { /* if */
-    // w_column carries the "|" state of the switches and restarts for every source line.
-    w_column=0;
+    // or_state carries the "|" state of the switches and restarts for every source line.
+    or_state=0;
     // Copy lines fetched from the table are appended after program_a_max, so the script only ends
     // once no COPY is open.
     if( (z_n.count(copy_end_a)==0)&&(program_cnt>=z_n.program_a_max) )
@@ -414,8 +414,8 @@ while(L_ERROR>step)
       } /*endif*/
 
       // When no more switches follow, the line is dropped if it is inside a comment or if its last
-      // switch was off and followed by "|" (w_column 1).
-      if(1==sw_comment || 1==sw_comment2 || 1==w_column)
+      // switch was off and followed by "|" (or_state 1).
+      if(1==sw_comment || 1==sw_comment2 || 1==or_state)
       { /* if */
         step=L_NEXT;
       }else
@@ -427,14 +427,14 @@ while(L_ERROR>step)
   }else if(L_SW_ON>=step)
   { /* if */
     // "|" makes switches alternatives: "%A+|%B+ X" runs when either is on, while "%A+%B+ X" needs
-    // both. An on switch followed by "|" sets w_column to 2 so a later off switch cannot drop the
+    // both. An on switch followed by "|" sets or_state to 2 so a later off switch cannot drop the
     // line; without "|" the state resets.
     if(z_n.prog_left_b("|"))
     { /* if */
-      w_column=2;
+      or_state=2;
     }else
     {
-      w_column=0;
+      or_state=0;
     }
     while(z_n.prog_n.i<z_n.length(z_n.prog_s_n.s))
     { /* if */
@@ -452,9 +452,9 @@ while(L_ERROR>step)
     // it.
     if(z_n.prog_left_b("|"))
     { /* if */
-      if(0==w_column)
+      if(0==or_state)
       { /* if */
-        w_column=1;
+        or_state=1;
       } /*endif*/
       while(z_n.prog_n.i<z_n.length(z_n.prog_s_n.s))
       { /* if */
@@ -469,9 +469,9 @@ while(L_ERROR>step)
     }else
     { /* else */
       // An earlier on switch joined by "|" keeps the line, and parsing resumes after this switch.
-      if(2==w_column)
+      if(2==or_state)
       { /* if */
-        w_column=0;
+        or_state=0;
         step=L_LINE;
         continue;
       }else
@@ -1184,33 +1184,33 @@ while(L_ERROR>step)
           { /* if */
             continue;
           } /*endif*/
-          if(-1==(w_w=z_n.index(CONTROL_SX,z_n.trim_s(sx[w_i]))))
+          if(-1==(j=z_n.index(CONTROL_SX,z_n.trim_s(sx[w_i]))))
           { /* if */
             z_n.err_s="bad (control) ("+z_n.trim_s(sx[w_i])+")";
             step=L_ERROR;
             break;
           }else
           { /* else */
-            CONTROL_IX[w_w]=1;
+            CONTROL_IX[j]=1;
             // SQL controls need menu approval. The last one given selects sel_s, while TEST only
             // sets sel_test_s.
-            if(z_n.equal_b(w_w,C_SQL_DBO,C_SQL_D,C_SQL_OUT,C_SQL_O,C_SQL_LOGIN,C_SQL_TEST))
+            if(z_n.equal_b(j,C_SQL_DBO,C_SQL_D,C_SQL_OUT,C_SQL_O,C_SQL_LOGIN,C_SQL_TEST))
             { /* if */
               if(!z_mt_n.menu_check_b("CONTROL="+z_n.trim_s(sx[w_i])))
               { /* if */
                 step=L_ERROR;
                 break;
               } /*endif*/
-              if(z_n.equal_b(w_w,C_SQL_DBO,C_SQL_D))
+              if(z_n.equal_b(j,C_SQL_DBO,C_SQL_D))
               { /* if */
                 sel_s="DBO";
-              }else if(z_n.equal_b(w_w,C_SQL_OUT,C_SQL_O))
+              }else if(z_n.equal_b(j,C_SQL_OUT,C_SQL_O))
               { /* if */
                 sel_s="OUT";
-              }else if(C_SQL_LOGIN==w_w)
+              }else if(C_SQL_LOGIN==j)
               { /* if */
                 sel_s="LOGIN";
-              }else if(C_SQL_TEST==w_w)
+              }else if(C_SQL_TEST==j)
               { /* if */
                 sel_test_s="TEST";
               } /*endif*/
@@ -1395,12 +1395,12 @@ while(L_ERROR>step)
       int sw_top=0;
       // A digit is refused only in the first position, a '-' anywhere; the reported position is
       // 1-based.
-      for(int w_k=0;w_k<z_n.length(w_s_n.s);w_k++)
+      for(int k=0;k<z_n.length(w_s_n.s);k++)
       { /* while */
-        if(0==sw_top&&('0'<=z_n.get_c(w_s_n.s,w_k)&&'9'>=z_n.get_c(w_s_n.s,w_k))
-          || z_n.get_c(w_s_n.s,w_k)=='-')
+        if(0==sw_top&&('0'<=z_n.get_c(w_s_n.s,k)&&'9'>=z_n.get_c(w_s_n.s,k))
+          || z_n.get_c(w_s_n.s,k)=='-')
         { /* if */
-          z_n.err_s="bad (data name) ["+(w_k+1)+"]='"+z_n.get_c(w_s_n.s,w_k)+"'";
+          z_n.err_s="bad (data name) ["+(k+1)+"]='"+z_n.get_c(w_s_n.s,k)+"'";
           step=L_ERROR;
           break;
         } /*endif*/
@@ -1430,7 +1430,7 @@ while(L_ERROR>step)
         { /* if */
           bool sw_old_b=set_old_data_data_b(w_s_n.s);
           w_data_n.data_s=set_data_data_s;
-          w_t.c=set_data_type_c;
+          data_type_n.c=set_data_type_c;
           if(false==sw_old_b)
           { /* if */
             if(1<z_n.count(z_mt_n.program_list_n.a))
