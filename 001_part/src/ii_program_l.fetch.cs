@@ -2,8 +2,8 @@ using System;
 
 public partial class ii_program_l {
     public bool fetch_b() {
-        // Stage numbers for repeat_ok_m. Order matters: each stage block runs when its number is
-        // at least repeat_ok_m, so setting repeat_ok_m and continuing runs that stage and then
+        // Stage numbers for state. Order matters: each stage block runs when its number is
+        // at least state, so setting state and continuing runs that stage and then
         // every later one in turn. Values from fetch_err_k upward end the loop and are turned into
         // a message after it.
         int fetch_line_k = 1;
@@ -32,30 +32,30 @@ public partial class ii_program_l {
         int fetch_bad_mark_k = 25;
         int fetch_bad_filler_k = 26;
         string work_s = "";
-        ii_zz_l fetch_data_type1_n = new ii_zz_l();
-        ii_zz_l fetch_data_type2_n = new ii_zz_l();
-        int fetch_mark_c = 0;
-        char[] data_ins_outs_sep_a = new char[] { '+', '-' };
+        ii_zz_l dummy_n = new ii_zz_l();
+        ii_zz_l data_type_n = new ii_zz_l();
+        int or_state = 0;
+        char[] plus_minus_c = new char[] { '+', '-' };
         string program_no_s = "";
-        string work2_s = "";
+        string sw_value_s = "";
         int idx = 0;
         int work_i = 0;
         int section_end = 0;
         int brace_idx = 0;
         int section_start = 0;
-        int repeat_ok_m;
+        int state;
         bool ok_b;
-        int cnt9;
-        int idx2;
+        int name_not_first;
+        int k;
         int section_clear;
-        ii_zz_l par_v1;
-        ii_zz_l par_v2;
-        ii_zz_l par_v3;
-        ii_zz_l par_v4;
-        ii_zz_l par_v5;
-        ii_zz_l par_v6;
-        ii_zz_l par_v7;
-        ii_zz_l par_v8;
+        ii_zz_l alias1_n;
+        ii_zz_l alias2_n;
+        ii_zz_l alias3_n;
+        ii_zz_l alias4_n;
+        ii_zz_l edit_n;
+        ii_zz_l table_edit_n;
+        ii_zz_l table_data_n;
+        ii_zz_l table_dummy_n;
         z_n.prog_save_s = "";
         sw_data = SW_NON;
         sw_comment = 0;
@@ -126,10 +126,10 @@ public partial class ii_program_l {
             program_s = "NOT";
         }
 
-        repeat_ok_m = 0;
+        state = 0;
         while (true) {
-            if (fetch_line_k >= repeat_ok_m) {
-                fetch_mark_c = 0;
+            if (fetch_line_k >= state) {
+                or_state = 0;
                 // program_a holds three entries per script line (number, sequence, text), hence
                 // the stride of 3. program_a_max marks the end of the script itself. Blocks loaded
                 // for COPY are appended after it, so the end is only taken outside any COPY.
@@ -138,13 +138,13 @@ public partial class ii_program_l {
                     // command would otherwise do.
                     if (!z_n.equal_b(join_cmd_s, "")) join_after_v();
                     z_n.prog_s_n.s = seq_s = program_no_s = "";
-                    repeat_ok_m = fetch_end_k;
+                    state = fetch_end_k;
                     continue;
                 }
                 // Past the last entry the line counts as consumed, so the COPY end check still
                 // runs.
                 if (!(program_cnt < z_n.count(z_n.program_a))) {
-                    repeat_ok_m = fetch_next_k;
+                    state = fetch_next_k;
                     continue;
                 }
                 program_no_s = (string)z_n.get_n(z_n.program_a, program_cnt);
@@ -165,39 +165,39 @@ public partial class ii_program_l {
                 // Each line is parsed from column 0; the stages below move z_n.prog_n.i forward.
                 z_n.prog_n.i = 0;
             }
-            if (fetch_parse_k >= repeat_ok_m) {
+            if (fetch_parse_k >= state) {
                 // A '*' line is a comment. Skipped lines still pass through fetch_next_k, so COPY
                 // and loop ends are checked.
                 if (z_n.prog_left_b("*")) {
-                    repeat_ok_m = fetch_next_k;
+                    state = fetch_next_k;
                     continue;
                 }
                 if (z_n.prog_left_b("COMMENT_BEGIN")) {
                     sw_comment = 1;
-                    repeat_ok_m = fetch_next_k;
+                    state = fetch_next_k;
                     continue;
                 }
                 if (z_n.prog_left_b("COMMENT2_BEGIN")) {
                     sw_comment2 = 1;
-                    repeat_ok_m = fetch_next_k;
+                    state = fetch_next_k;
                     continue;
                 }
                 if (z_n.prog_left_b("COMMENT_END")) {
                     sw_comment = 0;
                     sw_comment2 = 0;
-                    repeat_ok_m = fetch_next_k;
+                    state = fetch_next_k;
                     continue;
                 }
                 if (z_n.prog_left_b("COMMENT2_END")) {
                     sw_comment2 = 0;
-                    repeat_ok_m = fetch_next_k;
+                    state = fetch_next_k;
                     continue;
                 }
                 // Lines inside a comment block are not run, but their markers are still read.
                 // After a matching marker the line is parsed again, so a marked COMMENT_END can
                 // close the block; an unmarked line is skipped at the end of the marker chain.
                 if (1 == sw_comment || 1 == sw_comment2) {
-                    repeat_ok_m = fetch_mark_k;
+                    state = fetch_mark_k;
                     continue;
                 }
                 // "=" continues the text of the current section. The rest of the line goes into
@@ -206,12 +206,12 @@ public partial class ii_program_l {
                 // open.
                 if (z_n.prog_left_b("=")) {
                     if (z_n.equal_b(program_s, "")) {
-                        repeat_ok_m = fetch_next_k;
+                        state = fetch_next_k;
                         continue;
                     }
                     if (SW_NON == sw_data) {
                         z_n.err_s = "not after (DATA=,SET=,SQL=,START,STOP_BEFORE,STOP_AFTER,BEGIN_END,END)";
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     section_data_n.section2_s = section_data_n.section2_s + z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i) + z_n.new_line_s();
@@ -219,37 +219,37 @@ public partial class ii_program_l {
                         ii_data_l end_data_n = (ii_data_l)z_n.get_n(etc_a, END);
                         end_data_n.section2_s = end_data_n.section2_s + z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i) + z_n.new_line_s();
                     }
-                    repeat_ok_m = fetch_next_k;
+                    state = fetch_next_k;
                     continue;
                 }
             }
-            if (fetch_mark_k >= repeat_ok_m) {
+            if (fetch_mark_k >= state) {
                 // For "%name+" or "%name-", the sw_a value counts as "-" only when it is exactly
                 // "-"; anything else, or a name missing from sw_a, counts as "+". The line runs
                 // when the sign after the name equals that value, so "%X-" runs only while X is
                 // "-".
                 if (z_n.prog_left_b("%")) {
-                    idx = z_n.index_any(z_n.prog_s_n.s, data_ins_outs_sep_a, z_n.prog_n.i);
+                    idx = z_n.index_any(z_n.prog_s_n.s, plus_minus_c, z_n.prog_n.i);
                     // Error when no '+' or '-' follows, or when it comes right after the '%' with
                     // no name.
                     if (z_n.equal_b(idx, -1, z_n.prog_n.i)) {
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
-                    work2_s = z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i, idx - z_n.prog_n.i);
-                    if (z_mt_n.get_name_b(z_n.sw_a, work2_s)) {
-                        work2_s = z_mt_n.get_name_data_n.data_s;
-                        if (!z_n.equal_b(work2_s, "-")) work2_s = "+";
+                    sw_value_s = z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i, idx - z_n.prog_n.i);
+                    if (z_mt_n.get_name_b(z_n.sw_a, sw_value_s)) {
+                        sw_value_s = z_mt_n.get_name_data_n.data_s;
+                        if (!z_n.equal_b(sw_value_s, "-")) sw_value_s = "+";
                     }
                     else {
-                        work2_s = "+";
+                        sw_value_s = "+";
                     }
                     z_n.prog_n.i = idx + 1;
-                    if (z_n.get_c(z_n.prog_s_n.s, idx) == z_n.get_c(work2_s, 0)) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                    if (z_n.get_c(z_n.prog_s_n.s, idx) == z_n.get_c(sw_value_s, 0)) {
+                        state = fetch_mark_ok_k;
                     }
                     else {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     }
                 }
                 else {
@@ -260,11 +260,11 @@ public partial class ii_program_l {
                     while (z_n.length(z_n.prog_s_n.s) > idx && '0' <= z_n.get_c(z_n.prog_s_n.s, idx) && !('9' < z_n.get_c(z_n.prog_s_n.s, idx))) idx++;
                     if (idx != z_n.prog_n.i) {
                         if (2 == (idx = sw_check_b(idx - z_n.prog_n.i, z_n.to_string_s(repeat_cnt, idx - z_n.prog_n.i) ?? "", ""))) {
-                            repeat_ok_m = fetch_mark_ok_k;
+                            state = fetch_mark_ok_k;
                             continue;
                         }
                         if (1 == idx) {
-                            repeat_ok_m = fetch_mark_ng_k;
+                            state = fetch_mark_ng_k;
                             continue;
                         }
                     }
@@ -276,16 +276,16 @@ public partial class ii_program_l {
                         if (idx != z_n.prog_n.i) {
                             if (0 != repeat0_cnt) {
                                 if (2 == (idx = sw_check_b(idx - z_n.prog_n.i, z_n.to_string_s(repeat0_cnt, idx - z_n.prog_n.i) ?? "", ""))) {
-                                    repeat_ok_m = fetch_mark_ok_k;
+                                    state = fetch_mark_ok_k;
                                     continue;
                                 }
                             }
                             else if (2 == (idx = sw_check_b(idx - z_n.prog_n.i, z_n.to_string_s(repeat2_cnt, idx - z_n.prog_n.i) ?? "", ""))) {
-                                repeat_ok_m = fetch_mark_ok_k;
+                                state = fetch_mark_ok_k;
                                 continue;
                             }
                             if (1 == idx) {
-                                repeat_ok_m = fetch_mark_ng_k;
+                                state = fetch_mark_ng_k;
                                 continue;
                             }
                         }
@@ -293,79 +293,79 @@ public partial class ii_program_l {
                     // The remaining kinds are tried in order, and the first that answers 1 or 2
                     // decides. A line with no marker at all goes on to the command stage.
                     if (2 == (idx = sw_check_b(1, z_n.os_c.ToString(), z_n.db_c.ToString()))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     } else if (2 == (idx = sw_check_b(2, z_n.lang_s, ""))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     } else if (2 == (idx = sw_check_b(3, program_s, ""))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     } else if (2 == (idx = sw_check_b(4, z_n.test_s, ""))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     } else if (2 == (idx = sw_check_b(5, program_s, ""))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     } else if (2 == (idx = sw_check_b(6, program_s, ""))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     } else if (2 == (idx = sw_check_b(10, String.Concat("MENU_", z_n.menu_kind_s), ""))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
+                        state = fetch_mark_ng_k;
                     } else if (2 == (idx = sw_check_b(11, String.Concat("MENU_", z_n.menu_kind_s), ""))) {
-                        repeat_ok_m = fetch_mark_ok_k;
+                        state = fetch_mark_ok_k;
                     } else if (1 == idx) {
-                        repeat_ok_m = fetch_mark_ng_k;
-                    } else if (1 == sw_comment || 1 == sw_comment2 || 1 == fetch_mark_c) {
-                        repeat_ok_m = fetch_next_k;
-                    } else repeat_ok_m = fetch_command_k;
+                        state = fetch_mark_ng_k;
+                    } else if (1 == sw_comment || 1 == sw_comment2 || 1 == or_state) {
+                        state = fetch_next_k;
+                    } else state = fetch_command_k;
                 }
             }
-            else if (fetch_mark_ok_k >= repeat_ok_m) {
+            else if (fetch_mark_ok_k >= state) {
                 // '|' joins markers as "or". After a passing marker, 2 records that one has
                 // already passed, while a plain passing marker resets to 0. The line then goes
                 // back to parsing so the next marker or command is read.
-                if (z_n.prog_left_b("|")) fetch_mark_c = 2; else fetch_mark_c = 0;
+                if (z_n.prog_left_b("|")) or_state = 2; else or_state = 0;
                 for (; z_n.prog_n.i < z_n.length(z_n.prog_s_n.s); z_n.prog_n.i++) if (' ' != z_n.get_c(z_n.prog_s_n.s, z_n.prog_n.i))
                         break;
-                repeat_ok_m = fetch_parse_k;
+                state = fetch_parse_k;
             }
-            else if (fetch_mark_ng_k >= repeat_ok_m) {
+            else if (fetch_mark_ng_k >= state) {
                 // A failing marker followed by '|' does not end the line; the next marker decides.
-                // fetch_mark_c only goes from 0 to 1, so an earlier pass (2) is kept. For "%A+|%B+
+                // or_state only goes from 0 to 1, so an earlier pass (2) is kept. For "%A+|%B+
                 // X=", X runs if A fails and B passes, and also if A passes and B fails.
                 if (z_n.prog_left_b("|")) {
-                    if (0 == fetch_mark_c) fetch_mark_c = 1;
+                    if (0 == or_state) or_state = 1;
                     for (; z_n.prog_n.i < z_n.length(z_n.prog_s_n.s); z_n.prog_n.i++) if (' ' != z_n.get_c(z_n.prog_s_n.s, z_n.prog_n.i))
                             break;
-                    repeat_ok_m = fetch_parse_k;
+                    state = fetch_parse_k;
                 }
-                else if (2 == fetch_mark_c) {
-                    fetch_mark_c = 0;
-                    repeat_ok_m = fetch_parse_k;
+                else if (2 == or_state) {
+                    or_state = 0;
+                    state = fetch_parse_k;
                 }
-                else repeat_ok_m = fetch_next_k;
+                else state = fetch_next_k;
             }
             else {
-                if (fetch_command_k >= repeat_ok_m) {
+                if (fetch_command_k >= state) {
                     // The command is the text before '='. A line with no '=' is ignored until
                     // PROGRAM= and is a bad command after it.
                     ok_b = z_n.prog_word_b(w_s_n, "=");
                     cmd_s = w_s_n.s;
                     if (!ok_b) {
                         if (z_n.equal_b(program_s, "")) {
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             continue;
                         }
-                        repeat_ok_m = fetch_bad_command_k;
+                        state = fetch_bad_command_k;
                         continue;
                     }
                     cmd_s = z_n.upper_s(cmd_s);
@@ -375,12 +375,12 @@ public partial class ii_program_l {
                     // chosen index supplied.
                     if (z_n.equal_b(cmd_s, "JOIN_KEY")) {
                         if (z_n.equal_b(program_s, "")) {
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             continue;
                         }
                         if (z_n.equal_b(join_cmd_s, "", "COMMA")) {
                             z_n.err_s = "not after (INNER=,LEFT=,RIGHT=,FULL=)";
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         // Values from several JOIN_KEY lines are joined as they stand, so a
@@ -389,25 +389,25 @@ public partial class ii_program_l {
                         sx = z_n.split_sx(join_key_s, ',');
                         if (z_n.count(sx) > z_n.count(join_key_my_a)) {
                             z_n.err_s = "over (index) (" + z_n.count(sx) + ">" + z_n.count(join_key_my_a) + ")";
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
-                        repeat_ok_m = fetch_next_k;
+                        state = fetch_next_k;
                         continue;
                     }
                     if (z_n.equal_b(cmd_s, "JOIN_ON", "JOIN_WHERE")) {
                         if (z_n.equal_b(program_s, "")) {
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             continue;
                         }
                         if (z_n.equal_b(join_cmd_s, "", "COMMA")) {
                             z_n.err_s = "not after (INNER=,LEFT=,RIGHT=,FULL=)";
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         // JOIN_ON and JOIN_WHERE text is kept one source line per line.
                         join_on_s = join_on_s + (z_n.equal_b(join_on_s, "") ? "" : z_n.new_line_s()) + z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i);
-                        repeat_ok_m = fetch_next_k;
+                        state = fetch_next_k;
                         continue;
                     }
                     // Any other command ends the open join.
@@ -415,17 +415,17 @@ public partial class ii_program_l {
                     // The first switch leaves this value unchanged only when none of its cases
                     // matched. The second switch then gets the command, and a command neither
                     // switch knows ends as a bad command.
-                    repeat_ok_m = fetch_command_k;
+                    state = fetch_command_k;
 
                     switch (cmd_s) {
                         case "COPY":
                             if (!data_set_b(name_copy_s_n, 2)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (z_n.equal_b(name_copy_s_n.s, "")) {
                                 z_n.err_s = "COPY is null";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (-1 == (idx = z_n.index(name_a, name_copy_s_n.s))) {
@@ -434,7 +434,6 @@ public partial class ii_program_l {
                                 if (z_n.starts_with_b(name_copy_s_n.s, "@")) {
                                     /*一致しない時は再度見つける（今までのファイルの後に記述する）*/
                                     if (-1 == (idx = z_n.index(z_n.copy_etc_name_a, name_copy_s_n.s))) {
-                                        int cnt_m = 0;
                                         // The query takes rows of _ETC_TABLE with SYSTEM_KEY1
                                         // 'ZZZZZZ_COPY', Z_CANCEL blank, and the trimmed first 25
                                         // characters of SYSTEM_KEY2 equal to the name after '@'.
@@ -444,17 +443,16 @@ public partial class ii_program_l {
                                         // line. Single quotes in the name are doubled for the SQL
                                         // literal. With db_c 'F' the trim is TRIM, otherwise
                                         // RTRIM.
-                                        cnt_m = z_mt_n.sql_n.sql_dbo_zzzz("SELECT '9'," + z_mt_n.db_n.substr_s + "(SYSTEM_KEY2" + z_mt_n.db_n.from_s + "26" + z_mt_n.db_n.for_s + "5),SYSTEM_ETC FROM " + z_mt_n.sql_n.m_real_dbo_zzzzzz_s() + "_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_COPY' AND " + ('F' == z_n.db_c ? "" : "R") + "TRIM(" + z_mt_n.db_n.substr_s + "(SYSTEM_KEY2" + z_mt_n.db_n.from_s + "1" + z_mt_n.db_n.for_s + "25))='" + z_n.replace_s(z_n.substring_s(name_copy_s_n.s, 1), "'", "''") + "' AND Z_CANCEL=' ' ORDER BY 2");
                                         // A nonzero result from sql_dbo_zzzz is a failed query;
                                         // zero rows is reported separately.
-                                        if (0 != cnt_m) {
+                                        if (0 != z_mt_n.sql_n.sql_dbo_zzzz("SELECT '9'," + z_mt_n.db_n.substr_s + "(SYSTEM_KEY2" + z_mt_n.db_n.from_s + "26" + z_mt_n.db_n.for_s + "5),SYSTEM_ETC FROM " + z_mt_n.sql_n.m_real_dbo_zzzzzz_s() + "_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_COPY' AND " + ('F' == z_n.db_c ? "" : "R") + "TRIM(" + z_mt_n.db_n.substr_s + "(SYSTEM_KEY2" + z_mt_n.db_n.from_s + "1" + z_mt_n.db_n.for_s + "25))='" + z_n.replace_s(z_n.substring_s(name_copy_s_n.s, 1), "'", "''") + "' AND Z_CANCEL=' ' ORDER BY 2")) {
                                             z_n.err_s = "bad (program) ZZZZZZ_ETC_TABLE/ZZZZZZ_COPY(" + z_n.substring_s(name_copy_s_n.s, 1) + ")";
-                                            repeat_ok_m = fetch_err_k;
+                                            state = fetch_err_k;
                                             break;
                                         }
                                         if (0 == z_n.count(z_mt_n.sql_n.sql_a)) {
                                             z_n.err_s = "not found ZZZZZZ_ETC_TABLE/ZZZZZZ_COPY(" + z_n.substring_s(name_copy_s_n.s, 1) + ")";
-                                            repeat_ok_m = fetch_err_k;
+                                            state = fetch_err_k;
                                             break;
                                         }
                                         // The new range is recorded so a later COPY of the same
@@ -476,13 +474,13 @@ public partial class ii_program_l {
                                 }
                                 else {
                                     z_n.err_s = "not found (NAME? =" + name_copy_s_n.s + ")";
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                             }
                             // An empty block is skipped like a blank line.
                             if (!((int)z_n.get_n(name_end_a, idx) > (int)z_n.get_n(name_start_a, idx))) {
-                                repeat_ok_m = fetch_next_k;
+                                state = fetch_next_k;
                                 break;
                             }
                             // Push the return point (the line after COPY=) and the block end. The
@@ -491,22 +489,22 @@ public partial class ii_program_l {
                             z_n.add_v(copy_save_a, program_cnt + 3);
                             z_n.add_v(copy_end_a, (int)z_n.get_n(name_end_a, idx));
                             program_cnt = (int)z_n.get_n(name_start_a, idx);
-                            repeat_ok_m = fetch_line_k;
+                            state = fetch_line_k;
                             break;
                         case "DICTIONARY":
                             if (z_n.equal_b(program_s, "")) {
-                                repeat_ok_m = fetch_next_k;
+                                state = fetch_next_k;
                                 break;
                             }
                             if (!data_set_b(w_s_n)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (0 != z_mt_n.sql_n.set_dictionary(table_a, w_s_n.s, z_n.inp_out_s, job_permission_s)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "NAME":
                             // NAME= first closes an open NAME2 block, then the open NAME block, at
@@ -517,7 +515,7 @@ public partial class ii_program_l {
                                 // A block with no lines is an error.
                                 if (name2_start == program_cnt) {
                                     z_n.err_s = "program is null (NAME2=" + name2_name_n.s + ")";
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                                 z_n.add_v(name_a, name2_name_n.s);
@@ -528,7 +526,7 @@ public partial class ii_program_l {
                             if (0 != name_start) {
                                 if (name_start == program_cnt) {
                                     z_n.err_s = "program is null (NAME=" + name_name_n.s + ")";
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                                 z_n.add_v(name_a, name_name_n.s);
@@ -537,29 +535,29 @@ public partial class ii_program_l {
                                 name_start = 0;
                             }
                             if (!data_set_b(name_name_n, 1)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (-1 != z_n.index(name_a, name_name_n.s)) {
                                 z_n.err_s = "same (NAME) (NAME?=" + name_name_n.s + ")";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             // An empty name only closes the previous block.
                             if (!z_n.equal_b(name_name_n.s, "")) name_start = program_cnt + 3;
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "NAME2":
                             // NAME2= inside a copied block is ignored entirely, including the
                             // closing of an open NAME2 block.
                             if (z_n.count(copy_save_a) > 0) {
-                                repeat_ok_m = fetch_next_k;
+                                state = fetch_next_k;
                                 break;
                             }
                             if (0 != name2_start) {
                                 if (name2_start == program_cnt) {
                                     z_n.err_s = "program is null (NAME2=" + name2_name_n.s + ")";
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                                 z_n.add_v(name_a, name2_name_n.s);
@@ -568,7 +566,7 @@ public partial class ii_program_l {
                                 name2_start = 0;
                             }
                             if (!data_set_b(name2_name_n, 1)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             // A NAME2 name may match neither a closed block nor the open NAME
@@ -576,86 +574,86 @@ public partial class ii_program_l {
                             if (-1 != z_n.index(name_a, name2_name_n.s) ||
                                 !z_n.equal_b(name2_name_n.s, "") && z_n.equal_b(name_name_n.s, name2_name_n.s)) {
                                 z_n.err_s = "find (same name) (NAME?=" + name2_name_n.s + ")";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!z_n.equal_b(name2_name_n.s, "")) name2_start = program_cnt + 3;
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "JOB_PART":
                             if (z_n.equal_b(program_s, "")) {
-                                repeat_ok_m = fetch_next_k;
+                                state = fetch_next_k;
                                 break;
                             }
                             // JOB_PART= and JOB_PERMISSION= are refused for 'M' and 'T' scripts.
                             // For 'T' the defaults from z_n are set before the loop.
                             if ('M' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (i?_menu.txt)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if ('T' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (time-job)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!data_set_b(w_s_n, 2)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!z_mt_n.check_part_b(w_s_n.s, cmd_s + "=")) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             job_part_s = w_s_n.s;
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "PERMISSION":
                         case "JOB_PERMISSION":
                             if (z_n.equal_b(program_s, "")) {
-                                repeat_ok_m = fetch_next_k;
+                                state = fetch_next_k;
                                 break;
                             }
                             if ('M' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (i?_menu.txt)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if ('T' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (time-job)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!data_set_b(w_s_n, 2)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!z_mt_n.check_permission_b(w_s_n.s, cmd_s + "=")) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             // A later PROGRAM= resets both permissions to z_n.menu_permission_s,
                             // so this takes effect only after the last PROGRAM=.
                             job_permission_s = job_permission_default_s = w_s_n.s;
                             sql_permission_s = job_permission_default_s;
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "FROM":
                             if ('M' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (i?_menu.txt)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if ('J' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (MENU)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             // FROM= is refused once any alias has been registered. With fewer than
                             // two values it has no effect.
                             if (0 < z_n.count(keep_alias_a)) {
                                 z_n.err_s = "only one (FROM)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             sx = z_n.split_sx(z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i), ',');
@@ -663,21 +661,21 @@ public partial class ii_program_l {
                                 table_alias_s = z_mt_n.alias_s(z_n.trim_s(sx[0]));
                                 table_s = z_n.trim_s(sx[1]);
                                 if (!set_table_b()) {
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                             }
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "PROGRAM":
                             if ('M' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (i?_menu.txt)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if ('T' == z_mt_n.program_c) {
                                 z_n.err_s = "not use (time-job)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             // PROGRAM= starts a new program. Permissions and part go back to the
@@ -694,7 +692,7 @@ public partial class ii_program_l {
                                 program_s = z_n.menu_kind_s;
                             if (!z_n.equal_b(program_s, "OUTPUT", "INPUT", "NOT")) {
                                 z_n.err_s = z_n.equal_err_s;
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             sw_data = SW_ETC;
@@ -718,32 +716,32 @@ public partial class ii_program_l {
                                 table_alias_s = z_mt_n.alias_s(z_n.trim_s(sx[1]));
                                 table_s = z_n.trim_s(sx[2]);
                                 if (!set_table_b()) {
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                             }
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "REPEAT":
                             // One REPEAT= line both closes the previous loop and opens the next. A
                             // running REPEAT2 is handled first, then REPEAT, so REPEAT2 nests
                             // inside REPEAT. Each jump back raises the count by one.
                             if (repeat2_cnt < repeat2_max) {
-                                repeat_ok_m = fetch_repeat2_k;
+                                state = fetch_repeat2_k;
                                 break;
                             }
                             repeat2_cnt = 0;
                             repeat2_max = 0;
                             repeat2_start = 0;
                             if (repeat_cnt < repeat_max) {
-                                repeat_ok_m = fetch_repeat_k;
+                                state = fetch_repeat_k;
                                 break;
                             }
                             repeat_cnt = 0;
                             repeat_max = 0;
                             repeat_start = 0;
                             if (!repeat_set_b(i_n, j_n)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             // The first value from repeat_set_b becomes the last count and the
@@ -755,18 +753,18 @@ public partial class ii_program_l {
                                 repeat_cnt = j_n.i;
                                 repeat_start = program_cnt + 3;
                             }
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "REPEAT0":
                             if (repeat2_cnt < repeat2_max) {
-                                repeat_ok_m = fetch_repeat2_k;
+                                state = fetch_repeat2_k;
                                 break;
                             }
                             repeat2_cnt = 0;
                             repeat2_max = 0;
                             repeat2_start = 0;
                             if (repeat_cnt < repeat_max) {
-                                repeat_ok_m = fetch_repeat_k;
+                                state = fetch_repeat_k;
                                 break;
                             }
                             repeat_cnt = 0;
@@ -775,14 +773,14 @@ public partial class ii_program_l {
                             // REPEAT0 is the outermost loop: it closes REPEAT2 and REPEAT before
                             // checking its own.
                             if (repeat0_cnt < repeat0_max) {
-                                repeat_ok_m = fetch_repeat0_k;
+                                state = fetch_repeat0_k;
                                 break;
                             }
                             repeat0_cnt = 0;
                             repeat0_max = 0;
                             repeat0_start = 0;
                             if (!repeat_set_b(i_n, j_n)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!(i_n.i < j_n.i)) {
@@ -790,19 +788,19 @@ public partial class ii_program_l {
                                 repeat0_cnt = j_n.i;
                                 repeat0_start = program_cnt + 3;
                             }
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "REPEAT2":
                             // REPEAT2 only closes itself.
                             if (repeat2_cnt < repeat2_max) {
-                                repeat_ok_m = fetch_repeat2_k;
+                                state = fetch_repeat2_k;
                                 break;
                             }
                             repeat2_cnt = 0;
                             repeat2_max = 0;
                             repeat2_start = 0;
                             if (!repeat_set_b(i_n, j_n)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!(i_n.i < j_n.i)) {
@@ -810,7 +808,7 @@ public partial class ii_program_l {
                                 repeat2_cnt = j_n.i;
                                 repeat2_start = program_cnt + 3;
                             }
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "FULL":
                         case "FULL2":
@@ -827,24 +825,24 @@ public partial class ii_program_l {
                             // plus, for joins, the alias to join to and an index number.
                             if (!z_n.equal_b(cmd_s, "TABLE")) {
                                 if (z_n.equal_b(program_s, "")) {
-                                    repeat_ok_m = fetch_next_k;
+                                    state = fetch_next_k;
                                     break;
                                 }
                                 join_cmd_s = cmd_s;
                                 if (z_n.equal_b(table_alias_s, "")) {
                                     z_n.err_s = "not after(PROGRAM=...TABLE)";
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                             }
                             if (z_n.equal_b(program_s, "")) {
-                                repeat_ok_m = fetch_next_k;
+                                state = fetch_next_k;
                                 break;
                             }
                             sx = z_n.split_sx(z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i), ',');
                             if (2 > z_n.count(sx)) {
                                 z_n.err_s = "not found (,)";
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             w_s_n.s = z_mt_n.alias_s(z_n.trim_s(sx[0]));
@@ -852,21 +850,21 @@ public partial class ii_program_l {
                             // script.
                             for (idx = 0; idx < z_n.count(keep_alias_a); idx++) if (z_n.equal_b(w_s_n.s, (string)z_n.get_n(keep_alias_a, idx))) {
                                     z_n.err_s = "find (same alias name) \"&" + w_s_n.s + "\"";
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
-                            if (fetch_err_k == repeat_ok_m)
+                            if (fetch_err_k == state)
                                 break;
                             z_n.add_v(keep_alias_a, w_s_n.s);
                             z_n.add_v(keep_table_a, z_n.trim_s(sx[1]));
                             if (0 != z_mt_n.sql_n.set_table(table_a, "&" + w_s_n.s, z_mt_n.edit_s(z_n.trim_s(sx[1])), z_n.inp_out_s, 0)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             if (!z_n.equal_b(join_cmd_s, "")) {
                                 for (idx = 0; idx < z_n.count(join_alias_my_a); idx++) if (z_n.equal_b(w_s_n.s, (string)z_n.get_n(join_alias_my_a, idx))) {
                                         z_n.err_s = "find (same alias name) \"&" + w_s_n.s + "\"";
-                                        repeat_ok_m = fetch_err_k;
+                                        state = fetch_err_k;
                                         break;
                                     }
                                 z_n.add_v(join_alias_my_a, w_s_n.s);
@@ -880,11 +878,11 @@ public partial class ii_program_l {
                                     for (idx = 0; idx < z_n.count(join_alias_my_a); idx++) if (z_n.equal_b(w_s_n.s, (string)z_n.get_n(join_alias_my_a, idx))) break;
                                     if (idx == z_n.count(join_alias_my_a)) {
                                         z_n.err_s = "not found (alias name) (&" + w_s_n.s + ") ";
-                                        repeat_ok_m = fetch_err_k;
+                                        state = fetch_err_k;
                                         break;
                                     }
                                 }
-                                if (fetch_err_k == repeat_ok_m)
+                                if (fetch_err_k == state)
                                     break;
                                 z_n.add_v(join_alias_other_a, w_s_n.s);
                                 // The index number defaults to 0 and must be 0 to 9; "*" or COMMA=
@@ -897,12 +895,12 @@ public partial class ii_program_l {
                                     idx = z_n.to_int(w_s_n.s, '+', 0, 0);
                                     if (!z_n.return_b) {
                                         z_n.err_s = "bad (index not plus) index(" + w_s_n.s + ")";
-                                        repeat_ok_m = fetch_err_k;
+                                        state = fetch_err_k;
                                         break;
                                     }
                                     if (9 < idx) {
                                         z_n.err_s = "over (index) (" + w_s_n.s + ">9)";
-                                        repeat_ok_m = fetch_err_k;
+                                        state = fetch_err_k;
                                         break;
                                     }
                                     for (idx = 0; idx < z_n.count(z_mt_n.sql_n.index_a); idx += 3) if (z_n.equal_b(w_s_n.s, (string)z_n.get_n(z_mt_n.sql_n.index_a, idx))) {
@@ -911,52 +909,52 @@ public partial class ii_program_l {
                                         }
                                     if (0 == z_n.count(join_key_my_a)) {
                                         z_n.err_s = "not found (index) (" + w_s_n.s + ")";
-                                        repeat_ok_m = fetch_err_k;
+                                        state = fetch_err_k;
                                         break;
                                     }
                                 }
                             }
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "MINUS":
                             if (!data_set_b(w_s_n, 2)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             z_mt_n.space_cut_v(w_s_n);
                             // The value must be '%' followed by a switch name. MINUS= sets that
                             // switch to "-" and PLUS= to "+"; "PLUS=%X" makes "%X+" markers pass.
                             if (z_n.length(w_s_n.s) < 2 || '%' != z_n.get_c(w_s_n.s, 0)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             z_mt_n.set_name_data_b(z_n.sw_a, z_n.substring_s(w_s_n.s, 1), "-");
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                         case "PLUS":
                             if (!data_set_b(w_s_n, 2)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             z_mt_n.space_cut_v(w_s_n);
                             // Same rule as MINUS=.
                             if (z_n.length(w_s_n.s) < 2 || '%' != z_n.get_c(w_s_n.s, 0)) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                             z_mt_n.set_name_data_b(z_n.sw_a, z_n.substring_s(w_s_n.s, 1), "+");
-                            repeat_ok_m = fetch_next_k;
+                            state = fetch_next_k;
                             break;
                     }
                     // Stages from fetch_err_k up end the loop; any other change of stage carries
                     // on from that stage.
-                    if (fetch_err_k <= repeat_ok_m)
+                    if (fetch_err_k <= state)
                         break;
-                    if (fetch_command_k != repeat_ok_m)
+                    if (fetch_command_k != state)
                         continue;
                     // The commands below need PROGRAM=.
                     if (z_n.equal_b(program_s, "")) {
-                        repeat_ok_m = fetch_next_k;
+                        state = fetch_next_k;
                         continue;
                     }
                     switch (cmd_s) {
@@ -966,7 +964,7 @@ public partial class ii_program_l {
                             sw_data_save = sw_data;
                             sw_data = SW_WORK;
                             z_n.add_v(work_a, w_data_n = new ii_data_l(z_n));
-                            repeat_ok_m = fetch_data_k;
+                            state = fetch_data_k;
                             break;
                         case "CONTROL":
                             // CONTROL= takes a comma list of flag names in any case, and each must
@@ -980,13 +978,13 @@ public partial class ii_program_l {
                                 if (z_n.equal_b(z_n.trim_s(sx[idx]), "")) continue;
                                 if (-1 == (work_i = z_n.index(CONTROL_SX, z_n.trim_s(sx[idx])))) {
                                     z_n.err_s = "bad (control) (" + z_n.trim_s(sx[idx]) + ")";
-                                    repeat_ok_m = fetch_err_k;
+                                    state = fetch_err_k;
                                     break;
                                 }
                                 CONTROL_IX[work_i] = 1;
                                 if (z_n.equal_b(work_i, C_SQL_DBO, C_SQL_D, C_SQL_OUT, C_SQL_O, C_SQL_LOGIN, C_SQL_TEST)) {
                                     if (!z_mt_n.menu_check_b("CONTROL=" + z_n.trim_s(sx[idx]))) {
-                                        repeat_ok_m = fetch_err_k;
+                                        state = fetch_err_k;
                                         break;
                                     }
                                     if (z_n.equal_b(work_i, C_SQL_DBO, C_SQL_D))
@@ -999,45 +997,45 @@ public partial class ii_program_l {
                                         sel_test_s = "TEST";
                                 }
                             }
-                            if (fetch_err_k != repeat_ok_m)
-                                repeat_ok_m = fetch_next_k;
+                            if (fetch_err_k != state)
+                                state = fetch_next_k;
                             break;
                     }
-                    if (fetch_command_k > repeat_ok_m)
+                    if (fetch_command_k > state)
                         continue;
-                    if (fetch_err_k <= repeat_ok_m)
+                    if (fetch_err_k <= state)
                         break;
                 }
-                if (fetch_bad_command_k >= repeat_ok_m) {
+                if (fetch_bad_command_k >= state) {
                     // Empty command names, or ones starting with '\0', are ignored.
                     if (z_n.equal_b(cmd_s, "") || 0 < z_n.length(cmd_s) && '\0' == z_n.get_c(cmd_s, 0)) {
-                        repeat_ok_m = fetch_next_k;
+                        state = fetch_next_k;
                         continue;
                     }
                     z_n.err_s = "bad (command) (" + cmd_s + ")";
-                    repeat_ok_m = fetch_err_k;
+                    state = fetch_err_k;
                     break;
                 }
-                if (fetch_data_k >= repeat_ok_m) {
+                if (fetch_data_k >= state) {
                     z_mt_n.edit_b(z_n.prog_s_n, z_n.prog_s_n.s);
                     // An optional "{marks,alias,filler,colour}" header may come before the field
                     // name. Without it, sx gets one empty value so sx[0] can be read.
                     if (!z_n.prog_left_b("{")) {
                         sx = z_n.split_sx("", ',');
-                        repeat_ok_m = fetch_data_mark_k;
+                        state = fetch_data_mark_k;
                         continue;
                     }
                     if (!z_n.prog_word_b(w_s_n, "}")) {
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     if (!z_mt_n.edit_b(w_s_n, w_s_n.s)) {
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     sx = z_n.split_sx(w_s_n.s, ',');
                 }
-                if (fetch_data_mark_k >= repeat_ok_m) {
+                if (fetch_data_mark_k >= state) {
                     // Marks are read without spaces and in upper case, each kind at most once.
                     // They are K or * (mark1); one of O N / ! # (mark2, where O also sets colour
                     // "L"); a compare mark (mark3); G (mark4); and a digit 1 to 9 (mark5). mark3
@@ -1049,7 +1047,7 @@ public partial class ii_program_l {
                             if (z_n.equal_b(z_n.get_c(w_s_n.s, idx), 'K', '*')) {
                                 if (' ' == w_data_n.mark1_c) w_data_n.mark1_c = z_n.get_c(w_s_n.s, idx);
                                 else {
-                                    repeat_ok_m = fetch_bad_mark_k;
+                                    state = fetch_bad_mark_k;
                                     break;
                                 }
                             }
@@ -1060,52 +1058,52 @@ public partial class ii_program_l {
                                         w_data_n.org_color_v("L", z_n);
                                 }
                                 else {
-                                    repeat_ok_m = fetch_bad_mark_k;
+                                    state = fetch_bad_mark_k;
                                     break;
                                 }
                             }
                             else if ('=' == z_n.get_c(w_s_n.s, idx)) {
                                 if (z_n.equal_b(w_data_n.mark3_s, "", "<", ">")) w_data_n.mark3_s = w_data_n.mark3_s + z_n.get_c(w_s_n.s, idx);
                                 else {
-                                    repeat_ok_m = fetch_bad_mark_k;
+                                    state = fetch_bad_mark_k;
                                     break;
                                 }
                             }
                             else if ('>' == z_n.get_c(w_s_n.s, idx)) {
                                 if (z_n.equal_b(w_data_n.mark3_s, "", "<")) w_data_n.mark3_s = w_data_n.mark3_s + z_n.get_c(w_s_n.s, idx);
                                 else {
-                                    repeat_ok_m = fetch_bad_mark_k;
+                                    state = fetch_bad_mark_k;
                                     break;
                                 }
                             }
                             else if (z_n.equal_b(z_n.get_c(w_s_n.s, idx), '<', 'L', 'I', 'E', 'A', 'C', 'D')) {
                                 if (z_n.equal_b(w_data_n.mark3_s, "")) w_data_n.mark3_s = w_data_n.mark3_s + z_n.get_c(w_s_n.s, idx);
                                 else {
-                                    repeat_ok_m = fetch_bad_mark_k;
+                                    state = fetch_bad_mark_k;
                                     break;
                                 }
                             }
                             else if ('G' == z_n.get_c(w_s_n.s, idx)) {
                                 if (z_n.equal_b(w_data_n.mark4_s, "")) w_data_n.mark4_s = w_data_n.mark4_s + z_n.get_c(w_s_n.s, idx);
                                 else {
-                                    repeat_ok_m = fetch_bad_mark_k;
+                                    state = fetch_bad_mark_k;
                                     break;
                                 }
                             }
                             else if ('1' <= z_n.get_c(w_s_n.s, idx) && '9' >= z_n.get_c(w_s_n.s, idx)) {
                                 if (0 == w_data_n.mark5) w_data_n.mark5 = z_n.to_int(z_n.get_c(w_s_n.s, idx));
                                 else {
-                                    repeat_ok_m = fetch_bad_mark_k;
+                                    state = fetch_bad_mark_k;
                                     break;
                                 }
                             }
                             else {
-                                repeat_ok_m = fetch_bad_mark_k;
+                                state = fetch_bad_mark_k;
                                 break;
                             }
                         }
                     }
-                    if (fetch_bad_mark_k == repeat_ok_m) {
+                    if (fetch_bad_mark_k == state) {
                         break;
                     }
                     // Alias, filler and colour are optional and may be left blank.
@@ -1117,7 +1115,7 @@ public partial class ii_program_l {
                     {
                         w_data_n.filler = z_n.to_int(z_n.trim_s(sx[2]), '+', 0, 1);
                         if (!z_n.return_b) {
-                            repeat_ok_m = fetch_bad_filler_k;
+                            state = fetch_bad_filler_k;
                             break;
                         }
                     }
@@ -1132,18 +1130,18 @@ public partial class ii_program_l {
                         }
                     }
                     w_s_n.s = z_n.upper_s(w_s_n.s);
-                    cnt9 = 0;
-                    // A name may not start with a digit or contain '-' anywhere; cnt9 limits the
+                    name_not_first = 0;
+                    // A name may not start with a digit or contain '-' anywhere; name_not_first limits the
                     // digit test to the first character. "1AB" fails at [1] and "A-B" at [2].
-                    for (idx2 = 0; idx2 < z_n.length(w_s_n.s); idx2++) {
-                        if (0 == cnt9 && '0' <= z_n.get_c(w_s_n.s, idx2) && '9' >= z_n.get_c(w_s_n.s, idx2) || '-' == z_n.get_c(w_s_n.s, idx2)) {
-                            z_n.err_s = "bad (data name) [" + (idx2 + 1) + "]='" + z_n.get_c(w_s_n.s, idx2) + "'";
-                            repeat_ok_m = fetch_err_k;
+                    for (k = 0; k < z_n.length(w_s_n.s); k++) {
+                        if (0 == name_not_first && '0' <= z_n.get_c(w_s_n.s, k) && '9' >= z_n.get_c(w_s_n.s, k) || '-' == z_n.get_c(w_s_n.s, k)) {
+                            z_n.err_s = "bad (data name) [" + (k + 1) + "]='" + z_n.get_c(w_s_n.s, k) + "'";
+                            state = fetch_err_k;
                             break;
                         }
-                        cnt9 = 1;
+                        name_not_first = 1;
                     }
-                    if (fetch_err_k == repeat_ok_m) {
+                    if (fetch_err_k == state) {
                         break;
                     }
                     if (z_n.starts_with_b(w_s_n.s, "_") ||
@@ -1153,7 +1151,7 @@ public partial class ii_program_l {
                         z_n.starts_with_b(w_s_n.s, "!") ||
                         z_n.starts_with_b(w_s_n.s, "^")) {
                         z_n.err_s = "bad (data name _..,#..,&..,@..,!..,^..) (" + w_s_n.s + ") ";
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     // "$NAME" reuses an earlier definition. It is allowed for DATA= only under
@@ -1165,10 +1163,10 @@ public partial class ii_program_l {
                         if (z_n.equal_b(program_s, "NOT") && z_n.equal_b(cmd_s, "DATA") || !z_n.equal_b(cmd_s, "DATA")) {
                             ok_b = set_old_data_data_b(w_s_n.s);
                             w_data_n.data_s = set_data_data_s;
-                            fetch_data_type2_n.c = set_data_type_c;
+                            data_type_n.c = set_data_type_c;
                             if (!ok_b) {
                                 if (1 < z_n.count(z_mt_n.program_list_n.a)) {
-                                    repeat_ok_m = fetch_bad_name_k;
+                                    state = fetch_bad_name_k;
                                     break;
                                 }
                             }
@@ -1178,18 +1176,18 @@ public partial class ii_program_l {
                             }
                         }
                         else {
-                            repeat_ok_m = fetch_bad_name_k;
+                            state = fetch_bad_name_k;
                             break;
                         }
                     }
                     if (z_n.equal_b(w_s_n.s, "")) {
                         z_n.err_s = "data name is null";
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     if (find_name_b(w_s_n.s)) {
                         z_n.err_s = "same (data name) \"" + w_s_n.s + "\"";
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     w_data_n.name_s = w_s_n.s;
@@ -1199,11 +1197,11 @@ public partial class ii_program_l {
                     idx = z_n.index(work_s, '_');
                     w_data_n.title_s = z_n.substring_s(work_s, idx + 1);
                     if (!z_n.prog_word_b(w_s_n, "}")) {
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     if (!z_mt_n.edit_b(w_s_n, w_s_n.s)) {
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     // The length group is "{length1,length2,type1,type2}". Values starting with
@@ -1212,27 +1210,27 @@ public partial class ii_program_l {
                     for (idx = 0; z_n.count(sx) > idx; idx++) {
                         w_s_n.s = z_n.trim_s(sx[idx]);
                         if (!z_n.equal_b(w_s_n.s, "") && '$' == z_n.get_c(w_s_n.s, 0)) {
-                            par_v5 = new ii_zz_l();
-                            ok_b = get_data_b(par_v5, fetch_data_type1_n, w_s_n.s);
-                            sx[idx] = par_v5.s;
+                            edit_n = new ii_zz_l();
+                            ok_b = get_data_b(edit_n, dummy_n, w_s_n.s);
+                            sx[idx] = edit_n.s;
                             if (!ok_b) {
-                                repeat_ok_m = fetch_err_k;
+                                state = fetch_err_k;
                                 break;
                             }
                         }
                     }
-                    if (fetch_err_k == repeat_ok_m)
+                    if (fetch_err_k == state)
                         break;
 
                     w_data_n.length1 = z_n.to_int(z_n.trim_s(sx[0]), '+', 0, 1);
                     if (!z_n.return_b) {
-                        repeat_ok_m = fetch_err_k;
+                        state = fetch_err_k;
                         break;
                     }
                     if (1 < z_n.count(sx)) {
                         w_data_n.length2 = z_n.to_int(z_n.trim_s(sx[1]), '+', 0, 1);
                         if (!z_n.return_b) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                     }
@@ -1241,27 +1239,27 @@ public partial class ii_program_l {
                         // '+', '-', 'D', 'F', 'T' and 'E' are valid only as a one-character type1.
                         if (1 < z_n.length(w_data_n.type1_s)) {
                             if (-1 != z_n.index(w_data_n.type1_s, '+')) {
-                                repeat_ok_m = fetch_bad_type1_k;
+                                state = fetch_bad_type1_k;
                                 break;
                             }
                             if (-1 != z_n.index(w_data_n.type1_s, '-')) {
-                                repeat_ok_m = fetch_bad_type1_k;
+                                state = fetch_bad_type1_k;
                                 break;
                             }
                             if (-1 != z_n.index(w_data_n.type1_s, 'D')) {
-                                repeat_ok_m = fetch_bad_type1_k;
+                                state = fetch_bad_type1_k;
                                 break;
                             }
                             if (-1 != z_n.index(w_data_n.type1_s, 'F')) {
-                                repeat_ok_m = fetch_bad_type1_k;
+                                state = fetch_bad_type1_k;
                                 break;
                             }
                             if (-1 != z_n.index(w_data_n.type1_s, 'T')) {
-                                repeat_ok_m = fetch_bad_type1_k;
+                                state = fetch_bad_type1_k;
                                 break;
                             }
                             if (-1 != z_n.index(w_data_n.type1_s, 'E')) {
-                                repeat_ok_m = fetch_bad_type1_k;
+                                state = fetch_bad_type1_k;
                                 break;
                             }
                         }
@@ -1275,14 +1273,14 @@ public partial class ii_program_l {
                                 if (z_n.equal_b(w_s_n.s, "C", "Z", "E"))
                                     w_data_n.type2_c = z_n.get_c(w_s_n.s, 0);
                                 else {
-                                    repeat_ok_m = fetch_bad_type2_k;
+                                    state = fetch_bad_type2_k;
                                     break;
                                 }
                             }
                             else if (z_n.equal_b(w_s_n.s, "I", "L", "K", "X", "*", "#", "R"))
                                 w_data_n.type2_c = z_n.get_c(w_s_n.s, 0);
                             else {
-                                repeat_ok_m = fetch_bad_type2_k;
+                                state = fetch_bad_type2_k;
                                 break;
                             }
                         }
@@ -1293,7 +1291,7 @@ public partial class ii_program_l {
                     w_data_n.length0 = w_data_n.length1;
                     if (0 == w_data_n.length0) {
                         /*ない時は表示しない*/
-                        repeat_ok_m = fetch_data_option_k;
+                        state = fetch_data_option_k;
                         continue;
                     }
                     // The display width length0 is capped at 80 unless mark2 is 'N'. The numeric
@@ -1329,21 +1327,21 @@ public partial class ii_program_l {
                             break;
                     }
                 }
-                if (fetch_data_option_k >= repeat_ok_m) {
+                if (fetch_data_option_k >= state) {
                     // Up to six optional "{...}" groups follow, in this order: check, check2,
                     // message, dictionary check, dictionary table, dictionary left. A "{{" at any
                     // point starts the section instead, and the remaining groups are not read.
                     if (z_n.prog_left_b("{")) {
                         section_start = z_n.prog_n.i;
                         if (z_n.prog_left_b("{")) {
-                            repeat_ok_m = fetch_section_start_k;
+                            state = fetch_section_start_k;
                             continue;
                         }
                         // A single '{' means a group: rewind to just after it so the group is read
                         // up to its '}'.
                         z_n.prog_n.i = section_start;
                         if (!z_n.prog_word_b(w_s_n, "}")) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         w_data_n.check_s = w_s_n.s;
@@ -1351,12 +1349,12 @@ public partial class ii_program_l {
                     if (z_n.prog_left_b("{")) {
                         section_start = z_n.prog_n.i;
                         if (z_n.prog_left_b("{")) {
-                            repeat_ok_m = fetch_section_start_k;
+                            state = fetch_section_start_k;
                             continue;
                         }
                         z_n.prog_n.i = section_start;
                         if (!z_n.prog_word_b(w_s_n, "}")) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         w_data_n.check2_s = w_s_n.s;
@@ -1364,12 +1362,12 @@ public partial class ii_program_l {
                     if (z_n.prog_left_b("{")) {
                         section_start = z_n.prog_n.i;
                         if (z_n.prog_left_b("{")) {
-                            repeat_ok_m = fetch_section_start_k;
+                            state = fetch_section_start_k;
                             continue;
                         }
                         z_n.prog_n.i = section_start;
                         if (!z_n.prog_word_b(w_s_n, "}")) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         w_data_n.message_s = w_s_n.s;
@@ -1377,12 +1375,12 @@ public partial class ii_program_l {
                     if (z_n.prog_left_b("{")) {
                         section_start = z_n.prog_n.i;
                         if (z_n.prog_left_b("{")) {
-                            repeat_ok_m = fetch_section_start_k;
+                            state = fetch_section_start_k;
                             continue;
                         }
                         z_n.prog_n.i = section_start;
                         if (!z_n.prog_word_b(w_s_n, "}")) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         w_data_n.dictionary_check_s = w_s_n.s;
@@ -1390,12 +1388,12 @@ public partial class ii_program_l {
                     if (z_n.prog_left_b("{")) {
                         section_start = z_n.prog_n.i;
                         if (z_n.prog_left_b("{")) {
-                            repeat_ok_m = fetch_section_start_k;
+                            state = fetch_section_start_k;
                             continue;
                         }
                         z_n.prog_n.i = section_start;
                         if (!z_n.prog_word_b(w_s_n, "}")) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         w_data_n.dictionary_table_s = w_s_n.s;
@@ -1403,12 +1401,12 @@ public partial class ii_program_l {
                     if (z_n.prog_left_b("{")) {
                         section_start = z_n.prog_n.i;
                         if (z_n.prog_left_b("{")) {
-                            repeat_ok_m = fetch_section_start_k;
+                            state = fetch_section_start_k;
                             continue;
                         }
                         z_n.prog_n.i = section_start;
                         if (!z_n.prog_word_b(w_s_n, "}")) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         w_data_n.dictionary_left_s = w_s_n.s;
@@ -1418,30 +1416,30 @@ public partial class ii_program_l {
                     section_start = z_n.prog_n.i; /*'{'を二つ*/
                     if (z_n.prog_left_b("{")) {
                         if (z_n.prog_left_b("{")) {
-                            repeat_ok_m = fetch_section_start_k;
+                            state = fetch_section_start_k;
                             continue;
                         }
                     }
                     z_n.prog_n.i = section_start;
-                    repeat_ok_m = fetch_data_end_k;
+                    state = fetch_data_end_k;
                 }
                 else {
-                    if (fetch_section_start_k >= repeat_ok_m) section_start = z_n.prog_n.i;
-                    if (fetch_section_k >= repeat_ok_m) {
+                    if (fetch_section_start_k >= state) section_start = z_n.prog_n.i;
+                    if (fetch_section_k >= state) {
                         // The section ends at "}}"; a single '}' inside it is kept and reading
                         // goes on.
                         if (!z_n.prog_word_b(w_s_n, "}")) {
-                            repeat_ok_m = fetch_err_k;
+                            state = fetch_err_k;
                             break;
                         }
                         section_end = z_n.prog_n.i;
                         if (!z_n.prog_left_b("}")) {
-                            repeat_ok_m = fetch_section_k;
+                            state = fetch_section_k;
                             continue;
                         }
                         w_data_n.section1_s = z_n.trim_s(z_n.substring_s(z_n.prog_s_n.s, section_start, section_end - section_start - 1));
                     }
-                    if (fetch_data_end_k >= repeat_ok_m) {
+                    if (fetch_data_end_k >= state) {
                         // Text left after the field replaces the default title.
                         if (z_n.length(z_n.prog_s_n.s) > z_n.prog_n.i) w_data_n.title_s = z_n.substring_s(z_n.prog_s_n.s, z_n.prog_n.i);
                         // "Z_" fields with no mark1 default to '*', and to mark2 'O' when mark2 is
@@ -1474,38 +1472,38 @@ public partial class ii_program_l {
                                 set_input_end_cnt = z_n.count(set_a) - 1;
                         }
                         section_clear = 0;
-                        par_v1 = new ii_zz_l();
-                        par_v2 = new ii_zz_l();
-                        par_v3 = new ii_zz_l();
-                        par_v4 = new ii_zz_l();
-                        z_n.x_s = z_mt_n.alias_s(par_v1, par_v2, par_v3, par_v4, w_data_n);
-                        par_v5 = new ii_zz_l();
-                        par_v6 = new ii_zz_l();
-                        par_v7 = new ii_zz_l();
-                        par_v8 = new ii_zz_l();
+                        alias1_n = new ii_zz_l();
+                        alias2_n = new ii_zz_l();
+                        alias3_n = new ii_zz_l();
+                        alias4_n = new ii_zz_l();
+                        z_n.x_s = z_mt_n.alias_s(alias1_n, alias2_n, alias3_n, alias4_n, w_data_n);
+                        edit_n = new ii_zz_l();
+                        table_edit_n = new ii_zz_l();
+                        table_data_n = new ii_zz_l();
+                        table_dummy_n = new ii_zz_l();
                         // For dictionary checks SECTION1, SECTION2, SELECT or LISTBOX, the section
                         // is dropped when the dictionary table equals the main table and the
-                        // C_SAME flag is 0, or when par_v4 from alias_s is 0. Otherwise
+                        // C_SAME flag is 0, or when alias4_n from alias_s is 0. Otherwise
                         // "&alias.TABLE" must name the same table.
                         if (z_n.equal_b(w_data_n.dictionary_check_s, "SECTION1", "SECTION2")
                             || z_n.starts_with_b(w_data_n.dictionary_check_s, "SELECT")
                             || z_n.starts_with_b(w_data_n.dictionary_check_s, "LISTBOX")) {
-                            z_mt_n.edit_b(par_v5, w_data_n.dictionary_table_s);
-                            z_mt_n.edit_b(par_v6, table_s);
-                            if (z_n.equal_b(par_v5.s, par_v6.s) && 0 == CONTROL_IX[C_SAME] || 0 == par_v4.i) {
+                            z_mt_n.edit_b(edit_n, w_data_n.dictionary_table_s);
+                            z_mt_n.edit_b(table_edit_n, table_s);
+                            if (z_n.equal_b(edit_n.s, table_edit_n.s) && 0 == CONTROL_IX[C_SAME] || 0 == alias4_n.i) {
                                 section_clear = 9;
                                 w_data_n.section1_s = "";
                             }
                             else {
-                                if (get_data_b(par_v7, par_v8, "&" + z_n.x_s + ".TABLE")) {
-                                    z_mt_n.edit_b(par_v6, par_v7.s);
-                                    if (!z_n.equal_b(par_v5.s, par_v6.s)) {
-                                        z_n.err_s = "not equal (table name) (&" + z_n.x_s + ")!='" + z_n.dot_string_s(par_v5.s) + "'";
-                                        repeat_ok_m = fetch_err_k;
+                                if (get_data_b(table_data_n, table_dummy_n, "&" + z_n.x_s + ".TABLE")) {
+                                    z_mt_n.edit_b(table_edit_n, table_data_n.s);
+                                    if (!z_n.equal_b(edit_n.s, table_edit_n.s)) {
+                                        z_n.err_s = "not equal (table name) (&" + z_n.x_s + ")!='" + z_n.dot_string_s(edit_n.s) + "'";
+                                        state = fetch_err_k;
                                         break;
                                     }
                                     /*名称別の場合はＯ名称指定の場合のみ処理する*/
-                                    if (0 != par_v3.i || 0 != par_v1.i || z_n.equal_b(w_data_n.mark2_c, 'O', 'N')) {
+                                    if (0 != alias3_n.i || 0 != alias1_n.i || z_n.equal_b(w_data_n.mark2_c, 'O', 'N')) {
                                         if (z_n.starts_with_b(w_data_n.dictionary_check_s, "SELECT") || z_n.starts_with_b(w_data_n.dictionary_check_s, "LISTBOX") || z_n.equal_b(w_data_n.mark2_c, 'O', 'N')) {
                                             /*相関名用*/
                                             w_data_n.section1_s = "";
@@ -1522,10 +1520,10 @@ public partial class ii_program_l {
                             }
                         }
                         else {
-                            // A check2 starting "SELECT " is dropped. When par_v2 from alias_s is
+                            // A check2 starting "SELECT " is dropped. When alias2_n from alias_s is
                             // set, check, check2 and section1 are dropped as well.
                             if (z_n.starts_with_b(z_n.trim_s(z_n.upper_s(w_data_n.check2_s)), "SELECT ")) w_data_n.check2_s = "";
-                            if (0 != par_v2.i) {
+                            if (0 != alias2_n.i) {
                                 w_data_n.check2_s = w_data_n.check_s = w_data_n.section1_s = "" /*ＰＣ内のみなのでよけいな物は消す*/;
                             }
                         }
@@ -1537,41 +1535,41 @@ public partial class ii_program_l {
                     // Move to the next script line. Inside COPY, reaching the block end returns to
                     // the line after COPY=. Several nested blocks that end together are popped in
                     // turn without moving again.
-                    if (fetch_next_k >= repeat_ok_m) program_cnt += 3;
-                    if (fetch_copy_end_k >= repeat_ok_m) {
+                    if (fetch_next_k >= state) program_cnt += 3;
+                    if (fetch_copy_end_k >= state) {
                         if (z_n.count(copy_end_a) > 0 && (int)z_n.get_n(copy_end_a, z_n.count(copy_end_a) - 1) <= program_cnt) {
                             program_cnt = (int)z_n.get_n(copy_save_a, z_n.count(copy_save_a) - 1);
                             z_n.remove_v(copy_end_a, z_n.count(copy_end_a) - 1);
                             z_n.remove_v(copy_save_a, z_n.count(copy_save_a) - 1);
-                            repeat_ok_m = fetch_copy_end_k;
+                            state = fetch_copy_end_k;
                             continue;
                         }
-                        repeat_ok_m = fetch_line_k;
+                        state = fetch_line_k;
                     }
-                    else if (fetch_repeat_k >= repeat_ok_m) {
+                    else if (fetch_repeat_k >= state) {
                         repeat_cnt++;
                         program_cnt = repeat_start;
-                        repeat_ok_m = fetch_line_k;
+                        state = fetch_line_k;
                     }
-                    else if (fetch_repeat0_k >= repeat_ok_m) {
+                    else if (fetch_repeat0_k >= state) {
                         repeat0_cnt++;
                         program_cnt = repeat0_start;
-                        repeat_ok_m = fetch_line_k;
+                        state = fetch_line_k;
                     }
-                    else if (fetch_repeat2_k >= repeat_ok_m) {
+                    else if (fetch_repeat2_k >= state) {
                         repeat2_cnt++;
                         program_cnt = repeat2_start;
-                        repeat_ok_m = fetch_line_k;
+                        state = fetch_line_k;
                     }
-                    else if (fetch_end_k >= repeat_ok_m) {
+                    else if (fetch_end_k >= state) {
                         if (repeat2_cnt < repeat2_max) {
-                            repeat_ok_m = fetch_repeat2_k;
+                            state = fetch_repeat2_k;
                         }
                         else if (repeat_cnt < repeat_max) {
-                            repeat_ok_m = fetch_repeat_k;
+                            state = fetch_repeat_k;
                         }
                         else if (repeat0_cnt < repeat0_max) {
-                            repeat_ok_m = fetch_repeat0_k;
+                            state = fetch_repeat0_k;
                         }
                         else return true;
                     }
@@ -1581,15 +1579,15 @@ public partial class ii_program_l {
 
         // These stages set no message where they stop, so it is built here from the value that
         // failed.
-        if (fetch_bad_name_k == repeat_ok_m) z_n.err_s = "bad name \"" + w_s_n.s + "\"";
-        else if (fetch_bad_type1_k == repeat_ok_m) z_n.err_s = "bad type1 \"" + z_n.trim_s(sx[2]) + "\"";
-        else if (fetch_bad_type2_k == repeat_ok_m) z_n.err_s = "bad type2 \"" + z_n.trim_s(sx[3]) + "\"";
-        else if (fetch_bad_mark_k == repeat_ok_m) z_n.err_s = "bad mark \"" + z_n.get_c(w_s_n.s, idx) + "\"";
-        else if (fetch_bad_filler_k == repeat_ok_m) z_n.err_s = "not numeric or < 1 filler \"" + z_n.trim_s(sx[2]) + "\"";
+        if (fetch_bad_name_k == state) z_n.err_s = "bad name \"" + w_s_n.s + "\"";
+        else if (fetch_bad_type1_k == state) z_n.err_s = "bad type1 \"" + z_n.trim_s(sx[2]) + "\"";
+        else if (fetch_bad_type2_k == state) z_n.err_s = "bad type2 \"" + z_n.trim_s(sx[3]) + "\"";
+        else if (fetch_bad_mark_k == state) z_n.err_s = "bad mark \"" + z_n.get_c(w_s_n.s, idx) + "\"";
+        else if (fetch_bad_filler_k == state) z_n.err_s = "not numeric or < 1 filler \"" + z_n.trim_s(sx[2]) + "\"";
         // err2_s shows the script name for the line's number, the sequence padded to six digits,
         // and the line text; sequence "12" gives "[000012]". Number 0 uses entry 9, as do rows
         // loaded for COPY.
-        if (fetch_err_k <= repeat_ok_m) {
+        if (fetch_err_k <= state) {
             if (z_n.equal_b(program_no_s, ""))
                 z_n.err2_s = "";
             else {

@@ -10,8 +10,8 @@ public partial class ii_program_l
 	/// </summary>
 	private bool get_data_b(ii_zz_l s_ni, ii_zz_l type_c_ni, string s1_si, string s2_si, int sw_ii)
 	{
-		// The st_ constants are the stages of resolution, in order. sw1 holds the stage reached.
-		// The tail of the method runs every stage from sw1 up to st_value, so a lower stage also
+		// The st_ constants are the stages of resolution, in order. step holds the stage reached.
+		// The tail of the method runs every stage from step up to st_value, so a lower stage also
 		// does the work of the stages after it.
 		const int st_position = 1;
 		const int st_name = 2;
@@ -22,35 +22,35 @@ public partial class ii_program_l
 		const int st_value = 7;
 		const int st_done = 8;
 		string
-			a;
-		a = s1_si + s2_si;
+			text_s;
+		text_s = s1_si + s2_si;
 		// The outputs are cleared first, so every early return true leaves an empty string and a
 		// blank type unless a branch sets them.
 		s_ni.s = "";
 		type_c_ni.c = ' ';
 		ii_data_l
-			d;
+			data_n;
 		ii_zz_l
-			cc,
-			dd,
-			cp_n,
+			from_ni,
+			count_ni,
+			word_at_ni,
 			word_n,
 			sep_n,
-			tmp_n,
-			tmp_type_n,
+			sub_ni,
+			sub_type_ni,
 			edit_n,
-			join1_n,
-			join2_n,
-			join3_n,
-			join4_n;
+			alias1_ni,
+			alias2_ni,
+			alias3_ni,
+			alias4_ni;
 		int
-			cp,
-			sw,
-			sw1,
+			idx,
+			unicode_sw,
+			step,
 			hex_i,
 			dot_i,
 			found_i,
-			k_i,
+			func_index,
 			name_i,
 			paren_i,
 			xml_json_i,
@@ -70,10 +70,10 @@ public partial class ii_program_l
 		bool
 			found_b;
 		string
-			c_s,
+			result_s,
 			option_s,
-			i_s,
-			j_s,
+			key_s,
+			value_kind_s,
 			like_s,
 			op_s,
 			op2_s,
@@ -89,681 +89,681 @@ public partial class ii_program_l
 			close_s,
 			quote_s,
 			tag_s,
-			tmp0_s;
+			work_s;
 		string[]
 			arg_sx,
 			val_sx;
 		ii_program_l
 			program_n;
-		d = new ii_data_l();
-		cc = new ii_zz_l();
-		dd = new ii_zz_l();
-		// cc.i = -1 means no [start;length] cut was given, and the value is returned whole. dd.i =
+		data_n = new ii_data_l();
+		from_ni = new ii_zz_l();
+		count_ni = new ii_zz_l();
+		// from_ni.i = -1 means no [start;length] cut was given, and the value is returned whole. count_ni.i =
 		// -1 is the length used when only a start is given.
-		cc.i = dd.i = -1;
-		// sw is passed to set_unicode_s. It becomes 0 when the position is written with a double
+		from_ni.i = count_ni.i = -1;
+		// unicode_sw is passed to set_unicode_s. It becomes 0 when the position is written with a double
 		// semicolon, as in "[3;;5]".
-		sw = 1;
-		sw1 = 0;
-		c_s = "";
+		unicode_sw = 1;
+		step = 0;
+		result_s = "";
 		option_s = "";
-		cp_n = new ii_zz_l();
+		word_at_ni = new ii_zz_l();
 		word_n = new ii_zz_l();
 		sep_n = new ii_zz_l();
 		edit_n = new ii_zz_l();
-		j_s = "";
+		value_kind_s = "";
 		like_s = "";
 		op_s = "";
 		op2_s = "";
 		// An empty name resolves to an empty value and succeeds, rather than being looked up.
-		if (z_n.equal_b(a, ""))
+		if (z_n.equal_b(text_s, ""))
 		{
 			s_ni.s = "";
 			return true;
 		}
-		else if (1 < z_n.length(a)
-			&& '\'' == z_n.get_c(a, 0)
-			&& '\'' == z_n.get_c(a, z_n.length(a) - 1))
+		else if (1 < z_n.length(text_s)
+			&& '\'' == z_n.get_c(text_s, 0)
+			&& '\'' == z_n.get_c(text_s, z_n.length(text_s) - 1))
 		{
-			s_ni.s = z_n.replace_s(z_n.substring_s(a, 1, z_n.length(a) - 2), "''", "'");
+			s_ni.s = z_n.replace_s(z_n.substring_s(text_s, 1, z_n.length(text_s) - 2), "''", "'");
 			return true;
 		}
-		i_s = z_n.trim_s(z_n.upper_s(a));
+		key_s = z_n.trim_s(z_n.upper_s(text_s));
 		//
 		// position [start;length]
 		//
-		cp_n.i = z_n.index(a, '[');
-		if (0 < cp_n.i)
+		word_at_ni.i = z_n.index(text_s, '[');
+		if (0 < word_at_ni.i)
 		{
 			// This loop runs at most once. It exists so that break can leave the position parse
 			// early.
 			while (true)
 			{
-				i_s = z_n.upper_s(z_n.trim_s(z_n.substring_s(a, 0, cp_n.i)));
-				cp_n.i++;
+				key_s = z_n.upper_s(z_n.trim_s(z_n.substring_s(text_s, 0, word_at_ni.i)));
+				word_at_ni.i++;
 				// Only blanks before the '[' mean there is no real name, so the whole text is used
 				// as the name and the position is ignored.
-				if (z_n.equal_b(i_s, ""))
+				if (z_n.equal_b(key_s, ""))
 				{
-					i_s = z_n.trim_s(z_n.upper_s(a));
-					cp_n.i = 0;
+					key_s = z_n.trim_s(z_n.upper_s(text_s));
+					word_at_ni.i = 0;
 					break;
 				}
 				// Reads the start expression up to ';' or ']'. sep_n.c tells which of the two
 				// ended it.
-				if (!z_n.word_b(word_n, cp_n, sep_n, a, ";]", 1))
+				if (!z_n.word_b(word_n, word_at_ni, sep_n, text_s, ";]", 1))
 					return false;
 				if (';' == sep_n.c)
 				{
 					while (true)
 					{
-						// Skips control characters after the ';'. A second ';' after them sets sw
+						// Skips control characters after the ';'. A second ';' after them sets unicode_sw
 						// to 0.
-						if (z_n.length(a) > cp_n.i
-							&& ' ' > z_n.get_c(a, cp_n.i))
-							cp_n.i++;
+						if (z_n.length(text_s) > word_at_ni.i
+							&& ' ' > z_n.get_c(text_s, word_at_ni.i))
+							word_at_ni.i++;
 						else
 							break;
 					}
-					if (z_n.length(a) > cp_n.i
-						&& ';' == z_n.get_c(a, cp_n.i))
+					if (z_n.length(text_s) > word_at_ni.i
+						&& ';' == z_n.get_c(text_s, word_at_ni.i))
 					{
-						sw = 0;
-						cp_n.i++;
+						unicode_sw = 0;
+						word_at_ni.i++;
 					}
 				}
-				if (!compute_b(cc, word_n.s))
+				if (!compute_b(from_ni, word_n.s))
 					return false;
 				// A start of 0 is rejected. Positions are counted from 1.
-				if (0 == cc.i)
+				if (0 == from_ni.i)
 				{
 					z_n.err_s = "bad (position) (" + word_n.s + ") ";
 					return false;
 				}
 				if (';' == sep_n.c)
 				{
-					if (!z_n.word_b(word_n, cp_n, sep_n, a, "]", 1))
+					if (!z_n.word_b(word_n, word_at_ni, sep_n, text_s, "]", 1))
 						return false;
-					if (!compute_b(dd, word_n.s))
+					if (!compute_b(count_ni, word_n.s))
 						return false;
 				}
 				// With a position, the name is resolved normally and the cut is applied in the
 				// st_value stage.
-				sw1 = st_position;
+				step = st_position;
 				break;
 			}
 		}
 		//
 		// number, hex
 		//
-		if (0 == sw1)
+		if (0 == step)
 		{
 			hex_i = 0;
 			while (true)
 			{
 				// Decimal parsing is tried first, then double. Each reports success through
 				// z_n.return_b, not through a return value.
-				z_n.to_decimal_d(a, '-', z_n.decimal_d(0), 0);
+				z_n.to_decimal_d(text_s, '-', z_n.decimal_d(0), 0);
 				if (z_n.return_b)
 				{
-					s_ni.s = a;
+					s_ni.s = text_s;
 					type_c_ni.c = '-';
-					sw1 = st_done;
+					step = st_done;
 					break;
 				}
-				z_n.to_double_o(a, 0d, 0);
+				z_n.to_double_o(text_s, 0d, 0);
 				if (z_n.return_b)
 				{
-					s_ni.s = a;
+					s_ni.s = text_s;
 					type_c_ni.c = '-';
-					sw1 = st_done;
+					step = st_done;
 					break;
 				}
-				c_s = z_n.upper_s(a);
+				result_s = z_n.upper_s(text_s);
 				// A hex literal has 1 to 4 digits after "0X" and becomes a single character. For
 				// example, "0X41" gives 4*16+1 = 65. Parsing stops at the first character that is
 				// not a hex digit, and what was read so far is kept.
-				if (z_n.starts_with_b(c_s, "0X") && 3 <= z_n.length(c_s) && 6 >= z_n.length(c_s))
+				if (z_n.starts_with_b(result_s, "0X") && 3 <= z_n.length(result_s) && 6 >= z_n.length(result_s))
 				{
-					for (i = 2; z_n.length(c_s) > i; i++)
+					for (i = 2; z_n.length(result_s) > i; i++)
 					{
-						if (-1 == z_n.hex(z_n.get_c(c_s, i)))
+						if (-1 == z_n.hex(z_n.get_c(result_s, i)))
 							break;
-						hex_i = hex_i * 16 + z_n.hex(z_n.get_c(c_s, i));
+						hex_i = hex_i * 16 + z_n.hex(z_n.get_c(result_s, i));
 					}
 					s_ni.s = z_n.to_string_s((char)hex_i);
-					sw1 = st_done;
+					step = st_done;
 					break;
 				}
 				break;
 			}
 		}
-		// This loop also runs only once, as a block to break out of. Each branch sets sw1 and
+		// This loop also runs only once, as a block to break out of. Each branch sets step and
 		// breaks, and the stage tail then finishes the value.
-		while (st_position >= sw1)
+		while (st_position >= step)
 		{
 			//
 			// separate
 			//
-			if (z_n.length(i_s) > 2)
+			if (z_n.length(key_s) > 2)
 			{
-				i = z_n.index(i_s, '@', 1);
+				i = z_n.index(key_s, '@', 1);
 				if (-1 != i)
 				{
-					option_s = z_n.upper_s(z_n.substring_s(i_s, i));
-					i_s = z_n.upper_s(z_n.substring_s(i_s, 0, i));
+					option_s = z_n.upper_s(z_n.substring_s(key_s, i));
+					key_s = z_n.upper_s(z_n.substring_s(key_s, 0, i));
 				}
 			}
-			if (z_n.starts_with_b(i_s, "_"))
+			if (z_n.starts_with_b(key_s, "_"))
 			{
 				// Fixed underscore names. st_string returns the text as it is. st_number also
 				// marks the type as '+'.
-				switch (i_s)
+				switch (key_s)
 				{
 					case "_":
-						c_s = " ";
-						sw1 = st_string;
+						result_s = " ";
+						step = st_string;
 						break;
 					case "_$":
-						c_s = "$";
-						sw1 = st_string;
+						result_s = "$";
+						step = st_string;
 						break;
 					case "_#":
-						c_s = "#";
-						sw1 = st_string;
+						result_s = "#";
+						step = st_string;
 						break;
 					case "_A":
-						c_s = "@";
-						sw1 = st_string;
+						result_s = "@";
+						step = st_string;
 						break;
 					case "_AND_SPACE":
 						// Gives an empty string when and_space_s is empty. Otherwise the text is
 						// wrapped as " AND(...)" so it can be appended to a condition.
-						c_s = (z_n.equal_b(and_space_s, "") ? "" : " AND(" + and_space_s + ")");
-						sw1 = st_string;
+						result_s = (z_n.equal_b(and_space_s, "") ? "" : " AND(" + and_space_s + ")");
+						step = st_string;
 						break;
 					case "_ARG":
-						c_s = arg_s;
-						sw1 = st_string;
+						result_s = arg_s;
+						step = st_string;
 						break;
 					case "_C":
-						c_s = z_mt_n.db_n.c_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.c_s;
+						step = st_string;
 						break;
 					case "_CGI_INFO":
-						c_s = z_n.cgi_info_s;
-						sw1 = st_string;
+						result_s = z_n.cgi_info_s;
+						step = st_string;
 						break;
 					case "_CGI_INFO_BEGIN":
-						c_s = z_n.cgi_info_begin_s;
-						sw1 = st_string;
+						result_s = z_n.cgi_info_begin_s;
+						step = st_string;
 						break;
 					case "_CGI_INFO_JOB":
-						c_s = z_n.cgi_info_job_s;
-						sw1 = st_string;
+						result_s = z_n.cgi_info_job_s;
+						step = st_string;
 						break;
 					case "_CGI_INFO_END":
-						c_s = z_n.cgi_info_end_s;
-						sw1 = st_string;
+						result_s = z_n.cgi_info_end_s;
+						step = st_string;
 						break;
 					case "_CHECK_TYPE":
-						c_s = z_mt_n.db_n.CHECK_TYPE_S;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.CHECK_TYPE_S;
+						step = st_string;
 						break;
 					case "_CHECK1_TYPE":
-						c_s = z_mt_n.db_n.CHECK_TYPE_S;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.CHECK_TYPE_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE1":
-						c_s = z_n.CHECK2_TYPE1_CHAR_S + "," + z_n.CHECK2_TYPE1_NCHAR_S + "," + z_n.CHECK2_TYPE1_DECIMAL_S + "," + z_n.CHECK2_TYPE1_DATETIME_S + "," + z_n.CHECK2_TYPE1_FLOAT_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE1_CHAR_S + "," + z_n.CHECK2_TYPE1_NCHAR_S + "," + z_n.CHECK2_TYPE1_DECIMAL_S + "," + z_n.CHECK2_TYPE1_DATETIME_S + "," + z_n.CHECK2_TYPE1_FLOAT_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE1_CHAR":
-						c_s = z_n.CHECK2_TYPE1_CHAR_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE1_CHAR_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE1_NCHAR":
-						c_s = z_n.CHECK2_TYPE1_NCHAR_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE1_NCHAR_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE1_DECIMAL":
-						c_s = z_n.CHECK2_TYPE1_DECIMAL_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE1_DECIMAL_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE1_FLOAT":
-						c_s = z_n.CHECK2_TYPE1_FLOAT_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE1_FLOAT_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE1_DATETIME":
-						c_s = z_n.CHECK2_TYPE1_DATETIME_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE1_DATETIME_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE1_INT":
-						c_s = z_n.CHECK2_TYPE1_INT_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE1_INT_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE2_CHAR":
-						c_s = z_n.CHECK2_TYPE2_CHAR_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE2_CHAR_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE2_NCHAR":
-						c_s = z_n.CHECK2_TYPE2_NCHAR_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE2_NCHAR_S;
+						step = st_string;
 						break;
 					case "_CHECK2_TYPE2_DECIMAL":
-						c_s = z_n.CHECK2_TYPE2_DECIMAL_S;
-						sw1 = st_string;
+						result_s = z_n.CHECK2_TYPE2_DECIMAL_S;
+						step = st_string;
 						break;
 					case "_(C":
 					case "_C(":
 					case "_CL":
-						c_s = z_mt_n.db_n.cl_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.cl_s;
+						step = st_string;
 						break;
 					case "_CODE":
-						c_s = code_s;
-						sw1 = st_string;
+						result_s = code_s;
+						step = st_string;
 						break;
 					case "_CODE39":
-						c_s = code39_s;
-						sw1 = st_string;
+						result_s = code39_s;
+						step = st_string;
 						break;
 					case "_COMPUTER":
-						c_s = z_n.replace_s(z_n.upper_s(z_n.machine_name_s()), '-', '_');
-						sw1 = st_string;
+						result_s = z_n.replace_s(z_n.upper_s(z_n.machine_name_s()), '-', '_');
+						step = st_string;
 						break;
 					case "_COMPUTER_NAME":
-						c_s = z_n.upper_s(z_n.machine_name_s());
-						sw1 = st_string;
+						result_s = z_n.upper_s(z_n.machine_name_s());
+						step = st_string;
 						break;
 					case "_COUNTER":
-						c_s = ((ii_data_l)z_n.get_n(z_n.common_a, 0)).data_s;
+						result_s = ((ii_data_l)z_n.get_n(z_n.common_a, 0)).data_s;
 						// The type is the first character of type1_s of the first common entry.
 						// get_c on an empty type1_s is not guarded here.
 						type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(z_n.common_a, 0)).type1_s, 0);
-						sw1 = st_string;
+						step = st_string;
 						break;
 					case "_)C":
 					case "_C)":
 					case "_CR":
-						c_s = z_mt_n.db_n.cr_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.cr_s;
+						step = st_string;
 						break;
 					case "_DATE":
-						c_s = date_s;
-						sw1 = st_string;
+						result_s = date_s;
+						step = st_string;
 						break;
 					case "_DATE_GOOD":
-						c_s = date_good_s;
-						sw1 = st_string;
+						result_s = date_good_s;
+						step = st_string;
 						break;
 					case "_DATETIME":
-						c_s = date_time_s;
-						sw1 = st_string;
+						result_s = date_time_s;
+						step = st_string;
 						break;
 					case "_DATETIME_GOOD":
-						c_s = date_time_good_s;
-						sw1 = st_string;
+						result_s = date_time_good_s;
+						step = st_string;
 						break;
 					case "_DIGIT11":
-						c_s = digit11_s;
-						sw1 = st_string;
+						result_s = digit11_s;
+						step = st_string;
 						break;
 					case "_DB":
-						c_s = "" + z_n.db_c;
-						sw1 = st_string;
+						result_s = "" + z_n.db_c;
+						step = st_string;
 						break;
 					case "_DB_ERROR":
-						c_s = z_n.db_error_s;
-						sw1 = st_string;
+						result_s = z_n.db_error_s;
+						step = st_string;
 						break;
 					case "_DB_HEADER":
 						// The 'D' database has no "I<sep><system><sep>" prefix. 'I' uses "_" as
 						// the separator, the others use user_sep_s. The first letter of
 						// real_test_s always ends the name. For 'P' the whole name is lowercased.
-						c_s = ('D' == z_n.db_c ? "" : ("I" + ('I' == z_n.db_c ? "_" : z_mt_n.db_n.user_sep_s) + z_n.system_s + ('I' == z_n.db_c ? "_" : z_mt_n.db_n.user_sep_s))) + z_n.substring_s(z_n.real_test_s, 0, 1);
+						result_s = ('D' == z_n.db_c ? "" : ("I" + ('I' == z_n.db_c ? "_" : z_mt_n.db_n.user_sep_s) + z_n.system_s + ('I' == z_n.db_c ? "_" : z_mt_n.db_n.user_sep_s))) + z_n.substring_s(z_n.real_test_s, 0, 1);
 						if ('P' == z_n.db_c)
-							c_s = z_n.lower_s(c_s);
-						sw1 = st_string;
+							result_s = z_n.lower_s(result_s);
+						step = st_string;
 						break;
 					case "_DB_I_ERROR":
-						c_s = z_n.db_i_error_s;
-						sw1 = st_string;
+						result_s = z_n.db_i_error_s;
+						step = st_string;
 						break;
 					case "_DB_SOFT":
-						c_s = z_n.db_soft_s;
-						sw1 = st_string;
+						result_s = z_n.db_soft_s;
+						step = st_string;
 						break;
 					case "_DRIVES":
-						c_s = z_n.drives_s();
-						sw1 = st_string;
+						result_s = z_n.drives_s();
+						step = st_string;
 						break;
 					case "_E":
-						c_s = z_mt_n.db_n.e_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.e_s;
+						step = st_string;
 						break;
 					case "_EC":
-						c_s = z_mt_n.db_n.ec_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.ec_s;
+						step = st_string;
 						break;
 					case "_EDIT":
-						c_s = edit_s;
-						sw1 = st_string;
+						result_s = edit_s;
+						step = st_string;
 						break;
 					case "_EDIT_ERROR":
-						c_s = edit_error_s;
-						sw1 = st_string;
+						result_s = edit_error_s;
+						step = st_string;
 						break;
 					case "_ENVIRONMENT":
-						c_s = environment_s;
-						sw1 = st_string;
+						result_s = environment_s;
+						step = st_string;
 						break;
 					case "_ERROR":
-						c_s = z_n.err_s;
-						sw1 = st_string;
+						result_s = z_n.err_s;
+						step = st_string;
 						break;
 					case "_EXE_NAME":
-						c_s = z_n.exe_name_s;
-						sw1 = st_string;
+						result_s = z_n.exe_name_s;
+						step = st_string;
 						break;
 					case "_EXE_OPTION":
-						c_s = z_n.exe_option_s;
-						sw1 = st_string;
+						result_s = z_n.exe_option_s;
+						step = st_string;
 						break;
 					case "_EXE_PARAM":
-						c_s = z_n.exe_param_s;
-						sw1 = st_string;
+						result_s = z_n.exe_param_s;
+						step = st_string;
 						break;
 					case "_EXE_PATH":
-						c_s = z_n.exe_path_s;
-						sw1 = st_string;
+						result_s = z_n.exe_path_s;
+						step = st_string;
 						break;
 					case "_FIND_CHAR":
-						c_s = find_char_s;
-						sw1 = st_number;
+						result_s = find_char_s;
+						step = st_number;
 						break;
 					case "_FIND_CHAR_NOT":
-						c_s = find_char_not_s;
-						sw1 = st_number;
+						result_s = find_char_not_s;
+						step = st_number;
 						break;
 					case "_FIND_CHAR_LAST":
-						c_s = find_char_last_s;
-						sw1 = st_number;
+						result_s = find_char_last_s;
+						step = st_number;
 						break;
 					case "_FIND_CHAR_LAST_NOT":
-						c_s = find_char_last_not_s;
-						sw1 = st_number;
+						result_s = find_char_last_not_s;
+						step = st_number;
 						break;
 					case "_FIND_COUNT":
-						c_s = find_count_s;
-						sw1 = st_number;
+						result_s = find_count_s;
+						step = st_number;
 						break;
 					case "_FIND_REPEAT":
-						c_s = find_repeat_s;
-						sw1 = st_number;
+						result_s = find_repeat_s;
+						step = st_number;
 						break;
 					case "_FIND_STRING":
-						c_s = find_string_s;
-						sw1 = st_number;
+						result_s = find_string_s;
+						step = st_number;
 						break;
 					case "_FIND_STRING_NOT":
-						c_s = find_string_not_s;
-						sw1 = st_number;
+						result_s = find_string_not_s;
+						step = st_number;
 						break;
 					case "_FIND_STRING_LAST":
-						c_s = find_string_last_s;
-						sw1 = st_number;
+						result_s = find_string_last_s;
+						step = st_number;
 						break;
 					case "_FIND_STRING_LAST_NOT":
-						c_s = find_string_last_not_s;
-						sw1 = st_number;
+						result_s = find_string_last_not_s;
+						step = st_number;
 						break;
 					case "_FOR":
-						c_s = z_mt_n.db_n.for_s;
-						sw1 = st_number;
+						result_s = z_mt_n.db_n.for_s;
+						step = st_number;
 						break;
 					case "_FROM":
-						c_s = z_mt_n.db_n.from_s;
-						sw1 = st_number;
+						result_s = z_mt_n.db_n.from_s;
+						step = st_number;
 						break;
 					case "_PART":
-						c_s = z_n.part_s;
-						sw1 = st_string;
+						result_s = z_n.part_s;
+						step = st_string;
 						break;
 					case "_PI":
-						c_s = "3.14159265358979";
-						sw1 = st_number;
+						result_s = "3.14159265358979";
+						step = st_number;
 						break;
 					case "_SETUP":
-						c_s = z_n.setup_s;
-						sw1 = st_string;
+						result_s = z_n.setup_s;
+						step = st_string;
 						break;
 					case "_SPACE":
-						c_s = space_s;
-						sw1 = st_string;
+						result_s = space_s;
+						step = st_string;
 						break;
 					case "_SPACE_ERASE":
-						c_s = space_erase_s;
-						sw1 = st_string;
+						result_s = space_erase_s;
+						step = st_string;
 						break;
 					case "_SQL":
-						c_s = z_n.sql_s;
-						sw1 = st_string;
+						result_s = z_n.sql_s;
+						step = st_string;
 						break;
 					case "_SQL_FILE":
-						c_s = z_n.job_s + z_n.hh_s + z_n.mm_s;
-						sw1 = st_string;
+						result_s = z_n.job_s + z_n.hh_s + z_n.mm_s;
+						step = st_string;
 						break;
 					case "_SQL_FILE_COUNT":
-						c_s = "" + file_record_cnt;
-						sw1 = st_number;
+						result_s = "" + file_record_cnt;
+						step = st_number;
 						break;
 					case "_SQL_FILE_COLUMN":
-						c_s = "" + file_column_cnt;
-						sw1 = st_number;
+						result_s = "" + file_column_cnt;
+						step = st_number;
 						break;
 					case "_SQL_OLD":
-						c_s = z_n.sql_old_s;
-						sw1 = st_string;
+						result_s = z_n.sql_old_s;
+						step = st_string;
 						break;
 					case "_FRAMEWORK":
-						c_s = "" + z_n.FRAMEWORK_C;
-						sw1 = st_string;
+						result_s = "" + z_n.FRAMEWORK_C;
+						step = st_string;
 						break;
 					case "_FROM_WORK":
-						c_s = "";
-						sw1 = st_number;
+						result_s = "";
+						step = st_number;
 						break;
 					case "_FROM_COUNT":
-						c_s = "" + z_n.count(join_a);
-						sw1 = st_number;
+						result_s = "" + z_n.count(join_a);
+						step = st_number;
 						break;
 					case "_FROM_DUAL":
-						c_s = z_n.replace_s(z_mt_n.db_n.from_dual_s, "*", z_n.system_s + z_n.substring_s(z_n.real_test_s, 0, 1));
-						sw1 = st_string;
+						result_s = z_n.replace_s(z_mt_n.db_n.from_dual_s, "*", z_n.system_s + z_n.substring_s(z_n.real_test_s, 0, 1));
+						step = st_string;
 						break;
 					case "_FULL_SIZE":
-						c_s = full_size_s;
-						sw1 = st_string;
+						result_s = full_size_s;
+						step = st_string;
 						break;
 					case "_FUNC_BEGIN":
-						c_s = z_mt_n.db_n.func_begin_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.func_begin_s;
+						step = st_string;
 						break;
 					case "_FUNC_END":
-						c_s = z_mt_n.db_n.func_end_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.func_end_s;
+						step = st_string;
 						break;
 					case "_FUNC_RETURNS":
-						c_s = z_mt_n.db_n.func_returns_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.func_returns_s;
+						step = st_string;
 						break;
 					case "_HAVING":
-						c_s = having_s;
-						sw1 = st_string;
+						result_s = having_s;
+						step = st_string;
 						break;
 					case "_HHMM":
-						c_s = z_n.hh_s + z_n.mm_s;
-						sw1 = st_string;
+						result_s = z_n.hh_s + z_n.mm_s;
+						step = st_string;
 						break;
 					case "_ICHART":
 					case "_IPRINT":
-						// The executable name is built from i_s without its leading "_", so
+						// The executable name is built from key_s without its leading "_", so
 						// "_IPRINT" gives "IPRINT" plus the os and framework characters plus
 						// ".EXE".
-						c_s = z_n.get_bin_path_s() + z_n.substring_s(i_s, 1) + z_n.os_c + z_n.FRAMEWORK_C + ".EXE";
-						sw1 = st_string;
+						result_s = z_n.get_bin_path_s() + z_n.substring_s(key_s, 1) + z_n.os_c + z_n.FRAMEWORK_C + ".EXE";
+						step = st_string;
 						break;
 					case "_ICHART2":
 					case "_IPRINT2":
-						c_s = "";
-						sw1 = st_string;
+						result_s = "";
+						step = st_string;
 						break;
 					case "_INP_OUT":
-						c_s = z_n.inp_out_s;
-						sw1 = st_string;
+						result_s = z_n.inp_out_s;
+						step = st_string;
 						break;
 					case "_INSTANCE":
-						c_s = z_n.instance_s;
-						sw1 = st_string;
+						result_s = z_n.instance_s;
+						step = st_string;
 						break;
 					case "_I":
-						c_s = z_n.get_bin_path_s();
-						sw1 = st_string;
+						result_s = z_n.get_bin_path_s();
+						step = st_string;
 						break;
 					case "_IDB_L":
-						c_s = z_n.lower_s("I_" + z_n.system_s + "_" + z_n.real_test_s);
-						sw1 = st_string;
+						result_s = z_n.lower_s("I_" + z_n.system_s + "_" + z_n.real_test_s);
+						step = st_string;
 						break;
 					case "_IV":
-						c_s = z_n.iv_s;
-						sw1 = st_string;
+						result_s = z_n.iv_s;
+						step = st_string;
 						break;
 					case "_JAN":
-						c_s = jan_s;
-						sw1 = st_string;
+						result_s = jan_s;
+						step = st_string;
 						break;
 					case "_JOB":
-						c_s = z_n.job_s;
-						sw1 = st_string;
+						result_s = z_n.job_s;
+						step = st_string;
 						break;
 					case "_JOB_CGI":
-						c_s = z_n.job_cgi_s;
-						sw1 = st_string;
+						result_s = z_n.job_cgi_s;
+						step = st_string;
 						break;
 					case "_JOB_NAME":
-						c_s = z_n.job_name_s;
-						sw1 = st_string;
+						result_s = z_n.job_name_s;
+						step = st_string;
 						break;
 					case "_JOB_PART":
-						c_s = job_part_s;
-						sw1 = st_string;
+						result_s = job_part_s;
+						step = st_string;
 						break;
 					case "_JOB_PERMISSION":
-						c_s = job_permission_s;
-						sw1 = st_string;
+						result_s = job_permission_s;
+						step = st_string;
 						break;
 					case "_JSON":
-						c_s = (0 == z_n.count(json_a) ? "0" : "" + ((ii_xml_json_l)z_n.get_n(json_a, z_n.count(json_a) - 1)).xml_json);
-						sw1 = st_number;
+						result_s = (0 == z_n.count(json_a) ? "0" : "" + ((ii_xml_json_l)z_n.get_n(json_a, z_n.count(json_a) - 1)).xml_json);
+						step = st_number;
 						break;
 					case "_SQL_PERMISSION":
-						c_s = sql_permission_s;
-						sw1 = st_string;
+						result_s = sql_permission_s;
+						step = st_string;
 						break;
 					case "_L":
-						c_s = "{";
-						sw1 = st_string;
+						result_s = "{";
+						step = st_string;
 						break;
 					case "_LANG":
-						c_s = z_n.lang_s;
-						sw1 = st_string;
+						result_s = z_n.lang_s;
+						step = st_string;
 						break;
 					case "_LANG_SYSTEM":
-						c_s = z_n.lang_system_s;
-						sw1 = st_string;
+						result_s = z_n.lang_system_s;
+						step = st_string;
 						break;
 					case "_LOCK1":
-						c_s = z_mt_n.db_n.lock1_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.lock1_s;
+						step = st_string;
 						break;
 					case "_LOCK2":
-						c_s = z_mt_n.db_n.lock2_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.lock2_s;
+						step = st_string;
 						break;
 					case "_LOGIN_ID":
-						c_s = login_id_s;
-						sw1 = st_string;
+						result_s = login_id_s;
+						step = st_string;
 						break;
 					case "_LOGIN_ID_ADMIN":
-						c_s = z_mt_n.db_n.admin_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.admin_s;
+						step = st_string;
 						break;
 					case "_LOWER":
-						c_s = lower_s;
-						sw1 = st_string;
+						result_s = lower_s;
+						step = st_string;
 						break;
 					case "_M":
 					case "_MM":
 					case "_MX":
-						c_s = _pmx_s(i_s, z_n.real_test_s, "", job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.real_test_s, "", job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_M_REAL":
 					case "_M_TEST":
 						// For "_M_REAL" and "_M_TEST", characters 3 to 6 are "REAL" or "TEST".
 						// That part overrides the current real_test_s.
-						c_s = _pmx_s(i_s, z_n.substring_s(i_s, 3, 4), "", job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.substring_s(key_s, 3, 4), "", job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_MM_REAL":
 					case "_MM_TEST":
-						c_s = _pmx_s(i_s, z_n.substring_s(i_s, 4, 4), "", job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), "", job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_MENU_KIND":
-						c_s = z_n.menu_kind_s;
-						sw1 = st_string;
+						result_s = z_n.menu_kind_s;
+						step = st_string;
 						break;
 					case "_MENU_PERMISSION":
-						c_s = z_n.menu_permission_s;
-						sw1 = st_string;
+						result_s = z_n.menu_permission_s;
+						step = st_string;
 						break;
 					case "_MENU_SECURITY":
-						c_s = z_n.menu_security_s;
-						sw1 = st_string;
+						result_s = z_n.menu_security_s;
+						step = st_string;
 						break;
 					case "_N":
-						c_s = z_mt_n.db_n.n_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.n_s;
+						step = st_string;
 						break;
 					case "_NEXT":
-						c_s = next_s;
-						sw1 = st_string;
+						result_s = next_s;
+						step = st_string;
 						break;
 					case "_NEW_LINE":
-						c_s = z_n.new_line_s();
-						sw1 = st_string;
+						result_s = z_n.new_line_s();
+						step = st_string;
 						break;
 					case "_NOW_DATE":
-						c_s = z_mt_n.db_n.now_date_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.now_date_s;
+						step = st_string;
 						break;
 					case "_NOW0":
-						c_s = z_mt_n.db_n.now0_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.now0_s;
+						step = st_string;
 						break;
 					case "_NOW8":
-						c_s = z_mt_n.db_n.now8_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.now8_s;
+						step = st_string;
 						break;
 					case "_NOW17":
-						c_s = z_mt_n.db_n.now17_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.now17_s;
+						step = st_string;
 						break;
 					case "_O":
-						c_s = o_o_s;
-						sw1 = st_string;
+						result_s = o_o_s;
+						step = st_string;
 						break;
 					case "_O_INSERT":
 					case "_O_INSERT2":
@@ -773,596 +773,596 @@ public partial class ii_program_l
 					case "_O_UPD_CHA":
 					case "_O_UPDATE_CHANGE2":
 					case "_O_UPD_CHA2":
-						c_s = o_insert_update_s(i_s);
-						sw1 = st_string;
+						result_s = o_insert_update_s(key_s);
+						step = st_string;
 						break;
 					case "_O_DATA":
-						c_s = z_mt_n.db_n.o_data_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_data_s;
+						step = st_string;
 						break;
 					case "_O_DATA_SQL":
-						c_s = z_mt_n.db_n.o_data_sql_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_data_sql_s;
+						step = st_string;
 						break;
 					case "_O_DEFAULT":
-						c_s = z_mt_n.db_n.o_default_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_default_s;
+						step = st_string;
 						break;
 					case "_O_ELSE":
-						c_s = z_mt_n.db_n.o_end_s + "  ELSE BEGIN ";
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_end_s + "  ELSE BEGIN ";
+						step = st_string;
 						break;
 					case "_O_END":
-						c_s = z_mt_n.db_n.o_end_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_end_s;
+						step = st_string;
 						break;
 					case "_O_END_IF":
-						c_s = z_mt_n.db_n.o_end_if_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_end_if_s;
+						step = st_string;
 						break;
 					case "_O_EQUAL":
-						c_s = z_mt_n.db_n.o_equal_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_equal_s;
+						step = st_string;
 						break;
 					case "_O_FD":
-						c_s = z_mt_n.db_n.o_fd_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_fd_s;
+						step = st_string;
 						break;
 					case "_O_FROM":
-						c_s = z_mt_n.db_n.o_from_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_from_s;
+						step = st_string;
 						break;
 					case "_O_FS":
-						c_s = z_mt_n.db_n.o_fs_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_fs_s;
+						step = st_string;
 						break;
 					case "_O_IF":
-						c_s = z_mt_n.db_n.o_if_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_if_s;
+						step = st_string;
 						break;
 					case "_O_IF_END":
-						c_s = z_mt_n.db_n.o_end_s + " " + z_mt_n.db_n.o_end_if_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_end_s + " " + z_mt_n.db_n.o_end_if_s;
+						step = st_string;
 						break;
 					case "_O_IN1":
-						c_s = z_mt_n.db_n.o_in1_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_in1_s;
+						step = st_string;
 						break;
 					case "_O_IN2":
-						c_s = z_mt_n.db_n.o_in2_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_in2_s;
+						step = st_string;
 						break;
 					case "_O_INTO":
-						c_s = o_into_s;
-						sw1 = st_string;
+						result_s = o_into_s;
+						step = st_string;
 						break;
 					case "_O_NEW":
-						c_s = z_mt_n.db_n.o_new_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_new_s;
+						step = st_string;
 						break;
 					case "_O_OLD":
-						c_s = z_mt_n.db_n.o_old_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_old_s;
+						step = st_string;
 						break;
 					case "_O_DECLARE":
-						c_s = z_mt_n.db_n.o_declare_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_declare_s;
+						step = st_string;
 						break;
 					case "_O_SET":
-						c_s = z_mt_n.db_n.o_set_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_set_s;
+						step = st_string;
 						break;
 					case "_O_SQL":
-						c_s = o_sql_s;
-						sw1 = st_string;
+						result_s = o_sql_s;
+						step = st_string;
 						break;
 					case "_O_THEN":
-						c_s = z_mt_n.db_n.o_then_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_then_s;
+						step = st_string;
 						break;
 					case "_O_WD":
-						c_s = z_mt_n.db_n.o_wd_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_wd_s;
+						step = st_string;
 						break;
 					case "_O_WHERE":
-						c_s = o_where_s + " AND Z_CANCEL=' '";
-						sw1 = st_string;
+						result_s = o_where_s + " AND Z_CANCEL=' '";
+						step = st_string;
 						break;
 					case "_O_WHERE2":
-						c_s = o_where_s;
-						sw1 = st_string;
+						result_s = o_where_s;
+						step = st_string;
 						break;
 					case "_O_WS":
-						c_s = z_mt_n.db_n.o_ws_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.o_ws_s;
+						step = st_string;
 						break;
 					case "_OBJECT_AS":
-						c_s = z_mt_n.db_n.object_as_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.object_as_s;
+						step = st_string;
 						break;
 					case "_OBJECT_BEGIN":
-						c_s = z_mt_n.db_n.object_begin_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.object_begin_s;
+						step = st_string;
 						break;
 					case "_OBJECT_END":
-						c_s = z_mt_n.db_n.object_end_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.object_end_s;
+						step = st_string;
 						break;
 					case "_OBJECT_MAIN":
-						c_s = z_mt_n.db_n.object_main_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.object_main_s;
+						step = st_string;
 						break;
 					case "_ORDER_COUNT":
 						// An order_count of 0 means "not set". It falls back to the number of data
 						// entries minus one, because entry 0 is not a column.
-						c_s = "" + ((0 == order_count) ? z_n.count(data_a) - 1 : order_count);
-						sw1 = st_number;
+						result_s = "" + ((0 == order_count) ? z_n.count(data_a) - 1 : order_count);
+						step = st_number;
 						break;
 					case "_OS":
-						c_s = "" + z_n.os_c;
-						sw1 = st_string;
+						result_s = "" + z_n.os_c;
+						step = st_string;
 						break;
 					case "_OS_DRIVE":
-						c_s = z_n.os_drive_s;
-						sw1 = st_string;
+						result_s = z_n.os_drive_s;
+						step = st_string;
 						break;
 					case "_OS_VERSION":
-						c_s = z_n.os_ver_s;
-						sw1 = st_string;
+						result_s = z_n.os_ver_s;
+						step = st_string;
 						break;
 					case "_P":
-						c_s = z_n.dir_s;
-						sw1 = st_string;
+						result_s = z_n.dir_s;
+						step = st_string;
 						break;
 					case "_PASS_DAY":
 						// The day is taken from characters 6 and 7 of pass_date_s, which assumes a
 						// yyyyMMdd layout.
-						c_s = z_n.equal_b(z_mt_n.pass_date_s, "") ? "" : z_n.substring_s(z_mt_n.pass_date_s, 6, 2);
-						sw1 = st_string;
+						result_s = z_n.equal_b(z_mt_n.pass_date_s, "") ? "" : z_n.substring_s(z_mt_n.pass_date_s, 6, 2);
+						step = st_string;
 						break;
 					case "_PASSWORD":
-						c_s = z_n.password_s;
-						sw1 = st_string;
+						result_s = z_n.password_s;
+						step = st_string;
 						break;
 					case "_PASSWORD64_CHECK":
-						c_s = z_n.password64_check_s;
-						sw1 = st_string;
+						result_s = z_n.password64_check_s;
+						step = st_string;
 						break;
 					case "_PASSWORD_LINK":
-						c_s = z_n.password_s;
-						sw1 = st_string;
+						result_s = z_n.password_s;
+						step = st_string;
 						break;
 					case "_PAGE_SW":
-						c_s = z_n.page_sw_s;
-						sw1 = st_string;
+						result_s = z_n.page_sw_s;
+						step = st_string;
 						break;
 					case "_PATH":
-						c_s = z_n.get_tmp_path_s("");
-						sw1 = st_string;
+						result_s = z_n.get_tmp_path_s("");
+						step = st_string;
 						break;
 					case "_PERMISSION":
 						// Person and security values are refused until sw_security_b is set, so
 						// they are never read before the login is known.
 						if (false == sw_security_b)
 						{
-							z_n.err_s = "not ready (" + i_s + ")";
+							z_n.err_s = "not ready (" + key_s + ")";
 							return false;
 						}
-						c_s = z_n.person_permission_s;
-						sw1 = st_string;
+						result_s = z_n.person_permission_s;
+						step = st_string;
 						break;
 					case "_PERSON":
 						if (false == sw_security_b)
 						{
-							z_n.err_s = "not ready (" + i_s + ")";
+							z_n.err_s = "not ready (" + key_s + ")";
 							return false;
 						}
-						c_s = z_n.person_s;
-						sw1 = st_string;
+						result_s = z_n.person_s;
+						step = st_string;
 						break;
 					case "_SECURITY":
 						if (false == sw_security_b)
 						{
-							z_n.err_s = "not ready (" + i_s + ")";
+							z_n.err_s = "not ready (" + key_s + ")";
 							return false;
 						}
-						c_s = z_n.person_security_s;
-						sw1 = st_string;
+						result_s = z_n.person_security_s;
+						step = st_string;
 						break;
 					case "_PERSON_NAME":
 						if (false == sw_security_b)
 						{
-							z_n.err_s = "not ready (" + i_s + ")";
+							z_n.err_s = "not ready (" + key_s + ")";
 							return false;
 						}
-						c_s = z_n.person_name_s;
-						sw1 = st_string;
+						result_s = z_n.person_name_s;
+						step = st_string;
 						break;
 					case "_PP":
-						c_s = z_n.menu_permission_s + z_n.part_s;
-						sw1 = st_string;
+						result_s = z_n.menu_permission_s + z_n.part_s;
+						step = st_string;
 						break;
 					case "_PP1":
-						c_s = z_n.menu_permission_s;
-						sw1 = st_string;
+						result_s = z_n.menu_permission_s;
+						step = st_string;
 						break;
 					case "_PP2":
-						c_s = z_n.part_s;
-						sw1 = st_string;
+						result_s = z_n.part_s;
+						step = st_string;
 						break;
 					case "_PROC":
-						c_s = z_mt_n.db_n.proc_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.proc_s;
+						step = st_string;
 						break;
 					case "_PROC_L":
-						c_s = z_mt_n.db_n.proc_l_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.proc_l_s;
+						step = st_string;
 						break;
 					case "_PROC_R":
-						c_s = z_mt_n.db_n.proc_r_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.proc_r_s;
+						step = st_string;
 						break;
 					case "_PROGRAM_COUNT":
-						c_s = "" + sql_record_cnt_ix[3];
-						sw1 = st_number;
+						result_s = "" + sql_record_cnt_ix[3];
+						step = st_number;
 						break;
 					case "_PROGRAM_NO":
-						c_s = "" + z_n.count(z_mt_n.program_list_n.a);
-						sw1 = st_number;
+						result_s = "" + z_n.count(z_mt_n.program_list_n.a);
+						step = st_number;
 						break;
 					case "_Q":
-						c_s = "?";
-						sw1 = st_string;
+						result_s = "?";
+						step = st_string;
 						break;
 					case "_R":
-						c_s = "}";
-						sw1 = st_string;
+						result_s = "}";
+						step = st_string;
 						break;
 					case "_RAND()":
-						c_s = z_mt_n.db_n.cast_oracle1_s + z_mt_n.db_n.rand_s + z_mt_n.db_n.cast_oracle2_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.cast_oracle1_s + z_mt_n.db_n.rand_s + z_mt_n.db_n.cast_oracle2_s;
+						step = st_string;
 						break;
 					case "_RANDOM":
-						c_s = z_mt_n.random_s(random_i);
-						sw1 = st_number;
+						result_s = z_mt_n.random_s(random_i);
+						step = st_number;
 						break;
 					case "_READ_DATA":
-						c_s = program_read_data_s;
-						sw1 = st_string;
+						result_s = program_read_data_s;
+						step = st_string;
 						break;
 					case "_READ1_DATA":
-						c_s = read_nx[0].read_data_s;
-						sw1 = st_string;
+						result_s = read_nx[0].read_data_s;
+						step = st_string;
 						break;
 					case "_READ2_DATA":
-						c_s = read_nx[1].read_data_s;
-						sw1 = st_string;
+						result_s = read_nx[1].read_data_s;
+						step = st_string;
 						break;
 					case "_REAL_TEST":
-						c_s = z_n.real_test_s;
-						sw1 = st_string;
+						result_s = z_n.real_test_s;
+						step = st_string;
 						break;
 					case "_REAL_TEST_L":
-						c_s = z_n.lower_s(z_n.real_test_s);
-						sw1 = st_string;
+						result_s = z_n.lower_s(z_n.real_test_s);
+						step = st_string;
 						break;
 					case "_RECEIVE_LANG":
-						c_s = z_n.receive_lang_s;
-						sw1 = st_string;
+						result_s = z_n.receive_lang_s;
+						step = st_string;
 						break;
 					case "_RECEIVE_SYSTEM":
-						c_s = z_n.receive_system_s;
-						sw1 = st_string;
+						result_s = z_n.receive_system_s;
+						step = st_string;
 						break;
 					case "_RECEIVE_JOB":
-						c_s = z_n.receive_job_s;
-						sw1 = st_string;
+						result_s = z_n.receive_job_s;
+						step = st_string;
 						break;
 					case "_RECEIVE_PERSON":
-						c_s = z_n.receive_person_s;
-						sw1 = st_string;
+						result_s = z_n.receive_person_s;
+						step = st_string;
 						break;
 					case "_RECEIVE_COMPUTER_NAME":
-						c_s = z_n.receive_computer_name_s;
-						sw1 = st_string;
+						result_s = z_n.receive_computer_name_s;
+						step = st_string;
 						break;
 					case "_RECEIVE":
-						c_s = z_n.receive_s;
-						sw1 = st_string;
+						result_s = z_n.receive_s;
+						step = st_string;
 						break;
 					case "_RECEIVE_SW":
-						c_s = z_n.receive_sw_s;
-						sw1 = st_string;
+						result_s = z_n.receive_sw_s;
+						step = st_string;
 						break;
 					case "_REGISTRY":
-						c_s = z_n.registry_s;
-						sw1 = st_string;
+						result_s = z_n.registry_s;
+						step = st_string;
 						break;
 					case "_REPEAT":
-						c_s = z_mt_n.db_n.repeat_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.repeat_s;
+						step = st_string;
 						break;
 					case "_S":
-						c_s = "#";
-						sw1 = st_string;
+						result_s = "#";
+						step = st_string;
 						break;
 					case "_PERSON_ADMIN":
 						if (false == sw_security_b)
 						{
-							z_n.err_s = "not ready (" + i_s + ")";
+							z_n.err_s = "not ready (" + key_s + ")";
 							return false;
 						}
-						c_s = "";
+						result_s = "";
 						// The security value is given only to PERSON or ADMIN users whose menu
 						// permission is "ZZZZ" or their own permission, and always to GUEST. Any
 						// other user gets an empty string.
 						if (z_n.equal_b(z_n.person_security_s, "PERSON", "ADMIN") && z_n.equal_b(z_n.menu_permission_s, "ZZZZ", z_n.person_permission_s)
 							|| z_n.equal_b(z_n.person_security_s, "GUEST"))
-							c_s = z_n.person_security_s;
-						sw1 = st_string;
+							result_s = z_n.person_security_s;
+						step = st_string;
 						break;
 					case "_SERVER":
-						c_s = z_n.replace_s(z_n.server_name_s, '-', '_');
-						sw1 = st_string;
+						result_s = z_n.replace_s(z_n.server_name_s, '-', '_');
+						step = st_string;
 						break;
 					case "_SERVER_NAME":
-						c_s = z_n.server_name_s;
-						sw1 = st_string;
+						result_s = z_n.server_name_s;
+						step = st_string;
 						break;
 					case "_SET":
-						c_s = z_n.set_s;
-						sw1 = st_string;
+						result_s = z_n.set_s;
+						step = st_string;
 						break;
 					case "_SET1":
-						c_s = z_mt_n.db_n.set1_s ?? "";
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.set1_s ?? "";
+						step = st_string;
 						break;
 					case "_SET2":
-						c_s = z_mt_n.db_n.set2_s ?? "";
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.set2_s ?? "";
+						step = st_string;
 						break;
 					case "_SPLIT_COUNT":
-						c_s = "" + z_n.split_count;
-						sw1 = st_number;
+						result_s = "" + z_n.split_count;
+						step = st_number;
 						break;
 					case "_SPLIT_CHAR_COUNT":
-						c_s = "" + split_char_count;
-						sw1 = st_number;
+						result_s = "" + split_char_count;
+						step = st_number;
 						break;
 					case "_SPLIT_FORM_COUNT":
-						c_s = "" + split_form_count;
-						sw1 = st_number;
+						result_s = "" + split_form_count;
+						step = st_number;
 						break;
 					case "_SQL_1_UPDATE":
-						c_s = "" + z_n.db_record_cnt;
-						sw1 = st_number;
+						result_s = "" + z_n.db_record_cnt;
+						step = st_number;
 						break;
 					case "_SQL_CHAR":
-						c_s = "CHAR";
-						sw1 = st_string;
+						result_s = "CHAR";
+						step = st_string;
 						break;
 					case "_SQL_CHAR_SET":
-						c_s = z_mt_n.db_n.sql_char_set_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.sql_char_set_s;
+						step = st_string;
 						break;
 					case "_SQL_COUNT":
-						c_s = "" + sql_record_cnt_ix[0];
-						sw1 = st_number;
+						result_s = "" + sql_record_cnt_ix[0];
+						step = st_number;
 						break;
 					case "_SQL_COUNT_123":
-						c_s = "" + z_n.sql_count_123;
-						sw1 = st_number;
+						result_s = "" + z_n.sql_count_123;
+						step = st_number;
 						break;
 					case "_SQL_COLUMN":
-						c_s = "" + sql_column_cnt_ix[0];
-						sw1 = st_number;
+						result_s = "" + sql_column_cnt_ix[0];
+						step = st_number;
 						break;
 					case "_SQL_DECIMAL":
-						c_s = "DECIMAL";
-						sw1 = st_string;
+						result_s = "DECIMAL";
+						step = st_string;
 						break;
 					case "_SQL_DATE":
-						c_s = "DATE";
-						sw1 = st_string;
+						result_s = "DATE";
+						step = st_string;
 						break;
 					case "_SQL_DATETIME":
-						c_s = z_mt_n.db_n.sql_date_time_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.sql_date_time_s;
+						step = st_string;
 						break;
 					case "_SQL_FLOAT":
-						c_s = "FLOAT";
-						sw1 = st_string;
+						result_s = "FLOAT";
+						step = st_string;
 						break;
 					case "_SQL_INT":
-						c_s = "INT";
-						sw1 = st_string;
+						result_s = "INT";
+						step = st_string;
 						break;
 					case "_SQL_LENGTH":
-						c_s = z_mt_n.db_n.sql_length_s;
-						sw1 = st_number;
+						result_s = z_mt_n.db_n.sql_length_s;
+						step = st_number;
 						break;
 					case "_SQL_NCHAR":
-						c_s = z_mt_n.db_n.sql_nchar_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.sql_nchar_s;
+						step = st_string;
 						break;
 					case "_SQL_NULL":
-						c_s = z_mt_n.db_n.sql_null_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.sql_null_s;
+						step = st_string;
 						break;
 					case "_SQL_NVARCHAR":
-						c_s = z_mt_n.db_n.sql_nvarchar_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.sql_nvarchar_s;
+						step = st_string;
 						break;
 					case "_SQL_REPEAT_COUNT":
-						c_s = "" + sql_record_cnt_ix[5];
-						sw1 = st_number;
+						result_s = "" + sql_record_cnt_ix[5];
+						step = st_number;
 						break;
 					case "_SQL_REPEAT_COLUMN":
-						c_s = "" + sql_column_cnt_ix[5];
-						sw1 = st_number;
+						result_s = "" + sql_column_cnt_ix[5];
+						step = st_number;
 						break;
 					case "_SQL_SET_COUNT":
-						c_s = "" + sql_record_cnt_ix[4];
-						sw1 = st_number;
+						result_s = "" + sql_record_cnt_ix[4];
+						step = st_number;
 						break;
 					case "_SQL_SET_COLUMN":
-						c_s = "" + sql_column_cnt_ix[4];
-						sw1 = st_number;
+						result_s = "" + sql_column_cnt_ix[4];
+						step = st_number;
 						break;
 					case "_SQL_VARCHAR":
-						c_s = z_mt_n.db_n.sql_varchar_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.sql_varchar_s;
+						step = st_string;
 						break;
 					case "_SQL1_COUNT":
-						c_s = "" + sql_record_cnt_ix[1];
-						sw1 = st_number;
+						result_s = "" + sql_record_cnt_ix[1];
+						step = st_number;
 						break;
 					case "_SQL1_COLUMN":
-						c_s = "" + sql_column_cnt_ix[1];
-						sw1 = st_number;
+						result_s = "" + sql_column_cnt_ix[1];
+						step = st_number;
 						break;
 					case "_SQL2_COUNT":
-						c_s = "" + sql_record_cnt_ix[2];
-						sw1 = st_number;
+						result_s = "" + sql_record_cnt_ix[2];
+						step = st_number;
 						break;
 					case "_SQL2_COLUMN":
-						c_s = "" + sql_column_cnt_ix[2];
-						sw1 = st_number;
+						result_s = "" + sql_column_cnt_ix[2];
+						step = st_number;
 						break;
 					case "_START":
-						c_s = ((ii_data_l)z_n.get_n(data_a, 0)).data_s;
-						sw1 = st_string;
+						result_s = ((ii_data_l)z_n.get_n(data_a, 0)).data_s;
+						step = st_string;
 						break;
 					case "_STRING_0_9":
-						c_s = "0123456789";
-						sw1 = st_string;
+						result_s = "0123456789";
+						step = st_string;
 						break;
 					case "_STRING_A_Z":
-						c_s = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-						sw1 = st_string;
+						result_s = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+						step = st_string;
 						break;
 					case "_SUBSTR":
-						c_s = z_mt_n.db_n.substr_s;
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.substr_s;
+						step = st_string;
 						break;
 					case "_SYSTEM":
-						c_s = z_n.system_s;
-						sw1 = st_string;
+						result_s = z_n.system_s;
+						step = st_string;
 						break;
 					case "_SYSTEM_L":
-						c_s = z_n.lower_s(z_n.system_s);
-						sw1 = st_string;
+						result_s = z_n.lower_s(z_n.system_s);
+						step = st_string;
 						break;
 					case "_SYSTEM_NAME":
-						c_s = z_n.system_name_s;
-						sw1 = st_string;
+						result_s = z_n.system_name_s;
+						step = st_string;
 						break;
 					case "_T":
-						c_s = table_alias_s;
-						sw1 = st_string;
+						result_s = table_alias_s;
+						step = st_string;
 						break;
 					case "_TABLE":
 						// An empty table_s is an error here, not an empty result.
 						if (z_n.equal_b(table_s, ""))
 							return set_data_err_b(s2_si);
 						z_mt_n.edit_b(word_n, table_s);
-						c_s = word_n.s;
-						sw1 = st_string;
+						result_s = word_n.s;
+						step = st_string;
 						break;
 					case "_TIMEOUT_CONNECT":
-						c_s = "" + z_n.timeout_connect;
-						sw1 = st_number;
+						result_s = "" + z_n.timeout_connect;
+						step = st_number;
 						break;
 					case "_TIMEOUT_SQL":
-						c_s = "" + z_n.timeout_sql;
-						sw1 = st_number;
+						result_s = "" + z_n.timeout_sql;
+						step = st_number;
 						break;
 					case "_TMP":
-						c_s = z_n.get_tmp_path_s(z_n.dir_s) ?? "";
-						sw1 = st_string;
+						result_s = z_n.get_tmp_path_s(z_n.dir_s) ?? "";
+						step = st_string;
 						break;
 					case "_TODAY":
-						c_s = z_mt_n.sql_n.sql_date_s();
-						sw1 = st_string;
+						result_s = z_mt_n.sql_n.sql_date_s();
+						step = st_string;
 						break;
 					case "_TODAY_CLIENT":
-						c_s = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 8);
-						sw1 = st_string;
+						result_s = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 8);
+						step = st_string;
 						break;
 					case "_TODAY_TIME":
-						c_s = z_mt_n.sql_n.sql_time_s();
-						sw1 = st_string;
+						result_s = z_mt_n.sql_n.sql_time_s();
+						step = st_string;
 						break;
 					case "_TODAY_TIME_CLIENT":
-						c_s = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 17);
-						sw1 = st_string;
+						result_s = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 17);
+						step = st_string;
 						break;
 					case "_TRIM":
-						c_s = z_n.trim_trim_s;
-						sw1 = st_string;
+						result_s = z_n.trim_trim_s;
+						step = st_string;
 						break;
 					case "_UPPER":
-						c_s = upper_s;
-						sw1 = st_string;
+						result_s = upper_s;
+						step = st_string;
 						break;
 					case "_URL":
-						c_s = url_s;
-						sw1 = st_string;
+						result_s = url_s;
+						step = st_string;
 						break;
 					case "_URL_DECODE":
-						c_s = url_decode_s;
-						sw1 = st_string;
+						result_s = url_decode_s;
+						step = st_string;
 						break;
 					case "_URL_ENCODE":
-						c_s = url_encode_s;
-						sw1 = st_string;
+						result_s = url_encode_s;
+						step = st_string;
 						break;
 					case "_USER":
-						c_s = z_n.user_name_s();
-						sw1 = st_string;
+						result_s = z_n.user_name_s();
+						step = st_string;
 						break;
 					case "_USER_DOMAIN":
-						c_s = System.Environment.UserDomainName;
-						sw1 = st_string;
+						result_s = System.Environment.UserDomainName;
+						step = st_string;
 						break;
 					case "_UTF8_GET":
-						c_s = z_n.to_string_s(z_mt_n.db_n.utf8_get);
-						sw1 = st_number;
+						result_s = z_n.to_string_s(z_mt_n.db_n.utf8_get);
+						step = st_number;
 						break;
 					case "_UTF8_SET":
-						c_s = z_n.to_string_s(z_mt_n.db_n.utf8_set);
-						sw1 = st_number;
+						result_s = z_n.to_string_s(z_mt_n.db_n.utf8_set);
+						step = st_number;
 						break;
 					case "_VARIABLE":
-						c_s = variable_s;
-						sw1 = st_string;
+						result_s = variable_s;
+						step = st_string;
 						break;
 					case "_VERSION1":
-						c_s = "" + ii_version_l.VERSION1;
-						sw1 = st_number;
+						result_s = "" + ii_version_l.VERSION1;
+						step = st_number;
 						break;
 					case "_VERSION2":
-						c_s = "" + ii_version_l.VERSION2;
-						sw1 = st_number;
+						result_s = "" + ii_version_l.VERSION2;
+						step = st_number;
 						break;
 					case "_W":
 					case "_WW":
 					case "_WX":
-						c_s = _pmx_s(i_s, z_n.real_test_s, z_n.inp_out_s, job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.real_test_s, z_n.inp_out_s, job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_W_I":
 					case "_W_INP":
 					case "_W_O":
 					case "_W_OUT":
 						// Character 3 ('I' or 'O') is taken as the input or output kind.
-						c_s = _pmx_s(i_s, z_n.real_test_s, z_n.substring_s(i_s, 3, 1), job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 3, 1), job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_W_REAL":
 					case "_W_TEST":
-						c_s = _pmx_s(i_s, z_n.substring_s(i_s, 3, 4), z_n.inp_out_s, job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.substring_s(key_s, 3, 4), z_n.inp_out_s, job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_W_REAL_I":
 					case "_W_REAL_INP":
@@ -1372,20 +1372,20 @@ public partial class ii_program_l
 					case "_W_TEST_INP":
 					case "_W_TEST_O":
 					case "_W_TEST_OUT":
-						c_s = _pmx_s(i_s, z_n.substring_s(i_s, 3, 4), z_n.substring_s(i_s, 8, 1), job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.substring_s(key_s, 3, 4), z_n.substring_s(key_s, 8, 1), job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_WW_I":
 					case "_WW_INP":
 					case "_WW_O":
 					case "_WW_OUT":
-						c_s = _pmx_s(i_s, z_n.real_test_s, z_n.substring_s(i_s, 4, 1), job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 4, 1), job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_WW_REAL":
 					case "_WW_TEST":
-						c_s = _pmx_s(i_s, z_n.substring_s(i_s, 4, 4), z_n.inp_out_s, job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.inp_out_s, job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_WW_REAL_I":
 					case "_WW_REAL_INP":
@@ -1397,96 +1397,96 @@ public partial class ii_program_l
 					case "_WW_TEST_OUT":
 						// These are one character longer than the _W_ forms, so the offsets shift
 						// to 4 and 9.
-						c_s = _pmx_s(i_s, z_n.substring_s(i_s, 4, 4), z_n.substring_s(i_s, 9, 1), job_permission_s, job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.substring_s(key_s, 9, 1), job_permission_s, job_part_s);
+						step = st_string;
 						break;
 					case "_WHERE_AND":
-						c_s = where_and_s;
+						result_s = where_and_s;
 						// The first use gives whatever where_and_s held, and every later use gives
 						// "AND". This lets a template write the first connector differently from
 						// the rest.
 						where_and_s = "AND";
-						sw1 = st_string;
+						step = st_string;
 						break;
 					case "_WINDOW":
-						c_s = z_mt_n.window_s;
-						sw1 = st_string;
+						result_s = z_mt_n.window_s;
+						step = st_string;
 						break;
 					case "_WMI":
-						c_s = wmi_s;
-						sw1 = st_string;
+						result_s = wmi_s;
+						step = st_string;
 						break;
 					case "_WORK":
-						c_s = z_mt_n.work_s();
-						sw1 = st_string;
+						result_s = z_mt_n.work_s();
+						step = st_string;
 						break;
 					case "_WORK_TABLE":
-						c_s = z_mt_n.work_table_s();
-						sw1 = st_string;
+						result_s = z_mt_n.work_table_s();
+						step = st_string;
 						break;
 					case "_X":
-						c_s = z_n.x_s;
-						sw1 = st_string;
+						result_s = z_n.x_s;
+						step = st_string;
 						break;
 					case "_XML":
-						c_s = (0 == z_n.count(xml_a) ? "0" : "" + ((ii_xml_json_l)z_n.get_n(xml_a, z_n.count(xml_a) - 1)).xml_json);
-						sw1 = st_number;
+						result_s = (0 == z_n.count(xml_a) ? "0" : "" + ((ii_xml_json_l)z_n.get_n(xml_a, z_n.count(xml_a) - 1)).xml_json);
+						step = st_number;
 						break;
 					case "_YEN":
-						c_s = "\\";
-						sw1 = st_string;
+						result_s = "\\";
+						step = st_string;
 						break;
 					case "_Z_ALL_NAME":
-						c_s = z_mt_n.z_all_name_s("");
-						sw1 = st_string;
+						result_s = z_mt_n.z_all_name_s("");
+						step = st_string;
 						break;
 					case "_Z_ALL_NAME_VALUE":
-						c_s = z_mt_n.z_all_name_s("'");
-						sw1 = st_string;
+						result_s = z_mt_n.z_all_name_s("'");
+						step = st_string;
 						break;
 					case "_Z_CREATE":
-						c_s = z_mt_n.z_create_s();
-						sw1 = st_string;
+						result_s = z_mt_n.z_create_s();
+						step = st_string;
 						break;
 					case "_Z_INSERT_NAME":
-						c_s = z_mt_n.z_insert_name_s();
-						sw1 = st_string;
+						result_s = z_mt_n.z_insert_name_s();
+						step = st_string;
 						break;
 					case "_Z_INSERT_VALUE":
-						c_s = z_mt_n.z_insert_value_s();
-						sw1 = st_string;
+						result_s = z_mt_n.z_insert_value_s();
+						step = st_string;
 						break;
 					case "_Z_UPDATE_ADD":
-						c_s = z_mt_n.z_update_s("ADD", "", "");
-						sw1 = st_string;
+						result_s = z_mt_n.z_update_s("ADD", "", "");
+						step = st_string;
 						break;
 					case "_Z_UPDATE_CANCEL":
-						c_s = z_mt_n.z_update_s("CANCEL", "", "");
-						sw1 = st_string;
+						result_s = z_mt_n.z_update_s("CANCEL", "", "");
+						step = st_string;
 						break;
 					case "_Z_UPDATE_CHANGE":
-						c_s = z_mt_n.z_update_s("CHANGE", "", "");
-						sw1 = st_string;
+						result_s = z_mt_n.z_update_s("CHANGE", "", "");
+						step = st_string;
 						break;
 					case "_(SUBSTR":
-						c_s = z_mt_n.db_n.substr_s + "(";
-						sw1 = st_string;
+						result_s = z_mt_n.db_n.substr_s + "(";
+						step = st_string;
 						break;
 					case "_)SUBSTR":
-						c_s = ")";
-						sw1 = st_string;
+						result_s = ")";
+						step = st_string;
 						break;
 				}
 				// A matched fixed name ends the search here. Otherwise the name is tried as a
 				// database function, then as a function call, and so on.
-				if (st_position < sw1)
+				if (st_position < step)
 					break;
 				//
 				// database function
 				//
 				left_s = "";
 				right_s = "";
-				k_i = -1;
+				func_index = -1;
 				name_i = 1;
 				xml_json_i = 0;
 				raw_i = 0;
@@ -1494,22 +1494,22 @@ public partial class ii_program_l
 				// The '(' is looked for from index 2 on. "_(NAME" and "_)NAME" have no
 				// parenthesis. They ask for only the left or the right half of the database
 				// function NAME.
-				paren_i = z_n.index(i_s, '(', 2);
+				paren_i = z_n.index(key_s, '(', 2);
 				if (-1 == paren_i)
-					if (z_n.starts_with_b(i_s, "_(") || z_n.starts_with_b(i_s, "_)"))
+					if (z_n.starts_with_b(key_s, "_(") || z_n.starts_with_b(key_s, "_)"))
 					{
 						name_i = 2;
-						paren_i = z_n.length(i_s);
+						paren_i = z_n.length(key_s);
 					}
 				if (-1 != paren_i)
-					k_i = z_n.index(z_mt_n.db_n.k_a, z_n.substring_s(i_s, name_i, paren_i - name_i));
-				if (-1 != k_i)
+					func_index = z_n.index(z_mt_n.db_n.k_a, z_n.substring_s(key_s, name_i, paren_i - name_i));
+				if (-1 != func_index)
 				{
-					left_s = (string)z_n.get_n(z_mt_n.db_n.s1_a, k_i);
-					right_s = (string)z_n.get_n(z_mt_n.db_n.s2_a, k_i);
+					left_s = (string)z_n.get_n(z_mt_n.db_n.s1_a, func_index);
+					right_s = (string)z_n.get_n(z_mt_n.db_n.s2_a, func_index);
 					// With no left or right text set, the function is written under its own name.
 					if (z_n.equal_b(left_s + right_s, ""))
-						left_s = (string)z_n.get_n(z_mt_n.db_n.k_a, k_i);
+						left_s = (string)z_n.get_n(z_mt_n.db_n.k_a, func_index);
 					// With no right text, "(" and ")" are added around the arguments.
 					if (z_n.equal_b(right_s, ""))
 					{
@@ -1517,22 +1517,22 @@ public partial class ii_program_l
 						right_s = ")";
 					}
 					// A flag of 1 wraps the call in the database's cast text.
-					if (1 == (int)z_n.get_n(z_mt_n.db_n.oracle_a, k_i))
+					if (1 == (int)z_n.get_n(z_mt_n.db_n.oracle_a, func_index))
 					{
 						left_s = z_mt_n.db_n.cast_oracle1_s + left_s;
 						right_s += z_mt_n.db_n.cast_oracle2_s;
 					}
 					if (2 == name_i)
 					{
-						c_s = z_n.starts_with_b(i_s, "_(") ? left_s : right_s;
-						sw1 = st_string;
+						result_s = z_n.starts_with_b(key_s, "_(") ? left_s : right_s;
+						step = st_string;
 						break;
 					}
 				}
 				//
 				// function
 				//
-				if (z_n.ends_with_b(i_s, ")"))
+				if (z_n.ends_with_b(key_s, ")"))
 				{
 					arg_i = 0;
 					date_i = 0;
@@ -1541,236 +1541,236 @@ public partial class ii_program_l
 					param_cnt = 1;
 					call_i = 0;
 					insert_i = 0;
-					if (-1 != k_i)
+					if (-1 != func_index)
 					{
 						arg_i = paren_i + 1;
-						param_cnt = (int)z_n.get_n(z_mt_n.db_n.cnt_a, k_i);
+						param_cnt = (int)z_n.get_n(z_mt_n.db_n.cnt_a, func_index);
 					}
-					else if (z_n.starts_with_b(i_s, "_CONCAT("))
+					else if (z_n.starts_with_b(key_s, "_CONCAT("))
 					{
 						arg_i = 8;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_CONTINUE("))
+					else if (z_n.starts_with_b(key_s, "_CONTINUE("))
 					{
 						arg_i = 10;
 						// date_i = -1 marks _CONTINUE. Its argument is kept for the next function
 						// call, not output.
 						date_i = -1;
 					}
-					else if (z_n.starts_with_b(i_s, "_DATE("))
+					else if (z_n.starts_with_b(key_s, "_DATE("))
 					{
 						arg_i = 6;
 						date_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_DAY_CHAR("))
+					else if (z_n.starts_with_b(key_s, "_DAY_CHAR("))
 					{
 						arg_i = 10;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_DAY_DATE("))
+					else if (z_n.starts_with_b(key_s, "_DAY_DATE("))
 					{
 						arg_i = 10;
 						param_cnt = 2;
 						date_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_DIV("))
+					else if (z_n.starts_with_b(key_s, "_DIV("))
 					{
 						arg_i = 5;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_FIND("))
+					else if (z_n.starts_with_b(key_s, "_FIND("))
 					{
 						arg_i = 6;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_FUNC("))
+					else if (z_n.starts_with_b(key_s, "_FUNC("))
 					{
 						arg_i = 6;
 					}
-					else if (z_n.starts_with_b(i_s, "_JSON("))
+					else if (z_n.starts_with_b(key_s, "_JSON("))
 					{
 						arg_i = 6;
 						xml_json_i = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_JSON_L("))
+					else if (z_n.starts_with_b(key_s, "_JSON_L("))
 					{
 						arg_i = 8;
 						xml_json_i = 2;
 						case_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_JSON_P("))
+					else if (z_n.starts_with_b(key_s, "_JSON_P("))
 					{
 						arg_i = 8;
 						xml_json_i = 2;
 						case_i = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_JSON2("))
+					else if (z_n.starts_with_b(key_s, "_JSON2("))
 					{
 						arg_i = 7;
 						xml_json_i = 2;
 						raw_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_JSON2_L("))
+					else if (z_n.starts_with_b(key_s, "_JSON2_L("))
 					{
 						arg_i = 9;
 						xml_json_i = 2;
 						raw_i = 1;
 						case_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_JSON2_P("))
+					else if (z_n.starts_with_b(key_s, "_JSON2_P("))
 					{
 						arg_i = 9;
 						xml_json_i = 2;
 						raw_i = 1;
 						case_i = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_INPUT("))
+					else if (z_n.starts_with_b(key_s, "_INPUT("))
 					{
 						arg_i = 7;
 						param_cnt = 3;
 					}
-					else if (z_n.starts_with_b(i_s, "_L("))
+					else if (z_n.starts_with_b(key_s, "_L("))
 					{
 						arg_i = 3;
 					}
-					else if (z_n.starts_with_b(i_s, "_MOD("))
+					else if (z_n.starts_with_b(key_s, "_MOD("))
 					{
 						arg_i = 5;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_IF("))
+					else if (z_n.starts_with_b(key_s, "_O_IF("))
 					{
 						arg_i = 6;
 						param_cnt = -1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_INSERT("))
+					else if (z_n.starts_with_b(key_s, "_O_INSERT("))
 					{
 						arg_i = 10;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_INSERT2("))
+					else if (z_n.starts_with_b(key_s, "_O_INSERT2("))
 					{
 						arg_i = 11;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_INTO("))
+					else if (z_n.starts_with_b(key_s, "_O_INTO("))
 					{
 						arg_i = 8;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_SET("))
+					else if (z_n.starts_with_b(key_s, "_O_SET("))
 					{
 						arg_i = 7;
 						param_cnt = -2;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_SQL("))
+					else if (z_n.starts_with_b(key_s, "_O_SQL("))
 					{
 						arg_i = 7;
 						param_cnt = -5;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_UPDATE_ADD("))
+					else if (z_n.starts_with_b(key_s, "_O_UPDATE_ADD("))
 					{
 						arg_i = 14;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_UPDATE_ADD2("))
+					else if (z_n.starts_with_b(key_s, "_O_UPDATE_ADD2("))
 					{
 						arg_i = 15;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_UPDATE_CHANGE("))
+					else if (z_n.starts_with_b(key_s, "_O_UPDATE_CHANGE("))
 					{
 						arg_i = 17;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_UPD_CHA("))
+					else if (z_n.starts_with_b(key_s, "_O_UPD_CHA("))
 					{
 						arg_i = 11;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_UPDATE_CHANGE2("))
+					else if (z_n.starts_with_b(key_s, "_O_UPDATE_CHANGE2("))
 					{
 						arg_i = 18;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_O_UPD_CHA2("))
+					else if (z_n.starts_with_b(key_s, "_O_UPD_CHA2("))
 					{
 						arg_i = 12;
 						param_cnt = 1;
 						insert_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_P("))
+					else if (z_n.starts_with_b(key_s, "_P("))
 					{
 						arg_i = 3;
 					}
-					else if (z_n.starts_with_b(i_s, "_R("))
+					else if (z_n.starts_with_b(key_s, "_R("))
 					{
 						arg_i = 3;
 						param_cnt = 3;
 					}
-					else if (z_n.starts_with_b(i_s, "_REPEAT("))
+					else if (z_n.starts_with_b(key_s, "_REPEAT("))
 					{
 						arg_i = 8;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_ROUNDUP("))
+					else if (z_n.starts_with_b(key_s, "_ROUNDUP("))
 					{
 						arg_i = 9;
 						param_cnt = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_SUBSTR("))
+					else if (z_n.starts_with_b(key_s, "_SUBSTR("))
 					{
 						arg_i = 8;
 						param_cnt = 3;
 					}
-					else if (z_n.starts_with_b(i_s, "_WEEK_CHAR("))
+					else if (z_n.starts_with_b(key_s, "_WEEK_CHAR("))
 					{
 						arg_i = 11;
 					}
-					else if (z_n.starts_with_b(i_s, "_WEEK_DATE("))
+					else if (z_n.starts_with_b(key_s, "_WEEK_DATE("))
 					{
 						arg_i = 11;
 						date_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_XML("))
+					else if (z_n.starts_with_b(key_s, "_XML("))
 					{
 						arg_i = 5;
 						xml_json_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_XML_L("))
+					else if (z_n.starts_with_b(key_s, "_XML_L("))
 					{
 						arg_i = 7;
 						xml_json_i = 1;
 						case_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_XML_P("))
+					else if (z_n.starts_with_b(key_s, "_XML_P("))
 					{
 						arg_i = 7;
 						xml_json_i = 1;
 						case_i = 2;
 					}
-					else if (z_n.starts_with_b(i_s, "_XML2("))
+					else if (z_n.starts_with_b(key_s, "_XML2("))
 					{
 						arg_i = 6;
 						xml_json_i = 1;
 						raw_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_XML2_L("))
+					else if (z_n.starts_with_b(key_s, "_XML2_L("))
 					{
 						arg_i = 8;
 						xml_json_i = 1;
 						raw_i = 1;
 						case_i = 1;
 					}
-					else if (z_n.starts_with_b(i_s, "_XML2_P("))
+					else if (z_n.starts_with_b(key_s, "_XML2_P("))
 					{
 						arg_i = 8;
 						xml_json_i = 1;
@@ -1781,51 +1781,51 @@ public partial class ii_program_l
 					{
 						// An unknown name with a parenthesis is passed through as a plain SQL call
 						// without its leading "_". For example, "_ABS(x)" gives "ABS(x)".
-						arg_i = z_n.index(i_s, '(') + 1;
+						arg_i = z_n.index(key_s, '(') + 1;
 						call_i = 1;
 					}
 					// The text inside the outer parentheses. For "_SUBSTR(A;1;2)", arg_i is 8 and
 					// the text is "A;1;2".
-					tmp0_s = z_n.substring_s(i_s, arg_i, z_n.length(i_s) - arg_i - 1);
+					work_s = z_n.substring_s(key_s, arg_i, z_n.length(key_s) - arg_i - 1);
 					// _L and _P use their argument as a literal and return at once. _L lowercases
 					// it. _P upper-cases the first character and lowercases the rest.
 					if (0 == call_i && 3 == arg_i)
 					{
-						if (z_n.starts_with_b(i_s, "_L("))
+						if (z_n.starts_with_b(key_s, "_L("))
 						{
-							c_s = z_n.lower_s(tmp0_s);
-							sw1 = st_string;
+							result_s = z_n.lower_s(work_s);
+							step = st_string;
 							break;
 						}
-						if (z_n.starts_with_b(i_s, "_P("))
+						if (z_n.starts_with_b(key_s, "_P("))
 						{
-							c_s = z_n.upper_s(z_n.substring_s(tmp0_s, 0, 1)) + z_n.lower_s(z_n.substring_s(tmp0_s, 1));
-							sw1 = st_string;
+							result_s = z_n.upper_s(z_n.substring_s(work_s, 0, 1)) + z_n.lower_s(z_n.substring_s(work_s, 1));
+							step = st_string;
 							break;
 						}
 					}
 					// An argument written as "(NAME)", with no ';' or space inside, is itself
 					// resolved as a name first. An empty value becomes "0" when the type is
 					// numeric, and " " otherwise.
-					if (z_n.starts_with_b(tmp0_s, "(")
-						&& z_n.ends_with_b(tmp0_s, ")")
-						&& -1 == z_n.index(tmp0_s, ';')
-						&& -1 == z_n.index(tmp0_s, ' '))
+					if (z_n.starts_with_b(work_s, "(")
+						&& z_n.ends_with_b(work_s, ")")
+						&& -1 == z_n.index(work_s, ';')
+						&& -1 == z_n.index(work_s, ' '))
 					{
-						tmp_n = new ii_zz_l();
-						tmp_type_n = new ii_zz_l();
-						if (get_data_b(tmp_n, tmp_type_n, z_n.substring_s(tmp0_s, 1, z_n.length(tmp0_s) - 2)))
+						sub_ni = new ii_zz_l();
+						sub_type_ni = new ii_zz_l();
+						if (get_data_b(sub_ni, sub_type_ni, z_n.substring_s(work_s, 1, z_n.length(work_s) - 2)))
 						{
-							tmp0_s = tmp_n.s;
-							if (z_n.equal_b(tmp0_s, ""))
-								if (z_n.equal_b(tmp_type_n.c, '+', '-'))
-									tmp0_s = "0";
+							work_s = sub_ni.s;
+							if (z_n.equal_b(work_s, ""))
+								if (z_n.equal_b(sub_type_ni.c, '+', '-'))
+									work_s = "0";
 								else
-									tmp0_s = " ";
+									work_s = " ";
 						}
 						else
 						{
-							z_n.err_s = "not found (data name) " + tmp0_s + " (" + i_s + ")";
+							z_n.err_s = "not found (data name) " + work_s + " (" + key_s + ")";
 							return false;
 						}
 					}
@@ -1836,13 +1836,13 @@ public partial class ii_program_l
 					{
 						// _CONTINUE adds its text to continue_s and outputs nothing. The next
 						// function prepends that text to its own argument, then clears it.
-						continue_s += tmp0_s;
-						c_s = "";
-						sw1 = st_string;
+						continue_s += work_s;
+						result_s = "";
+						step = st_string;
 					}
 					else
 					{
-						tmp0_s = continue_s + tmp0_s;
+						work_s = continue_s + work_s;
 						continue_s = "";
 						if (param_cnt < 0)
 						{
@@ -1858,71 +1858,71 @@ public partial class ii_program_l
 							if (-5 == param_cnt)
 								o_sql_s = "";
 							if (-2 == param_cnt)
-								tmp0_s = z_n.replace_s(tmp0_s, "(=)", z_mt_n.db_n.o_from_s);
+								work_s = z_n.replace_s(work_s, "(=)", z_mt_n.db_n.o_from_s);
 							// Scans for "C.", "F." or "W." at a word start, where a word starts at
 							// position 0 or after a character from sep_s. The letter and the dot
 							// are replaced by the database's prefix: F becomes the fd or fs
 							// prefix, W the wd or ws prefix, and C takes no prefix. _O_SQL (-5)
 							// uses the fs and ws forms, and the others use the fd and wd forms.
-							for (j = 1; j < z_n.length(tmp0_s); j++)
+							for (j = 1; j < z_n.length(work_s); j++)
 							{
-								if ('.' == z_n.get_c(tmp0_s, j))
+								if ('.' == z_n.get_c(work_s, j))
 								{
 									cut_i = 0;
 									prefix_s = "";
-									if (z_n.equal_b(z_n.to_upper_c(z_n.get_c(tmp0_s, j - 1)), 'C', 'F', 'W')
-										&& (1 == j || -1 != z_n.index(sep_s, z_n.get_c(tmp0_s, j - 2))))
+									if (z_n.equal_b(z_n.to_upper_c(z_n.get_c(work_s, j - 1)), 'C', 'F', 'W')
+										&& (1 == j || -1 != z_n.index(sep_s, z_n.get_c(work_s, j - 2))))
 									{
 										cut_i = 1;
-										if ('F' == z_n.to_upper_c(z_n.get_c(tmp0_s, j - 1)))
+										if ('F' == z_n.to_upper_c(z_n.get_c(work_s, j - 1)))
 											prefix_s = -5 < param_cnt ? z_mt_n.db_n.o_fd_s : z_mt_n.db_n.o_fs_s;
-										else if ('W' == z_n.to_upper_c(z_n.get_c(tmp0_s, j - 1)))
+										else if ('W' == z_n.to_upper_c(z_n.get_c(work_s, j - 1)))
 											prefix_s = -5 < param_cnt ? z_mt_n.db_n.o_wd_s : z_mt_n.db_n.o_ws_s;
-										out_s = out_s + z_n.substring_s(tmp0_s, from_i, j - cut_i - from_i) + prefix_s;
+										out_s = out_s + z_n.substring_s(work_s, from_i, j - cut_i - from_i) + prefix_s;
 										from_i = j + 1;
 										// When nothing follows the dot, the column name from the
 										// last prefixed reference is used again. For example,
 										// "F.A=W." becomes the prefixed "A=" followed by the
 										// prefixed A.
-										if (j + 1 == z_n.length(tmp0_s) || -1 != z_n.index(sep_s, z_n.get_c(tmp0_s, j + 1)))
+										if (j + 1 == z_n.length(work_s) || -1 != z_n.index(sep_s, z_n.get_c(work_s, j + 1)))
 											out_s += last_s;
 										else
 										{
-											for (end_i = from_i; end_i < z_n.length(tmp0_s); end_i++)
-												if (-1 != z_n.index(sep_s, z_n.get_c(tmp0_s, end_i)))
+											for (end_i = from_i; end_i < z_n.length(work_s); end_i++)
+												if (-1 != z_n.index(sep_s, z_n.get_c(work_s, end_i)))
 													break;
-											last_s = z_n.substring_s(tmp0_s, from_i, end_i - from_i);
+											last_s = z_n.substring_s(work_s, from_i, end_i - from_i);
 										}
 									}
 								}
 							}
-							out_s += z_n.substring_s(tmp0_s, from_i);
+							out_s += z_n.substring_s(work_s, from_i);
 							if (-1 == param_cnt)
-								c_s = z_mt_n.db_n.o_if_s + out_s + z_mt_n.db_n.o_then_s + " BEGIN";
+								result_s = z_mt_n.db_n.o_if_s + out_s + z_mt_n.db_n.o_then_s + " BEGIN";
 							else if (-2 == param_cnt)
-								c_s = z_mt_n.db_n.o_set_s + out_s + ";";
+								result_s = z_mt_n.db_n.o_set_s + out_s + ";";
 							else
 							{
-								c_s = out_s;
+								result_s = out_s;
 								// _O_SQL also appends its output to o_sql_s, which was cleared
 								// when this call began. The "_O_SQL" name then returns the text as
 								// built so far.
 								o_sql_s = o_sql_s + " " + out_s;
 							}
-							sw1 = st_string;
+							step = st_string;
 						}
 						else
 						{
-							arg_sx = z_n.split_sx(tmp0_s, ';');
+							arg_sx = z_n.split_sx(work_s, ';');
 							arg_cnt = z_n.count(arg_sx);
 							if (0 != xml_json_i)
 							{
 								//
 								// xml (1) / json (2)
 								//
-								c_s = "";
-								tmp_n = new ii_zz_l();
-								tmp_type_n = new ii_zz_l();
+								result_s = "";
+								sub_ni = new ii_zz_l();
+								sub_type_ni = new ii_zz_l();
 								open_s = "";
 								close_s = "";
 								quote_s = "";
@@ -1936,9 +1936,9 @@ public partial class ii_program_l
 								// dot.
 								for (j = 0; j < arg_cnt; j++)
 								{
-									if (!get_data_b(tmp_n, tmp_type_n, arg_sx[j], 0))
+									if (!get_data_b(sub_ni, sub_type_ni, arg_sx[j], 0))
 									{
-										z_n.err_s = "not found (data name) " + arg_sx[j] + " (" + i_s + ")";
+										z_n.err_s = "not found (data name) " + arg_sx[j] + " (" + key_s + ")";
 										return false;
 									}
 									tag_s = z_n.substring_s(arg_sx[j], z_n.index(arg_sx[j], '.') + 1);
@@ -1953,14 +1953,14 @@ public partial class ii_program_l
 									if (0 == raw_i)
 									{
 										if (2 == xml_json_i)
-											tmp_n.s
-												= z_n.replace_s(z_n.replace_s(z_n.replace_s(tmp_n.s, "\\", "\\\\"), "\"", "\\\""), "/", "\\/");
+											sub_ni.s
+												= z_n.replace_s(z_n.replace_s(z_n.replace_s(sub_ni.s, "\\", "\\\\"), "\"", "\\\""), "/", "\\/");
 										else
 										{
-											tmp_n.s
-												= z_n.replace_s(z_n.replace_s(z_n.replace_s(tmp_n.s, "&", "&amp;"), "<", "&lt;"), ">", "&gt;");
+											sub_ni.s
+												= z_n.replace_s(z_n.replace_s(z_n.replace_s(sub_ni.s, "&", "&amp;"), "<", "&lt;"), ">", "&gt;");
 											if (0 != j)
-												tmp_n.s = z_n.replace_s(tmp_n.s, "\"", "&quot;");
+												sub_ni.s = z_n.replace_s(sub_ni.s, "\"", "&quot;");
 										}
 									}
 									quote_s = "";
@@ -1968,13 +1968,13 @@ public partial class ii_program_l
 									// empty. A raw JSON value that is wrapped in { } is also left
 									// unquoted, so objects can be nested.
 									if (1 == xml_json_i
-										|| 2 == xml_json_i && (!z_n.equal_b(tmp_type_n.c, '+', '-', 'E') || 0 == z_n.length(tmp_n.s)))
+										|| 2 == xml_json_i && (!z_n.equal_b(sub_type_ni.c, '+', '-', 'E') || 0 == z_n.length(sub_ni.s)))
 									{
 										if (0 == raw_i
 											|| 1 == xml_json_i
-											|| 0 == z_n.length(tmp_n.s)
-											|| !z_n.equal_b(z_n.substring_s(tmp_n.s, 0, 1), "{")
-											|| !z_n.equal_b(z_n.substring_s(tmp_n.s, z_n.length(tmp_n.s) - 1, 1), "}"))
+											|| 0 == z_n.length(sub_ni.s)
+											|| !z_n.equal_b(z_n.substring_s(sub_ni.s, 0, 1), "{")
+											|| !z_n.equal_b(z_n.substring_s(sub_ni.s, z_n.length(sub_ni.s) - 1, 1), "}"))
 											quote_s = "\"";
 									}
 									// In XML the first argument names the element and gives its
@@ -1982,26 +1982,26 @@ public partial class ii_program_l
 									// "A.T;B.X" gives <T X="..">a</T>.
 									if (0 == j && 1 == xml_json_i)
 									{
-										c_s = c_s + "<" + tag_s;
-										close_s = ">" + tmp_n.s + "</" + tag_s + ">";
+										result_s = result_s + "<" + tag_s;
+										close_s = ">" + sub_ni.s + "</" + tag_s + ">";
 									}
 									else
 									{
-										c_s
-											= c_s
+										result_s
+											= result_s
 												+ open_s
 												+ (1 == xml_json_i ? " " : "\"")
 												+ tag_s
 												+ (1 == xml_json_i ? "=" : "\":")
 												+ quote_s
-												+ tmp_n.s
+												+ sub_ni.s
 												+ quote_s;
 									}
 									if (2 == xml_json_i)
 										open_s = ",";
 								}
-								c_s += close_s;
-								sw1 = st_string;
+								result_s += close_s;
+								step = st_string;
 							}
 							else
 							{
@@ -2010,7 +2010,7 @@ public partial class ii_program_l
 								//
 								if (arg_cnt < param_cnt)
 								{
-									z_n.err_s = "under (parameter count) (" + arg_cnt + "<" + param_cnt + ")(" + i_s + ")";
+									z_n.err_s = "under (parameter count) (" + arg_cnt + "<" + param_cnt + ")(" + key_s + ")";
 									return false;
 								}
 								val_sx = new string[arg_cnt];
@@ -2023,13 +2023,13 @@ public partial class ii_program_l
 									if (z_n.starts_with_b(arg_sx[j], "(") && z_n.ends_with_b(arg_sx[j], ")")
 										|| z_n.starts_with_b(arg_sx[j], "\"") && z_n.ends_with_b(arg_sx[j], "\""))
 									{
-										tmp_n = new ii_zz_l();
-										tmp_type_n = new ii_zz_l();
-										if (get_data_b(tmp_n, tmp_type_n, z_n.substring_s(arg_sx[j], 1, z_n.length(arg_sx[j]) - 2)))
-											val_sx[j] = tmp_n.s;
+										sub_ni = new ii_zz_l();
+										sub_type_ni = new ii_zz_l();
+										if (get_data_b(sub_ni, sub_type_ni, z_n.substring_s(arg_sx[j], 1, z_n.length(arg_sx[j]) - 2)))
+											val_sx[j] = sub_ni.s;
 										else
 										{
-											z_n.err_s = "not found (data name) " + arg_sx[j] + " (" + i_s + ")";
+											z_n.err_s = "not found (data name) " + arg_sx[j] + " (" + key_s + ")";
 											return false;
 										}
 										if (z_n.starts_with_b(arg_sx[j], "\"") && z_n.ends_with_b(arg_sx[j], "\""))
@@ -2042,7 +2042,7 @@ public partial class ii_program_l
 										val_sx[j] = arg_sx[j];
 									}
 									// add_alias
-									if (!z_n.starts_with_b(i_s, "_R("))
+									if (!z_n.starts_with_b(key_s, "_R("))
 										if (z_n.starts_with_b(val_sx[j], "."))
 											val_sx[j] = table_alias_s + val_sx[j];
 								}
@@ -2052,27 +2052,27 @@ public partial class ii_program_l
 									// The insert and update forms hand their values over through
 									// o_insert_update_sx. The name passed on is the prefix without
 									// its '('.
-									c_s = o_insert_update_s(z_n.substring_s(i_s, 0, arg_i - 1));
-									sw1 = st_string;
+									result_s = o_insert_update_s(z_n.substring_s(key_s, 0, arg_i - 1));
+									step = st_string;
 								}
 								else if (1 == call_i)
 								{
-									c_s = z_n.substring_s(i_s, 1, arg_i - 1) + val_sx[0];
-									for (cp = 1; cp < z_n.count(val_sx); cp++)
-										c_s = c_s + "," + val_sx[cp];
-									c_s = c_s + ")";
-									sw1 = st_string;
+									result_s = z_n.substring_s(key_s, 1, arg_i - 1) + val_sx[0];
+									for (idx = 1; idx < z_n.count(val_sx); idx++)
+										result_s = result_s + "," + val_sx[idx];
+									result_s = result_s + ")";
+									step = st_string;
 								}
 								else
 								{
-									if (-1 != k_i)
+									if (-1 != func_index)
 									{
-										if (z_n.starts_with_b(i_s, "_ATAN2"))
+										if (z_n.starts_with_b(key_s, "_ATAN2"))
 										{
 											// For 'I', ATAN2 takes its two arguments in the
-											// opposite order. The ATAN2 path does not set sw1 and
+											// opposite order. The ATAN2 path does not set step and
 											// so falls to the end of the function branch.
-											c_s =
+											result_s =
 												left_s
 													+ val_sx[('I' == z_n.db_c) ? 1 : 0]
 													+ ","
@@ -2081,24 +2081,24 @@ public partial class ii_program_l
 										}
 										else
 										{
-											c_s = left_s + val_sx[0];
-											for (cp = 1; cp < z_n.count(val_sx); cp++)
-												c_s = c_s + "," + val_sx[cp];
-											c_s = c_s + right_s;
-											sw1 = st_string;
+											result_s = left_s + val_sx[0];
+											for (idx = 1; idx < z_n.count(val_sx); idx++)
+												result_s = result_s + "," + val_sx[idx];
+											result_s = result_s + right_s;
+											step = st_string;
 											break;
 										}
 									}
 									// replace
 									else if (3 == arg_i)
-										c_s = z_n.replace_s(val_sx[0], val_sx[1], val_sx[2]);
+										result_s = z_n.replace_s(val_sx[0], val_sx[1], val_sx[2]);
 									// div / mod
 									else if (5 == arg_i)
 									{
-										if (z_n.starts_with_b(i_s, "_DIV("))
-											c_s = z_mt_n.db_n.div1_s + val_sx[0] + "/" + val_sx[1] + z_mt_n.db_n.div2_s;
+										if (z_n.starts_with_b(key_s, "_DIV("))
+											result_s = z_mt_n.db_n.div1_s + val_sx[0] + "/" + val_sx[1] + z_mt_n.db_n.div2_s;
 										else
-											c_s = z_mt_n.db_n.mod1_s + val_sx[0] + z_mt_n.db_n.mod2_s + val_sx[1] + z_mt_n.db_n.mod3_s;
+											result_s = z_mt_n.db_n.mod1_s + val_sx[0] + z_mt_n.db_n.mod2_s + val_sx[1] + z_mt_n.db_n.mod3_s;
 									}
 									// func / find / date
 									else if (6 == arg_i)
@@ -2107,21 +2107,21 @@ public partial class ii_program_l
 										{
 											if (1 == param_cnt)
 											{
-												c_s = val_sx[0] + "(";
+												result_s = val_sx[0] + "(";
 												for (j = 1; j < arg_cnt; j++)
-													c_s = c_s + ((1 == j) ? "" : ",") + val_sx[j];
-												c_s = c_s + ")";
+													result_s = result_s + ((1 == j) ? "" : ",") + val_sx[j];
+												result_s = result_s + ")";
 											}
 											else
-												c_s = z_mt_n.db_n.find1_s + (!z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? val_sx[0] : val_sx[1]) + z_mt_n.db_n.find2_s + (z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? val_sx[0] : val_sx[1]) + z_mt_n.db_n.find3_s;
+												result_s = z_mt_n.db_n.find1_s + (!z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? val_sx[0] : val_sx[1]) + z_mt_n.db_n.find2_s + (z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? val_sx[0] : val_sx[1]) + z_mt_n.db_n.find3_s;
 										}
 										else
-											c_s = func_date_s(val_sx[0], 0);
+											result_s = func_date_s(val_sx[0], 0);
 									}
 									else if (7 == arg_i)
 									{
 										// input
-										c_s =
+										result_s =
 											val_sx[2]
 												+ " <input type=\"text\" name=\""
 												+ z_n.lower_s(val_sx[0])
@@ -2136,14 +2136,14 @@ public partial class ii_program_l
 									}
 									else if (8 == arg_i)
 									{
-										if (z_n.starts_with_b(i_s, "_REPEAT("))
+										if (z_n.starts_with_b(key_s, "_REPEAT("))
 										{
 											// 'M' uses REPLICATE(s,n) and the other databases
 											// except 'O' use REPEAT(s,n). 'O' pads the string to
 											// its length times n, through RPAD(s,LENGTH(s)*n,s).
-											string s1 = 'O' != z_n.db_c ? ('M' == z_n.db_c ? "REPLICATE" : "REPEAT") + "(" : "RPAD(" + val_sx[0] + ",LENGTH(" + val_sx[0] + ")*" + val_sx[1] + ",";
-											c_s =
-												s1
+											string repeat_s = 'O' != z_n.db_c ? ('M' == z_n.db_c ? "REPLICATE" : "REPEAT") + "(" : "RPAD(" + val_sx[0] + ",LENGTH(" + val_sx[0] + ")*" + val_sx[1] + ",";
+											result_s =
+												repeat_s
 													+ val_sx[0]
 													+ (('O' == z_n.db_c) ? "" : ("," + val_sx[1]))
 													+ ")"
@@ -2152,7 +2152,7 @@ public partial class ii_program_l
 										else if (3 == param_cnt)
 										{
 											// substr
-											c_s =
+											result_s =
 												z_mt_n.db_n.substr_s
 													+ "("
 													+ val_sx[0]
@@ -2161,18 +2161,18 @@ public partial class ii_program_l
 													+ ")"
 													;
 										}
-										else if (z_n.starts_with_b(i_s, "_CONCAT("))
+										else if (z_n.starts_with_b(key_s, "_CONCAT("))
 										{
-											c_s = z_mt_n.db_n.cl_s + val_sx[0];
+											result_s = z_mt_n.db_n.cl_s + val_sx[0];
 											for (j = 1; j < arg_cnt; j++)
-												c_s = c_s + z_mt_n.db_n.c_s + val_sx[j];
-											c_s = c_s + z_mt_n.db_n.cr_s;
+												result_s = result_s + z_mt_n.db_n.c_s + val_sx[j];
+											result_s = result_s + z_mt_n.db_n.cr_s;
 										}
 										else
 										{
 											// into
 											o_into_s = "";
-											c_s = "";
+											result_s = "";
 											// Arguments come in pairs: a target, then a value. The
 											// value falls back to the target when it is empty or
 											// missing. A "W." or "F." on the target picks the
@@ -2187,7 +2187,7 @@ public partial class ii_program_l
 													val_sx[j] = z_n.substring_s(val_sx[j], 2);
 													prefix_s = z_mt_n.db_n.o_fs_s;
 												}
-												c_s = c_s + (z_n.equal_b(c_s, "") ? "" : ",")
+												result_s = result_s + (z_n.equal_b(result_s, "") ? "" : ",")
 													+ (('M' == z_n.db_c) ? prefix_s + val_sx[j] + "=" : "")
 													+ ((j + 1 < arg_cnt && !z_n.equal_b(val_sx[j + 1], "")) ? val_sx[j + 1] : val_sx[j]);
 												if (!('M' == z_n.db_c))
@@ -2201,7 +2201,7 @@ public partial class ii_program_l
 											// no INTO list.
 											if ('D' != z_n.db_c && 'M' != z_n.db_c)
 											{
-												c_s = c_s + " " + o_into_s;
+												result_s = result_s + " " + o_into_s;
 												o_into_s = "";
 											}
 										}
@@ -2209,7 +2209,7 @@ public partial class ii_program_l
 									else if (9 == arg_i)
 									{
 										// round up
-										c_s =
+										result_s =
 											"CASE WHEN "
 											+ val_sx[1]
 											+ "<0 THEN "
@@ -2220,7 +2220,7 @@ public partial class ii_program_l
 									else if (10 == arg_i)
 									{
 										// day
-										c_s
+										result_s
 											= z_mt_n.db_n.day1_s
 												+ (!z_n.equal_b(z_n.db_c, 'D', 'M') ? func_date_s(val_sx[0], date_i) : val_sx[1])
 												+ z_mt_n.db_n.day2_s
@@ -2230,46 +2230,46 @@ public partial class ii_program_l
 									}
 									else
 										// week
-										c_s
+										result_s
 											= z_mt_n.db_n.week1_s
 												+ func_date_s(val_sx[0], date_i)
 												+ z_mt_n.db_n.week2_s
 												;
-									sw1 = st_string;
+									step = st_string;
 								}
 							}
 						}
 					}
 				}
-				if (st_position < sw1)
+				if (st_position < step)
 					break;
 				// i now moves through the name's characters, starting after the "_".
 				i = 1;
 				//
 				// condition _<kind>[R][C][op]&column
 				//
-				if (0 < z_n.index(i_s, '&'))
+				if (0 < z_n.index(key_s, '&'))
 				{
 					// dot_i codes: -5 means the alias is added to the column, 0 means cut at the
 					// last '.', and -9 means the column is left out of the output (C).
 					dot_i = -5;
-					if (i >= z_n.length(i_s))
+					if (i >= z_n.length(key_s))
 						return set_data_err_b(s2_si);
-					if (z_n.equal_b(z_n.get_c(i_s, i), 'L', 'I', 'E'))
+					if (z_n.equal_b(z_n.get_c(key_s, i), 'L', 'I', 'E'))
 					{
-						j_s = "?";
+						value_kind_s = "?";
 						op_s = " LIKE ";
-						like_s = "" + z_n.get_c(i_s, i);
+						like_s = "" + z_n.get_c(key_s, i);
 					}
-					else if ('N' == z_n.get_c(i_s, i))
+					else if ('N' == z_n.get_c(key_s, i))
 						dot_i = 0;
-					else if ('V' == z_n.get_c(i_s, i))
-						j_s = "?";
+					else if ('V' == z_n.get_c(key_s, i))
+						value_kind_s = "?";
 					else
 						return set_data_err_b(s2_si);
-					if (++i >= z_n.length(i_s))
+					if (++i >= z_n.length(key_s))
 						return set_data_err_b(s2_si);
-					if ('R' == z_n.get_c(i_s, i))
+					if ('R' == z_n.get_c(key_s, i))
 					{
 						if (-5 == dot_i)
 						{
@@ -2279,59 +2279,59 @@ public partial class ii_program_l
 						else
 							return set_data_err_b(s2_si);
 					}
-					if ('C' == z_n.get_c(i_s, i))
+					if ('C' == z_n.get_c(key_s, i))
 					{
 						dot_i = -9;
 						i++;
 					}
 					// This allows i to equal the length. The check after the operator then rejects
 					// a name with no '&'.
-					if (i > z_n.length(i_s))
+					if (i > z_n.length(key_s))
 						return set_data_err_b(s2_si);
 					if (z_n.equal_b(op_s, ""))
 					{
-						if ('E' == z_n.get_c(i_s, i))
+						if ('E' == z_n.get_c(key_s, i))
 						{
 							op_s = "=";
 							i++;
 						}
-						else if ('G' == z_n.get_c(i_s, i))
+						else if ('G' == z_n.get_c(key_s, i))
 						{
 							op_s = ">";
-							if (++i < z_n.length(i_s))
-								if ('E' == z_n.get_c(i_s, i))
+							if (++i < z_n.length(key_s))
+								if ('E' == z_n.get_c(key_s, i))
 								{
 									op2_s = "=";
 									i++;
 								}
 						}
-						else if ('L' == z_n.get_c(i_s, i))
+						else if ('L' == z_n.get_c(key_s, i))
 						{
 							op_s = "<";
-							if (++i < z_n.length(i_s))
-								if ('E' == z_n.get_c(i_s, i))
+							if (++i < z_n.length(key_s))
+								if ('E' == z_n.get_c(key_s, i))
 								{
 									op2_s = "=";
 									i++;
 								}
-								else if ('G' == z_n.get_c(i_s, i))
+								else if ('G' == z_n.get_c(key_s, i))
 								{
 									op2_s = ">";
 									i++;
 								}
 						}
 					}
-					if (i >= z_n.length(i_s))
+					if (i >= z_n.length(key_s))
 						return set_data_err_b(s2_si);
-					if ('&' != z_n.get_c(i_s, i))
+					if ('&' != z_n.get_c(key_s, i))
 						return set_data_err_b(s2_si);
 					i++;
-					col_s = z_n.substring_s(i_s, i);
-					value_s = z_n.substring_s(i_s, i);
+					col_s = z_n.substring_s(key_s, i);
+					value_s = z_n.substring_s(key_s, i);
 					if (0 == dot_i)
 						dot_i = z_n.last_index(col_s, '.');
 					found_i = 0;
-					if (z_n.equal_b(j_s, "?"))
+					if (z_n.equal_b(value_kind_s, "?"))
 					{
 						// A column that starts with '$' is first looked for in the old data. Then
 						// data_a, set_a, work_a and the old data are searched in that order.
@@ -2356,64 +2356,64 @@ public partial class ii_program_l
 						value_s = z_mt_n.set_alias_column_name_s(value_s);
 					if (1 == found_i)
 					{
-						d = set_data_data_n;
+						data_n = set_data_data_n;
 						type_c_ni.c = set_data_type_c;
-						value_s = z_mt_n.sql_data_s(d, like_s);
+						value_s = z_mt_n.sql_data_s(data_n, like_s);
 					}
 					if (-5 == dot_i)
 						col_s = z_mt_n.set_alias_column_name_s(col_s);
-					c_s
+					result_s
 						= ((-9 != dot_i)
 							? z_n.substring_s(col_s, ((-1 <= dot_i) ? (dot_i + 1) : 0))
 							: "") + op_s + op2_s + value_s;
-					sw1 = st_value;
+					step = st_value;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_A_"))
+				if (z_n.starts_with_b(key_s, "_A_"))
 				{
-					c_s = "";
-					if (4 == z_n.length(i_s))
-						if ('A' <= z_n.get_c(i_s, 3) && 'Z' >= z_n.get_c(i_s, 3))
+					result_s = "";
+					if (4 == z_n.length(key_s))
+						if ('A' <= z_n.get_c(key_s, 3) && 'Z' >= z_n.get_c(key_s, 3))
 						{
 							// "_A_X" gives the letter's place in the alphabet, so "_A_C" gives 3.
-							c_s = z_n.to_string_s(z_n.get_c(i_s, 3) - 'A' + 1);
-							sw1 = st_number;
+							result_s = z_n.to_string_s(z_n.get_c(key_s, 3) - 'A' + 1);
+							step = st_number;
 							break;
 						}
 					return set_data_err_b(s2_si);
 				}
-				if (z_n.starts_with_b(i_s, "_A") && 2 < z_n.length(i_s))
+				if (z_n.starts_with_b(key_s, "_A") && 2 < z_n.length(key_s))
 				{
 					//
 					// _Annn
 					//
-					c_s = "";
+					result_s = "";
 					// "_Annn" is the reverse: 1 to 26 gives A to Z.
-					i = z_n.to_int(z_n.substring_s(i_s, 2), '-', 0, 1);
-					if (2 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 2), '-', 0, 1);
+					if (2 < z_n.length(key_s) && z_n.return_b)
 					{
 						if (1 <= i && 26 >= i)
 						{
-							c_s = "" + (char)('A' + i - 1);
-							sw1 = st_string;
+							result_s = "" + (char)('A' + i - 1);
+							step = st_string;
 							break;
 						}
 					}
 					return set_data_err_b(s2_si);
 				}
-				if (z_n.starts_with_b(i_s, "_NAME"))
+				if (z_n.starts_with_b(key_s, "_NAME"))
 				{
 					//
 					// _NAMEnnn
 					//
-					if (z_n.equal_b(i_s, "_NAME##", "_NAME$$"))
+					if (z_n.equal_b(key_s, "_NAME##", "_NAME$$"))
 					{
-						c_s = "";
-						sw1 = st_string;
+						result_s = "";
+						step = st_string;
 						break;
 					}
-					i = z_n.to_int(z_n.substring_s(i_s, 5), '-', 0, 1);
-					if (5 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 5), '-', 0, 1);
+					if (5 < z_n.length(key_s) && z_n.return_b)
 					{
 						// Entry 0 of data_a is not a column, so numbering starts at 1.
 						if (1 > i || z_n.count(data_a) <= i)
@@ -2424,23 +2424,23 @@ public partial class ii_program_l
 					}
 					else
 						return set_data_err_b(s2_si);
-					c_s = ((ii_data_l)z_n.get_n(data_a, i)).name_s;
-					sw1 = st_string;
+					result_s = ((ii_data_l)z_n.get_n(data_a, i)).name_s;
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_SELECT"))
+				if (z_n.starts_with_b(key_s, "_SELECT"))
 				{
 					//
 					// _SELECTnnn
 					//
-					if (z_n.equal_b(i_s, "_SELECT##", "_SELECT$$"))
+					if (z_n.equal_b(key_s, "_SELECT##", "_SELECT$$"))
 					{
-						c_s = "SELECT ' '";
-						sw1 = st_string;
+						result_s = "SELECT ' '";
+						step = st_string;
 						break;
 					}
-					i = z_n.to_int(z_n.substring_s(i_s, 7), '-', 0, 1);
-					if (7 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 7), '-', 0, 1);
+					if (7 < z_n.length(key_s) && z_n.return_b)
 					{
 						if (1 > i || z_n.count(data_a) <= i)
 						{
@@ -2450,66 +2450,66 @@ public partial class ii_program_l
 					}
 					else
 						return set_data_err_b(s2_si);
-					c_s
-						= (z_n.equal_b(i_s, "_SELECT1")
+					result_s
+						= (z_n.equal_b(key_s, "_SELECT1")
 							? "SELECT " + (z_n.equal_b(sql_select_s, "") ? "" : (z_mt_n.edit_s(sql_select_s) + " ")) : ",")
 							+ select_s((ii_data_l)z_n.get_n(data_a, i));
-					sw1 = st_string;
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_O_TABLE"))
+				if (z_n.starts_with_b(key_s, "_O_TABLE"))
 				{
 					//
 					// _O_TABLEnnn
 					//
-					i = z_n.to_int(z_n.substring_s(i_s, 8), '-', 0, 1) - 1;
+					i = z_n.to_int(z_n.substring_s(key_s, 8), '-', 0, 1) - 1;
 					// Out of range gives the fixed text "?????" rather than an error.
 					if (0 > i || z_n.count(o_table_sx) <= i)
-						c_s = "?????";
+						result_s = "?????";
 					else
-						c_s = o_table_sx[i];
-					sw1 = st_string;
+						result_s = o_table_sx[i];
+					step = st_string;
 					break;
 				}
 				edit_n = new ii_zz_l();
-				if (z_n.starts_with_b(i_s, "_EXE_PARAMETER"))
+				if (z_n.starts_with_b(key_s, "_EXE_PARAMETER"))
 				{
 					//
 					// _EXE_PARAMETERnnn
 					//
-					c_s = "";
-					i = z_n.to_int(z_n.substring_s(i_s, 14), '-', 0, 1);
+					result_s = "";
+					i = z_n.to_int(z_n.substring_s(key_s, 14), '-', 0, 1);
 					if (z_n.return_b)
 						if (0 < i && null != z_n.parameter_sx && i - 1 < z_n.count(z_n.parameter_sx))
-							c_s = z_n.parameter_sx[i - 1];
-					sw1 = st_string;
+							result_s = z_n.parameter_sx[i - 1];
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_ORDER_BY"))
+				if (z_n.starts_with_b(key_s, "_ORDER_BY"))
 				{
-					c_s
-						= z_n.equal_b(i_s, "_ORDER_BY1")
+					result_s
+						= z_n.equal_b(key_s, "_ORDER_BY1")
 							? "ORDER BY 1"
-							: z_n.equal_b(i_s, "_ORDER_BY##", "_ORDER_BY$$")
+							: z_n.equal_b(key_s, "_ORDER_BY##", "_ORDER_BY$$")
 								? " "
-								: "," + z_n.substring_s(i_s, 9);
-					sw1 = st_string;
+								: "," + z_n.substring_s(key_s, 9);
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_ORDER"))
+				if (z_n.starts_with_b(key_s, "_ORDER"))
 				{
 					//
 					// _ORDERnnn
 					//
-					if (z_n.equal_b(i_s, "_ORDER##", "_ORDER$$"))
+					if (z_n.equal_b(key_s, "_ORDER##", "_ORDER$$"))
 					{
-						c_s = " ";
+						result_s = " ";
 						order_by_s = "ORDER BY ";
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
-					i = z_n.to_int(z_n.substring_s(i_s, 6), '-', 0, 1);
-					if (6 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 6), '-', 0, 1);
+					if (6 < z_n.length(key_s) && z_n.return_b)
 					{
 						// Without cube or rollup, the first number starts "ORDER BY " and later
 						// ones add ",". A 'C' in mark3 leaves the column out, and a 'D' adds DESC.
@@ -2519,47 +2519,47 @@ public partial class ii_program_l
 						{
 							if (1 == i)
 								order_by_s = "ORDER BY ";
-							tmp0_s = "";
+							work_s = "";
 							if (z_n.count(data_a) > i)
 							{
 								if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark3_s, "C")) // C(CUBE,ROLLUP)
 								{
-									c_s = "";
-									sw1 = st_string;
+									result_s = "";
+									step = st_string;
 									break;
 								}
 								if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark3_s, "D")) // D(DESC)
-									tmp0_s = " DESC";
+									work_s = " DESC";
 							}
-							c_s = order_by_s + z_n.substring_s(i_s, 6) + tmp0_s;
+							result_s = order_by_s + z_n.substring_s(key_s, 6) + work_s;
 							order_by_s = ",";
 						}
 						else
 						{
 							// cube, rollup
 							if (1 == i)
-								c_s = cube_rollup_s;
+								result_s = cube_rollup_s;
 							else
-								c_s = "";
+								result_s = "";
 						}
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
 				}
-				if (z_n.starts_with_b(i_s, "_GROUP"))
+				if (z_n.starts_with_b(key_s, "_GROUP"))
 				{
 					//
 					// _GROUPnnn
 					//
-					if (z_n.equal_b(i_s, "_GROUP##", "_GROUP$$"))
+					if (z_n.equal_b(key_s, "_GROUP##", "_GROUP$$"))
 					{
-						c_s = " ";
+						result_s = " ";
 						group_by_s = "GROUP BY ";
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
-					i = z_n.to_int(z_n.substring_s(i_s, 6), '-', 0, 1);
-					if (6 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 6), '-', 0, 1);
+					if (6 < z_n.length(key_s) && z_n.return_b)
 					{
 						// "_GROUP1" resets GROUP BY and opens the CUBE or ROLLUP wrapper when the
 						// control flag is set. The matching close is kept in cube_rollup_s for
@@ -2590,23 +2590,23 @@ public partial class ii_program_l
 						if (!(z_n.count(data_a) > i)
 							|| !z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark4_s, "G")) // G(GROUP)
 							{
-								c_s = "";
-								sw1 = st_string;
+								result_s = "";
+								step = st_string;
 								break;
 							}
-						c_s = group_by_s + select_s((ii_data_l)z_n.get_n(data_a, i));
+						result_s = group_by_s + select_s((ii_data_l)z_n.get_n(data_a, i));
 						group_by_s = ",";
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
 				}
-				if (z_n.starts_with_b(i_s, "_SQL_VALUE_"))
+				if (z_n.starts_with_b(key_s, "_SQL_VALUE_"))
 				{
 					//
 					// _SQL_VALUE_nnn
 					//
-					i = z_n.to_int(z_n.substring_s(i_s, 11), '-', 0, 1);
-					if (11 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 11), '-', 0, 1);
+					if (11 < z_n.length(key_s) && z_n.return_b)
 					{
 						if (1 > i)
 						{
@@ -2617,70 +2617,70 @@ public partial class ii_program_l
 					else
 						return set_data_err_b(s2_si);
 					if (z_n.count(sql0_a) < i)
-						c_s = "";
+						result_s = "";
 					else
-						c_s = (string)z_n.get_n(sql0_a, (i = i - 1));
+						result_s = (string)z_n.get_n(sql0_a, (i = i - 1));
 					// Maps a flat value index to its column. With 3 columns, index 4 (0-based 3)
 					// gives column 1. A zero column count skips the type lookup.
 					i = (0 == sql_column_cnt_ix[0] ? z_n.count(data_a) : 1 + i % sql_column_cnt_ix[0]);
 					if (z_n.count(data_a) > i)
 						type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(data_a, i)).type1_s, 0);
-					sw1 = st_string;
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_MP_")
-					|| z_n.starts_with_b(i_s, "_MX_")
-					|| z_n.starts_with_b(i_s, "_WP_")
-					|| z_n.starts_with_b(i_s, "_WX_"))
+				if (z_n.starts_with_b(key_s, "_MP_")
+					|| z_n.starts_with_b(key_s, "_MX_")
+					|| z_n.starts_with_b(key_s, "_WP_")
+					|| z_n.starts_with_b(key_s, "_WX_"))
 				{
 					//
 					// _MP_xxxx
 					//
-					if (8 == z_n.length(i_s))
+					if (8 == z_n.length(key_s))
 					{
-						c_s = _pmx_s(i_s, z_n.real_test_s, z_n.inp_out_s, z_n.substring_s(i_s, 4, 4), job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.real_test_s, z_n.inp_out_s, z_n.substring_s(key_s, 4, 4), job_part_s);
+						step = st_string;
 						break;
 					}
-					if (13 == z_n.length(i_s) && '_' == z_n.get_c(i_s, 8))
+					if (13 == z_n.length(key_s) && '_' == z_n.get_c(key_s, 8))
 					{
-						c_s = _pmx_s(i_s, z_n.substring_s(i_s, 4, 4), z_n.inp_out_s, z_n.substring_s(i_s, 9, 4), job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.inp_out_s, z_n.substring_s(key_s, 9, 4), job_part_s);
+						step = st_string;
 						break;
 					}
-					if ('M' == z_n.get_c(i_s, 1))
+					if ('M' == z_n.get_c(key_s, 1))
 						return set_data_err_b(s2_si);
-					if (10 == z_n.length(i_s) && '_' == z_n.get_c(i_s, 5))
+					if (10 == z_n.length(key_s) && '_' == z_n.get_c(key_s, 5))
 					{
-						c_s = _pmx_s(i_s, z_n.real_test_s, z_n.substring_s(i_s, 4, 1), z_n.substring_s(i_s, 6, 4), job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 4, 1), z_n.substring_s(key_s, 6, 4), job_part_s);
+						step = st_string;
 						break;
 					}
-					if (12 == z_n.length(i_s) && '_' == z_n.get_c(i_s, 7))
+					if (12 == z_n.length(key_s) && '_' == z_n.get_c(key_s, 7))
 					{
-						c_s = _pmx_s(i_s, z_n.real_test_s, z_n.substring_s(i_s, 4, 3), z_n.substring_s(i_s, 8, 4), job_part_s);
-						sw1 = st_string;
+						result_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 4, 3), z_n.substring_s(key_s, 8, 4), job_part_s);
+						step = st_string;
 						break;
 					}
-					if (15 == z_n.length(i_s) && '_' == z_n.get_c(i_s, 8) && '_' == z_n.get_c(i_s, 10))
+					if (15 == z_n.length(key_s) && '_' == z_n.get_c(key_s, 8) && '_' == z_n.get_c(key_s, 10))
 					{
-						c_s
-							= _pmx_s(i_s, z_n.substring_s(i_s, 4, 4), z_n.substring_s(i_s, 9, 1), z_n.substring_s(i_s, 11, 4),
+						result_s
+							= _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.substring_s(key_s, 9, 1), z_n.substring_s(key_s, 11, 4),
 								job_part_s);
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
-					if (17 == z_n.length(i_s) && '_' == z_n.get_c(i_s, 8) && '_' == z_n.get_c(i_s, 12))
+					if (17 == z_n.length(key_s) && '_' == z_n.get_c(key_s, 8) && '_' == z_n.get_c(key_s, 12))
 					{
-						c_s
-							= _pmx_s(i_s, z_n.substring_s(i_s, 4, 4), z_n.substring_s(i_s, 9, 3), z_n.substring_s(i_s, 13, 4),
+						result_s
+							= _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.substring_s(key_s, 9, 3), z_n.substring_s(key_s, 13, 4),
 								job_part_s);
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
 					return set_data_err_b(s2_si);
 				}
-				if (z_n.starts_with_b(i_s, "_MA_"))
+				if (z_n.starts_with_b(key_s, "_MA_"))
 				{
 					//
 					// _MA_****
@@ -2691,57 +2691,57 @@ public partial class ii_program_l
 								"SELECT SYSTEM_ETC FROM "
 									+ z_mt_n.sql_n.m_real_dbo_zzzzzz_s() + "_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_PART2:"
 									+ z_mt_n.sql_string_s(z_n.menu_permission_s + z_n.part_s)
-									+ "' AND SYSTEM_KEY2='" + z_mt_n.sql_string_s(z_n.substring_s(i_s, 4)) + "' AND Z_CANCEL=' '"
+									+ "' AND SYSTEM_KEY2='" + z_mt_n.sql_string_s(z_n.substring_s(key_s, 4)) + "' AND Z_CANCEL=' '"
 							);
 					// A failed query, or one that returns no row, is an error that names the key
 					// it looked for.
 					if (0 != rc || 0 == z_n.count(z_mt_n.sql_n.sql_a))
 					{
 						z_n.err_s
-							= "(" + i_s + ") not found ZZZZZZ_ETC_TABLE/ZZZZZZ_PART2:" + z_n.menu_permission_s + z_n.part_s
-								+ "/" + z_n.substring_s(i_s, 4);
+							= "(" + key_s + ") not found ZZZZZZ_ETC_TABLE/ZZZZZZ_PART2:" + z_n.menu_permission_s + z_n.part_s
+								+ "/" + z_n.substring_s(key_s, 4);
 						return false;
 					}
-					tmp0_s = (string)z_n.get_n(z_mt_n.sql_n.sql_a, 0);
-					c_s
-						= _pmx_s("_MP", z_n.real_test_s, "", z_n.substring_s(tmp0_s, 0, 4), job_part_s)
-							+ z_n.substring_s(tmp0_s, 4, 2);
-					sw1 = st_string;
+					work_s = (string)z_n.get_n(z_mt_n.sql_n.sql_a, 0);
+					result_s
+						= _pmx_s("_MP", z_n.real_test_s, "", z_n.substring_s(work_s, 0, 4), job_part_s)
+							+ z_n.substring_s(work_s, 4, 2);
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_UNION_ALL"))
+				if (z_n.starts_with_b(key_s, "_UNION_ALL"))
 				{
 					// The first item and the list end give nothing. Every other item adds the
 					// union keyword before its part.
-					if (z_n.equal_b(i_s, "_UNION_ALL1", "_UNION_ALL##", "_UNION_ALL$$"))
-						c_s = "";
+					if (z_n.equal_b(key_s, "_UNION_ALL1", "_UNION_ALL##", "_UNION_ALL$$"))
+						result_s = "";
 					else
-						c_s = "UNION ALL";
-					sw1 = st_string;
+						result_s = "UNION ALL";
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_UNION"))
+				if (z_n.starts_with_b(key_s, "_UNION"))
 				{
-					if (z_n.equal_b(i_s, "_UNION1", "_UNION##", "_UNION$$"))
-						c_s = "";
+					if (z_n.equal_b(key_s, "_UNION1", "_UNION##", "_UNION$$"))
+						result_s = "";
 					else
-						c_s = "UNION";
-					sw1 = st_string;
+						result_s = "UNION";
+					step = st_string;
 					break;
 				}
-				if (z_n.starts_with_b(i_s, "_FROM"))
+				if (z_n.starts_with_b(key_s, "_FROM"))
 				{
 					//
 					// _FROM<nn>
 					//
-					if (z_n.equal_b(i_s, "_FROM##", "_FROM$$"))
+					if (z_n.equal_b(key_s, "_FROM##", "_FROM$$"))
 					{
-						c_s = " ";
-						sw1 = st_string;
+						result_s = " ";
+						step = st_string;
 						break;
 					}
-					i = z_n.to_int(z_n.substring_s(i_s, 5), '-', 0, 1);
-					if (5 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 5), '-', 0, 1);
+					if (5 < z_n.length(key_s) && z_n.return_b)
 					{
 						// FROM numbers run from 1 to the join count. join_a and join_alias_my_a
 						// are indexed together. The alias is set in z_n.x_s before edit_b expands
@@ -2752,27 +2752,27 @@ public partial class ii_program_l
 							return false;
 						}
 						z_n.x_s = z_mt_n.alias_s((string)z_n.get_n(join_alias_my_a, i - 1));
-						c_s = (string)z_n.get_n(join_a, i - 1);
-						z_mt_n.edit_b(edit_n, c_s);
-						c_s = edit_n.s;
-						sw1 = st_string;
+						result_s = (string)z_n.get_n(join_a, i - 1);
+						z_mt_n.edit_b(edit_n, result_s);
+						result_s = edit_n.s;
+						step = st_string;
 						break;
 					}
 				}
-				if (z_n.starts_with_b(i_s, "_WHERE"))
+				if (z_n.starts_with_b(key_s, "_WHERE"))
 				{
 					//
 					// _WHEREnnn
 					//
-					if (z_n.equal_b(i_s, "_WHERE##", "_WHERE$$"))
+					if (z_n.equal_b(key_s, "_WHERE##", "_WHERE$$"))
 					{
-						c_s = " ";
+						result_s = " ";
 						where_and_s = "WHERE";
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
-					i = z_n.to_int(z_n.substring_s(i_s, 6), '-', 0, 1);
-					if (6 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 6), '-', 0, 1);
+					if (6 < z_n.length(key_s) && z_n.return_b)
 					{
 						// set_a entry 0 is not used, so valid numbers run from 1 to count-1.
 						// "_WHERE1" restarts with WHERE. An empty condition outputs nothing and
@@ -2785,10 +2785,10 @@ public partial class ii_program_l
 						if (1 == i)
 							where_and_s = "WHERE";
 						if (z_n.equal_b(z_n.trim_s(((ii_data_l)z_n.get_n(set_a, i)).where_s), ""))
-							c_s = "";
+							result_s = "";
 						else
 						{
-							c_s
+							result_s
 								= " "
 									+ where_and_s
 									+ (z_n.equal_b(where_and_s, "AND") ? "  " : "")
@@ -2798,52 +2798,52 @@ public partial class ii_program_l
 									;
 							where_and_s = "AND";
 						}
-						sw1 = st_string;
+						step = st_string;
 						break;
 					}
 				}
-				if (z_n.starts_with_b(i_s, "_LEFT"))
+				if (z_n.starts_with_b(key_s, "_LEFT"))
 				{
 					//
 					// _LEFTnnn
 					//
-					if (z_n.equal_b(i_s, "_LEFT##", "_LEFT$$"))
+					if (z_n.equal_b(key_s, "_LEFT##", "_LEFT$$"))
 					{
-						c_s = " ";
-						sw1 = st_string;
+						result_s = " ";
+						step = st_string;
 						break;
 					}
-					i = z_n.to_int(z_n.substring_s(i_s, 5), '-', 0, 1);
-					if (5 < z_n.length(i_s) && z_n.return_b)
+					i = z_n.to_int(z_n.substring_s(key_s, 5), '-', 0, 1);
+					if (5 < z_n.length(key_s) && z_n.return_b)
 					{
 						if (1 > i || z_n.count(data_a) <= i)
 						{
 							z_n.err_s = "over (_LEFT" + i + " > _DATA_COUNT(" + (z_n.count(data_a) - 1) + "))";
 							return false;
 						}
-						join1_n = new ii_zz_l();
-						join2_n = new ii_zz_l();
-						join3_n = new ii_zz_l();
-						join4_n = new ii_zz_l();
-						z_n.x_s = z_mt_n.alias_s(join1_n, join2_n, join3_n, join4_n, (ii_data_l)z_n.get_n(data_a, i));
-						// A LEFT JOIN is made only when alias_s reports join4 set and the other
-						// join flags clear, and the dictionary check is SECTION2, SELECT2 or
+						alias1_ni = new ii_zz_l();
+						alias2_ni = new ii_zz_l();
+						alias3_ni = new ii_zz_l();
+						alias4_ni = new ii_zz_l();
+						z_n.x_s = z_mt_n.alias_s(alias1_ni, alias2_ni, alias3_ni, alias4_ni, (ii_data_l)z_n.get_n(data_a, i));
+						// A LEFT JOIN is made only when alias_s reports alias4_ni set and the other
+						// alias flags clear, and the dictionary check is SECTION2, SELECT2 or
 						// LISTBOX2. Anything else gives an empty string.
-						if (0 != join3_n.i || 0 == join4_n.i || 0 != join2_n.i || 0 != join1_n.i)
+						if (0 != alias3_ni.i || 0 == alias4_ni.i || 0 != alias2_ni.i || 0 != alias1_ni.i)
 						{
-							c_s = "";
-							sw1 = st_string;
+							result_s = "";
+							step = st_string;
 							break;
 						}
 						if (!z_n.starts_with_b(((ii_data_l)z_n.get_n(data_a, i)).dictionary_check_s, "SECTION2")
 							&& !z_n.starts_with_b(((ii_data_l)z_n.get_n(data_a, i)).dictionary_check_s, "SELECT2")
 							&& !z_n.starts_with_b(((ii_data_l)z_n.get_n(data_a, i)).dictionary_check_s, "LISTBOX2"))
 						{
-							c_s = "";
-							sw1 = st_string;
+							result_s = "";
+							step = st_string;
 							break;
 						}
-						c_s
+						result_s
 							= "LEFT OUTER JOIN "
 								+ ((ii_data_l)z_n.get_n(data_a, i)).dictionary_table_s
 								+ " ?_X?"
@@ -2854,26 +2854,26 @@ public partial class ii_program_l
 								+ z_n.dot_string_s(((ii_data_l)z_n.get_n(data_a, i)).name_s)
 								+ "=?_X?."
 								+ ((ii_data_l)z_n.get_n(data_a, i)).dictionary_left_s;
-						z_mt_n.edit_b(edit_n, c_s);
-						c_s = edit_n.s;
-						sw1 = st_string;
+						z_mt_n.edit_b(edit_n, result_s);
+						result_s = edit_n.s;
+						step = st_string;
 						break;
 					}
 				}
 				//
 				// data_count
 				//
-				i = z_n.to_int(z_n.substring_s(i_s, 1), '-', 0, 1);
+				i = z_n.to_int(z_n.substring_s(key_s, 1), '-', 0, 1);
 				// A bare "_nnn" gives the aliased column name of data entry nnn.
-				if (1 < z_n.length(i_s) && z_n.return_b)
+				if (1 < z_n.length(key_s) && z_n.return_b)
 				{
 					if (1 > i || z_n.count(data_a) <= i)
 					{
 						z_n.err_s = "bad (data count[" + i + "])";
 						return false;
 					}
-					c_s = z_mt_n.set_alias_column_name_s(((ii_data_l)z_n.get_n(data_a, i)).name_s);
-					sw1 = st_string;
+					result_s = z_mt_n.set_alias_column_name_s(((ii_data_l)z_n.get_n(data_a, i)).name_s);
+					step = st_string;
 					break;
 				}
 			}
@@ -2883,9 +2883,9 @@ public partial class ii_program_l
 			//
 			// check
 			//
-			if (z_n.length(i_s) < 2)
+			if (z_n.length(key_s) < 2)
 			{
-				sw1 = st_name;
+				step = st_name;
 				break;
 			}
 			//
@@ -2895,31 +2895,31 @@ public partial class ii_program_l
 			// "^name" becomes the fixed entry "@ZZZZZZ_LINK_<name>_<R or T>_<permission>".
 			// "^name_x" uses x in place of the job permission. A '_' at index 0 or 1, or at the
 			// end, is treated as no suffix.
-			if (z_n.starts_with_b(i_s, "^"))
+			if (z_n.starts_with_b(key_s, "^"))
 			{
 				link_i = 1;
-				cp = z_n.index(i_s, '_');
-				if (2 > cp || cp + 1 == z_n.length(i_s))
+				idx = z_n.index(key_s, '_');
+				if (2 > idx || idx + 1 == z_n.length(key_s))
 				{
-					i_s
+					key_s
 						= "@ZZZZZZ_LINK_"
-							+ z_n.substring_s(i_s, 1) + '_' + z_n.substring_s(z_n.real_test_s, 0, 1) + '_' + job_permission_s;
+							+ z_n.substring_s(key_s, 1) + '_' + z_n.substring_s(z_n.real_test_s, 0, 1) + '_' + job_permission_s;
 				}
 				else
 				{
 					//
 					// ^<ll>_<l>
 					//
-					i_s
+					key_s
 						= "@ZZZZZZ_LINK_"
-							+ z_n.substring_s(i_s, 1, cp - 1) + '_' + z_n.substring_s(z_n.real_test_s, 0, 1) + '_'
-							+ z_n.substring_s(i_s, cp + 1);
+							+ z_n.substring_s(key_s, 1, idx - 1) + '_' + z_n.substring_s(z_n.real_test_s, 0, 1) + '_'
+							+ z_n.substring_s(key_s, idx + 1);
 				}
 			}
 			//
 			// fix
 			//
-			if (z_n.starts_with_b(i_s, "@"))
+			if (z_n.starts_with_b(key_s, "@"))
 			{
 				// File jobs cannot read "@" fixed values.
 				if ('F' == z_mt_n.program_c)
@@ -2928,27 +2928,27 @@ public partial class ii_program_l
 					return false;
 				}
 				find_name_i = i;
-				found_b = find_name_b(z_n.substring_s(i_s, 1), z_n.fix_a);
+				found_b = find_name_b(z_n.substring_s(key_s, 1), z_n.fix_a);
 				i = find_name_i;
-				d = find_name_data_n;
+				data_n = find_name_data_n;
 				if (found_b)
 				{
 					if (1 == link_i)
 					{
 						// A link returns the database object name and not the stored value.
-						c_s = "I_" + z_n.system_s + "_" + d.data_s;
-						sw1 = st_string;
+						result_s = "I_" + z_n.system_s + "_" + data_n.data_s;
+						step = st_string;
 						break;
 					}
-					sw1 = st_data;
+					step = st_data;
 					break;
 				}
 				// When the C_ERROR control is set, an unknown fixed name gives an empty string
 				// instead of failing.
 				if (0 != CONTROL_IX[C_ERROR])
 				{
-					c_s = "";
-					sw1 = st_string;
+					result_s = "";
+					step = st_string;
 					break;
 				}
 				return set_data_err_b(s2_si);
@@ -2956,17 +2956,17 @@ public partial class ii_program_l
 			//
 			// table
 			//
-			if (z_n.starts_with_b(i_s, "&"))
+			if (z_n.starts_with_b(key_s, "&"))
 			{
 				find_name_i = i;
 				// "&." is short for the current table alias, so "&.COL" is looked up as
 				// "&<alias>.COL".
-				found_b = find_name_b(z_n.starts_with_b(i_s, "&.") ? "&" + table_alias_s + z_n.substring_s(i_s, 1) : i_s, table_a);
+				found_b = find_name_b(z_n.starts_with_b(key_s, "&.") ? "&" + table_alias_s + z_n.substring_s(key_s, 1) : key_s, table_a);
 				i = find_name_i;
-				d = find_name_data_n;
+				data_n = find_name_data_n;
 				if (found_b)
 				{
-					sw1 = st_data;
+					step = st_data;
 					break;
 				}
 				return set_data_err_b(s2_si);
@@ -2974,7 +2974,7 @@ public partial class ii_program_l
 			//
 			// old
 			//
-			if (z_n.starts_with_b(i_s, "$"))
+			if (z_n.starts_with_b(key_s, "$"))
 			{
 				// Time jobs have no old data.
 				if ('T' == z_mt_n.program_c)
@@ -2982,39 +2982,39 @@ public partial class ii_program_l
 					z_n.err_s = "bad (data name time-job $..) (" + s2_si + ")";
 					return false;
 				}
-				found_b = set_old_data_data_b(z_n.substring_s(i_s, 1));
-				c_s = set_data_data_s;
+				found_b = set_old_data_data_b(z_n.substring_s(key_s, 1));
+				result_s = set_data_data_s;
 				type_c_ni.c = set_data_type_c;
 				if (found_b)
 				{
-					sw1 = st_string;
+					step = st_string;
 					break;
 				}
-				if (z_n.equal_b(i_s, "$_SQL_COUNT", "$_SQL_COLUMN")
-					|| z_n.starts_with_b(i_s, "$_SQL_VALUE_"))
+				if (z_n.equal_b(key_s, "$_SQL_COUNT", "$_SQL_COLUMN")
+					|| z_n.starts_with_b(key_s, "$_SQL_VALUE_"))
 				{
-					if (z_n.equal_b(i_s, "$_SQL_COUNT", "$_SQL_COLUMN"))
+					if (z_n.equal_b(key_s, "$_SQL_COUNT", "$_SQL_COLUMN"))
 					{
-						c_s = "0";
-						sw1 = st_number;
+						result_s = "0";
+						step = st_number;
 					}
 					else
 					{
-						c_s = "";
-						sw1 = st_string;
+						result_s = "";
+						step = st_string;
 					}
 					// When the name is missing from this program's old data, the earlier programs
 					// on the list are searched from newest to oldest, skipping the last one and
 					// any named "NOT". The first match wins.
-					for (cp = z_n.count(z_mt_n.program_list_n.a) - 2; 0 <= cp; cp--)
+					for (idx = z_n.count(z_mt_n.program_list_n.a) - 2; 0 <= idx; idx--)
 					{
-						program_n = (ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, cp);
+						program_n = (ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, idx);
 						if (z_n.equal_b(program_n.program_s, "NOT"))
 							continue;
-						if (z_n.starts_with_b(i_s, "$_SQL_VALUE_"))
+						if (z_n.starts_with_b(key_s, "$_SQL_VALUE_"))
 						{
-							i = z_n.to_int(z_n.substring_s(i_s, 12), '-', 0, 1);
-							if (12 < z_n.length(i_s) && z_n.return_b)
+							i = z_n.to_int(z_n.substring_s(key_s, 12), '-', 0, 1);
+							if (12 < z_n.length(key_s) && z_n.return_b)
 							{
 								if (1 > i)
 									return set_data_err_b(s2_si);
@@ -3022,23 +3022,23 @@ public partial class ii_program_l
 							else
 								return set_data_err_b(s2_si);
 							if (z_n.count(program_n.sql0_a) >= i)
-								c_s = (string)z_n.get_n(program_n.sql0_a, (i = i - 1));
+								result_s = (string)z_n.get_n(program_n.sql0_a, (i = i - 1));
 							i = (0 == program_n.sql_column_cnt_ix[0] ? program_n.z_n.count(program_n.data_a) : 1 + i % program_n.sql_column_cnt_ix[0]);
 							if (program_n.z_n.count(program_n.data_a) > i)
 								type_c_ni.c =
 									z_n.get_c(((ii_data_l)z_n.get_n(program_n.data_a, i)).type1_s, 0);
 							break;
 						}
-						if (z_n.equal_b(i_s, "$_SQL_COUNT"))
+						if (z_n.equal_b(key_s, "$_SQL_COUNT"))
 						{
-							c_s = "" + program_n.sql_record_cnt_ix[0];
-							sw1 = st_number;
+							result_s = "" + program_n.sql_record_cnt_ix[0];
+							step = st_number;
 							break;
 						}
-						if (z_n.equal_b(i_s, "$_SQL_COLUMN"))
+						if (z_n.equal_b(key_s, "$_SQL_COLUMN"))
 						{
-							c_s = "" + program_n.sql_column_cnt_ix[0];
-							sw1 = st_number;
+							result_s = "" + program_n.sql_column_cnt_ix[0];
+							step = st_number;
 							break;
 						}
 					}
@@ -3049,7 +3049,7 @@ public partial class ii_program_l
 			//
 			// common
 			//
-			if (z_n.starts_with_b(i_s, "#"))
+			if (z_n.starts_with_b(key_s, "#"))
 			{
 				// Time jobs can read common "#" values only when running as CGI.
 				if ('T' == z_mt_n.program_c && 0 == z_n.sw_cgi)
@@ -3058,12 +3058,12 @@ public partial class ii_program_l
 					return false;
 				}
 				find_name_i = i;
-				found_b = find_name_b(i_s, z_n.common_a);
+				found_b = find_name_b(key_s, z_n.common_a);
 				i = find_name_i;
-				d = find_name_data_n;
+				data_n = find_name_data_n;
 				if (found_b)
 				{
-					sw1 = st_data;
+					step = st_data;
 					break;
 				}
 				// sw_ii = 1 makes a missing common name an error. Otherwise it gives an empty
@@ -3073,14 +3073,14 @@ public partial class ii_program_l
 					z_n.err_s = "not found (data name) (#" + s2_si + ")";
 					return false;
 				}
-				c_s = "";
-				sw1 = st_string;
+				result_s = "";
+				step = st_string;
 				break;
 			}
 			//
 			// work
 			//
-			if (z_n.starts_with_b(i_s, "!"))
+			if (z_n.starts_with_b(key_s, "!"))
 			{
 				// "!" names are refused for time jobs and for STOP kinds. In other cases they give
 				// an empty string.
@@ -3094,8 +3094,8 @@ public partial class ii_program_l
 					z_n.err_s = "bad (data name STOP.. !..) (" + s2_si + ")";
 					return false;
 				}
-				c_s = "";
-				sw1 = st_string;
+				result_s = "";
+				step = st_string;
 				break;
 			}
 			//
@@ -3105,47 +3105,47 @@ public partial class ii_program_l
 		}
 		// The stage tail starts here. Plain names are searched in data_a, then set_a, then work_a,
 		// and the first match wins.
-		if (st_name >= sw1)
+		if (st_name >= step)
 		{
-			if (set_data_data_b(i_s, data_a))
-				sw1 = st_set_data;
-			else if (set_data_data_b(i_s, set_a))
-				sw1 = st_set_data;
-			else if (set_data_data_b(i_s, work_a))
-				sw1 = st_set_data;
+			if (set_data_data_b(key_s, data_a))
+				step = st_set_data;
+			else if (set_data_data_b(key_s, set_a))
+				step = st_set_data;
+			else if (set_data_data_b(key_s, work_a))
+				step = st_set_data;
 			else
 				return set_data_err_b(s2_si);
 		}
-		if (st_set_data >= sw1)
+		if (st_set_data >= step)
 		{
-			d = set_data_data_n;
-			c_s = set_data_data_s;
+			data_n = set_data_data_n;
+			result_s = set_data_data_s;
 			type_c_ni.c = set_data_type_c;
-			sw1 = st_value;
+			step = st_value;
 		}
-		if (st_data >= sw1)
+		if (st_data >= step)
 		{
-			c_s = d.data_s;
-			type_c_ni.c = 1 > z_n.length(d.type1_s) ? ' ' : z_n.get_c(d.type1_s, 0);
-			sw1 = st_value;
+			result_s = data_n.data_s;
+			type_c_ni.c = 1 > z_n.length(data_n.type1_s) ? ' ' : z_n.get_c(data_n.type1_s, 0);
+			step = st_value;
 		}
-		if (st_number >= sw1)
+		if (st_number >= step)
 			type_c_ni.c = '+';
-		// A d of null marks a plain string. Options that need field details (@LENGTH0, @MARK1 and
+		// A data_n of null marks a plain string. Options that need field details (@LENGTH0, @MARK1 and
 		// the like) then fail.
-		if (st_string >= sw1)
-			d = null;
-		if (st_value >= sw1)
+		if (st_string >= step)
+			data_n = null;
+		if (st_value >= step)
 		{
 			// The position cut is applied before any option, so "X[2;3]@LENGTH" gives the length
 			// of the cut part.
-			if (-1 == cc.i)
+			if (-1 == from_ni.i)
 			{
-				s_ni.s = c_s;
+				s_ni.s = result_s;
 			}
 			else
 			{
-				s_ni.s = z_n.set_unicode_s(c_s, cc.i, dd.i, sw);
+				s_ni.s = z_n.set_unicode_s(result_s, from_ni.i, count_ni.i, unicode_sw);
 			}
 			if (!z_n.equal_b(option_s, ""))
 			{
@@ -3232,12 +3232,12 @@ public partial class ii_program_l
 				}
 				else if (z_n.equal_b(option_s, "@SPACE"))
 				{
-					tmp0_s = s_ni.s;
+					work_s = s_ni.s;
 					s_ni.s = "";
 					// @SPACE turns every control character into a space but keeps the current
 					// type.
-					for (i = 0; i < z_n.length(tmp0_s); i++)
-						s_ni.s = s_ni.s + ((' ' > z_n.get_c(tmp0_s, i)) ? ' ' : z_n.get_c(tmp0_s, i));
+					for (i = 0; i < z_n.length(work_s); i++)
+						s_ni.s = s_ni.s + ((' ' > z_n.get_c(work_s, i)) ? ' ' : z_n.get_c(work_s, i));
 				}
 				else if (z_n.equal_b(option_s, "@SPACE_ERASE"))
 				{
@@ -3261,71 +3261,71 @@ public partial class ii_program_l
 				}
 				else
 				{
-					if (null == d)
+					if (null == data_n)
 						return set_data_err2_b(option_s);
 					if (z_n.equal_b(option_s, "@LENGTH0"))
 					{
-						s_ni.s = z_n.to_string_s(d.length0);
+						s_ni.s = z_n.to_string_s(data_n.length0);
 						type_c_ni.c = '+';
 					}
 					else if (z_n.equal_b(option_s, "@LENGTH1"))
 					{
-						s_ni.s = z_n.to_string_s(d.length1);
+						s_ni.s = z_n.to_string_s(data_n.length1);
 						type_c_ni.c = '+';
 					}
 					else if (z_n.equal_b(option_s, "@LENGTH2"))
 					{
-						s_ni.s = z_n.to_string_s(d.length2);
+						s_ni.s = z_n.to_string_s(data_n.length2);
 						type_c_ni.c = '+';
 					}
 					else if (z_n.equal_b(option_s, "@MARK1"))
 					{
-						s_ni.s = z_n.to_string_s(d.mark1_c);
+						s_ni.s = z_n.to_string_s(data_n.mark1_c);
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@MARK2"))
 					{
-						s_ni.s = z_n.to_string_s(d.mark2_c);
+						s_ni.s = z_n.to_string_s(data_n.mark2_c);
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@MARK3"))
 					{
-						s_ni.s = d.mark3_s;
+						s_ni.s = data_n.mark3_s;
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@MARK4"))
 					{
-						s_ni.s = d.mark4_s;
+						s_ni.s = data_n.mark4_s;
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@OLD"))
 					{
-						s_ni.s = d.data_save_s;
-						type_c_ni.c = 1 > z_n.length(d.type1_s) ? ' ' : z_n.get_c(d.type1_s, 0);
+						s_ni.s = data_n.data_save_s;
+						type_c_ni.c = 1 > z_n.length(data_n.type1_s) ? ' ' : z_n.get_c(data_n.type1_s, 0);
 					}
 					else if (z_n.equal_b(option_s, "@SELECT"))
 					{
-						s_ni.s = d.select_s;
+						s_ni.s = data_n.select_s;
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@TITLE"))
 					{
-						s_ni.s = d.title_s;
+						s_ni.s = data_n.title_s;
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@TYPE1"))
 					{
-						s_ni.s = d.type1_s;
+						s_ni.s = data_n.type1_s;
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@TYPE2"))
 					{
-						s_ni.s = z_n.to_string_s(d.type2_c);
+						s_ni.s = z_n.to_string_s(data_n.type2_c);
 						type_c_ni.c = ' ';
 					}
 					else if (z_n.equal_b(option_s, "@WHERE"))
 					{
-						s_ni.s = d.where_s;
+						s_ni.s = data_n.where_s;
 						type_c_ni.c = ' ';
 					}
 					else

@@ -29,7 +29,7 @@ public partial class ii_program_l {
 	// set_table 画面国際対応関数使用
 	private bool data_set_b(ii_zz_l s_ni) { return data_set_b(s_ni, 0); }	// trim前提
 	private bool data_set_b(ii_zz_l s_ni, int sw_ii) {
-		ii_zz_l a = new ii_zz_l();
+		ii_zz_l type_n = new ii_zz_l();
 
 		//パラメータｰ変換
 		z_n.prog_word_b(s_ni, "\t");	// 外部クラス
@@ -55,7 +55,7 @@ public partial class ii_program_l {
 		if (z_n.equal_b(s_ni.s, "")) return true;
 
 		if ('$' == z_n.get_c(s_ni.s, 0))
-			if (!get_data_b(s_ni, a, s_ni.s)) return false;
+			if (!get_data_b(s_ni, type_n, s_ni.s)) return false;
 
 	// 完成
 		s_ni.s = z_n.upper_s(s_ni.s);
@@ -134,9 +134,9 @@ public partial class ii_program_l {
 
 	// expand_wordで必要なやつ
 	public bool set_data_data_b(String name_si, ArrayList a_ai) {
-		for (int a = 0; z_n.count(a_ai) > a; a++)
-			if (z_n.equal_b(((ii_data_l) z_n.get_n(a_ai, a)).name_s, name_si)) {
-				set_data_data_n = (ii_data_l) z_n.get_n(a_ai, a);
+		for (int idx = 0; z_n.count(a_ai) > idx; idx++)
+			if (z_n.equal_b(((ii_data_l) z_n.get_n(a_ai, idx)).name_s, name_si)) {
+				set_data_data_n = (ii_data_l) z_n.get_n(a_ai, idx);
 				set_data_data_s = set_data_data_n.data_s;
 				// An empty type1_s yields a space.
 				set_data_type_c = z_n.length(set_data_data_n.type1_s) < 1 ? ' ' : z_n.get_c(set_data_data_n.type1_s, 0);
@@ -160,10 +160,10 @@ public partial class ii_program_l {
 
 	// $ZA001から値を持ってくる簡易版
 	public String get_data_s(String s_si) {
-		ii_zz_l s = new ii_zz_l();
-		ii_zz_l type_c = new ii_zz_l();
+		ii_zz_l value_n = new ii_zz_l();
+		ii_zz_l type_n = new ii_zz_l();
 	//	名前を使って，とってくるで
-		if (get_data_b(s, type_c, s_si)) return s.s;
+		if (get_data_b(value_n, type_n, s_si)) return value_n.s;
 		return "";
 	}
 
