@@ -1442,10 +1442,10 @@ public partial class ii_program_l {
                     }
                     w_s_n.s = z_n.upper_s(w_s_n.s);
                     int not_first = 0;
-                    for (int n = 0; n < z_n.length(w_s_n.s); n++) {
+                    for (int k = 0; k < z_n.length(w_s_n.s); k++) {
                         // A name may not start with a digit and may not contain '-' anywhere.
-                        if (not_first == 0 && '0' <= z_n.get_c(w_s_n.s, n) && '9' >= z_n.get_c(w_s_n.s, n) || z_n.get_c(w_s_n.s, n) == '-') {
-                            z_n.err_s = "bad (data name) [" + (n + 1) + "]='" + z_n.get_c(w_s_n.s, n) + "'";
+                        if (not_first == 0 && '0' <= z_n.get_c(w_s_n.s, k) && '9' >= z_n.get_c(w_s_n.s, k) || z_n.get_c(w_s_n.s, k) == '-') {
+                            z_n.err_s = "bad (data name) [" + (k + 1) + "]='" + z_n.get_c(w_s_n.s, k) + "'";
                             step = step_error;
                             break;
                         }

@@ -9,2333 +9,2317 @@ public class ii_program_l {
     /// false with z_n.err_s set when the name cannot be resolved.
     /// </summary>
     private bool get_data_b(ii_zz_l s_ni, ii_zz_l type_c_ni, string s1_si, string s2_si, int sw_ii) {
-        string a = s1_si + s2_si;
+        string text_s = s1_si + s2_si;
         s_ni.s = "";
         type_c_ni.c = ' ';
-        ii_data_l c = new ii_data_l();
-        ii_zz_l d = new ii_zz_l();
-        ii_zz_l f = new ii_zz_l();
-        d.i = -1;
-        f.i = -1;
-        int s = 1;
-        string x = "";
-        string y = "";
-        string ai;
-        ii_zz_l ak = new ii_zz_l();
-        ii_zz_l al = new ii_zz_l();
-        ii_zz_l am = new ii_zz_l();
-        c = new ii_data_l();
-        // ar steers the "&" condition form: -5 keeps the whole name and aliases it, 0 cuts at the
+        ii_data_l data_n = new ii_data_l();
+        ii_zz_l from_ni = new ii_zz_l();
+        ii_zz_l count_ni = new ii_zz_l();
+        from_ni.i = -1;
+        count_ni.i = -1;
+        int unicode_sw = 1;
+        string value_s = "";
+        string option_s = "";
+        string key_s;
+        ii_zz_l word_at_ni = new ii_zz_l();
+        ii_zz_l word_ni = new ii_zz_l();
+        ii_zz_l word_stop_ni = new ii_zz_l();
+        data_n = new ii_data_l();
+        // dot_at steers the "&" condition form: -5 keeps the whole name and aliases it, 0 cuts at the
         // last dot, -9 drops the column part, and any other value is the cut position.
-        int ar = -5;
-        string @as = "";
-        string at = "";
-        string au = "";
-        string av = "";
+        int dot_at = -5;
+        string value_kind_s = "";
+        string like_kind_s = "";
+        string operator_s = "";
+        string operator2_s = "";
         // An empty name resolves to an empty value and counts as found, so callers can pass blank
         // slots without checking first.
-        if (z_n.equal_b(a, "")) {
+        if (z_n.equal_b(text_s, "")) {
             s_ni.s = "";
             return true;
         }
         // A name wrapped in single quotes is a literal. Doubled quotes inside it fold back to one,
         // so 'it''s' gives it's. The length check above 1 keeps a lone quote from being read as
         // both ends.
-        if (z_n.length(a) > 1 && z_n.get_c(a, 0) == '\'' && z_n.get_c(a, z_n.length(a) - 1) == '\'') {
-            s_ni.s = z_n.replace_s(z_n.substring_s(a, 1, z_n.length(a) - 2), "''", "'");
+        if (z_n.length(text_s) > 1 && z_n.get_c(text_s, 0) == '\'' && z_n.get_c(text_s, z_n.length(text_s) - 1) == '\'') {
+            s_ni.s = z_n.replace_s(z_n.substring_s(text_s, 1, z_n.length(text_s) - 2), "''", "'");
             return true;
         }
-        ai = z_n.trim_s(z_n.upper_s(a));
-        // Stage levels for the cascade at the end of the method. The smaller be is, the more of
-        // the trailing "if (level >= be)" steps run. 1 means a position suffix was parsed and
+        key_s = z_n.trim_s(z_n.upper_s(text_s));
+        // Stage levels for the cascade at the end of the method. The smaller step is, the more of
+        // the trailing "if (level >= step)" steps run. 1 means a position suffix was parsed and
         // lookup is still needed, 2 means look in data/set/work, 3 means take the set_data result,
-        // 4 means take the field object c, 5 means numeric, 6 means plain text, 7 means output is
+        // 4 means take the field object data_n, 5 means numeric, 6 means plain text, 7 means output is
         // ready, and 8 means s_ni was already written and everything after is skipped.
-        int aw = 1;
-        int ax = 2;
-        int ay = 3;
-        int az = 4;
-        int ba = 5;
-        int bb = 6;
-        int bc = 7;
-        int bd = 8;
-        int be = 0;
-        int dw = 0;
-        int bf;
+        int step_position = 1;
+        int step_lookup = 2;
+        int step_found = 3;
+        int step_data = 4;
+        int step_number = 5;
+        int step_text = 6;
+        int step_compare = 7;
+        int step_done = 8;
+        int step = 0;
+        int no_position = 0;
+        int at_i;
         // A "[" after some text starts a position suffix such as NAME[3;5], which takes a Unicode
-        // substring from 3 for 5. dw is 0, so a "[" in the very first character is not a suffix.
-        ak.i = bf = z_n.index(a, '[');
-        if (dw < bf) {
+        // substring from 3 for 5. no_position is 0, so a "[" in the very first character is not a suffix.
+        word_at_ni.i = at_i = z_n.index(text_s, '[');
+        if (no_position < at_i) {
             for (; ; ) {
-                ai = z_n.upper_s(z_n.trim_s(z_n.substring_s(a, 0, ak.i)));
-                ak.i++;
+                key_s = z_n.upper_s(z_n.trim_s(z_n.substring_s(text_s, 0, word_at_ni.i)));
+                word_at_ni.i++;
                 // Nothing before the "[" means the whole text is the name, so parsing restarts
                 // with the full upper-cased string.
-                if (z_n.equal_b(ai, "")) {
-                    ai = z_n.trim_s(z_n.upper_s(a));
-                    ak.i = 0;
+                if (z_n.equal_b(key_s, "")) {
+                    key_s = z_n.trim_s(z_n.upper_s(text_s));
+                    word_at_ni.i = 0;
                     break;
                 }
-                if (!z_n.word_b(al, ak, am, a, ";]", 1)) {
+                if (!z_n.word_b(word_ni, word_at_ni, word_stop_ni, text_s, ";]", 1)) {
                     return false;
                 }
                 // A second ";" straight after the first, with only control characters or spaces
-                // between, clears s. That switches the mode set_unicode_s uses for the start and
+                // between, clears unicode_sw. That switches the mode set_unicode_s uses for the start and
                 // length.
-                if (am.c == ';') {
+                if (word_stop_ni.c == ';') {
                     for (; ; ) {
-                        if (z_n.length(a) > ak.i && ' ' > z_n.get_c(a, ak.i)) {
-                            ak.i++;
+                        if (z_n.length(text_s) > word_at_ni.i && ' ' > z_n.get_c(text_s, word_at_ni.i)) {
+                            word_at_ni.i++;
                         } else {
                             break;
                         }
                     }
-                    if (z_n.length(a) > ak.i && z_n.get_c(a, ak.i) == ';') {
-                        s = 0;
-                        ak.i++;
+                    if (z_n.length(text_s) > word_at_ni.i && z_n.get_c(text_s, word_at_ni.i) == ';') {
+                        unicode_sw = 0;
+                        word_at_ni.i++;
                     }
                 }
-                if (!compute_b(d, al.s)) {
+                if (!compute_b(from_ni, word_ni.s)) {
                     return false;
                 }
                 // Position 0 is rejected. Positions are 1-based, and -1 is kept to mean that no
                 // suffix was given.
-                if (d.i == 0) {
-                    z_n.err_s = "bad (position) (" + al.s + ") ";
+                if (from_ni.i == 0) {
+                    z_n.err_s = "bad (position) (" + word_ni.s + ") ";
                     return false;
                 }
-                if (am.c == ';') {
-                    if (!z_n.word_b(al, ak, am, a, "]", 1)) {
+                if (word_stop_ni.c == ';') {
+                    if (!z_n.word_b(word_ni, word_at_ni, word_stop_ni, text_s, "]", 1)) {
                         return false;
                     }
-                    if (!compute_b(f, al.s)) {
+                    if (!compute_b(count_ni, word_ni.s)) {
                         return false;
                     }
                 }
-                be = aw;
+                step = step_position;
                 break;
             }
         }
         // Without a position suffix, plain numbers pass through unchanged and are typed '-', so
         // arithmetic in SQL stays unquoted.
-        if (be == 0) {
-            int bg = 0;
+        if (step == 0) {
+            int hex_i = 0;
             for (; ; ) {
-                z_n.to_decimal_d(a, '-', z_n.decimal_d(0), 0);
+                z_n.to_decimal_d(text_s, '-', z_n.decimal_d(0), 0);
                 if (z_n.return_b) {
-                    s_ni.s = a;
+                    s_ni.s = text_s;
                     type_c_ni.c = '-';
-                    be = bd;
+                    step = step_done;
                     break;
                 }
-                z_n.to_double_o(a, 0d, 0);
+                z_n.to_double_o(text_s, 0d, 0);
                 if (z_n.return_b) {
-                    s_ni.s = a;
+                    s_ni.s = text_s;
                     type_c_ni.c = '-';
-                    be = bd;
+                    step = step_done;
                     break;
                 }
-                x = z_n.upper_s(a);
+                value_s = z_n.upper_s(text_s);
                 // "0X" plus 1 to 4 hex digits gives one character code. For example, 0X41 gives
                 // 4*16+1 = 65. Reading stops at the first non-hex digit, so 0X4G gives code 4.
-                if (z_n.starts_with_b(x, "0X") && 3 <= z_n.length(x) && 6 >= z_n.length(x)) {
+                if (z_n.starts_with_b(value_s, "0X") && 3 <= z_n.length(value_s) && 6 >= z_n.length(value_s)) {
                     i = 2;
-                    while (z_n.length(x) > i) {
-                        if (z_n.hex(z_n.get_c(x, i)) == -1) {
+                    while (z_n.length(value_s) > i) {
+                        if (z_n.hex(z_n.get_c(value_s, i)) == -1) {
                             break;
                         }
-                        bg = bg * 16 + z_n.hex(z_n.get_c(x, i));
+                        hex_i = hex_i * 16 + z_n.hex(z_n.get_c(value_s, i));
                         i++;
                     }
-                    s_ni.s = z_n.to_string_s((char)bg);
-                    be = bd;
+                    s_ni.s = z_n.to_string_s((char)hex_i);
+                    step = step_done;
                     break;
                 }
                 break;
             }
         }
-        // This runs once as a single-pass block. break jumps straight to the stage cascade once be
+        // This runs once as a single-pass block. break jumps straight to the stage cascade once step
         // is set, and it also runs when only the position suffix was parsed.
-        while (aw >= be) {
-            if (z_n.length(ai) > 2) {
+        while (step_position >= step) {
+            if (z_n.length(key_s) > 2) {
                 // The "@" search starts at index 1 so that a name beginning with "@" is not taken
                 // as a suffix. Everything from that "@" on, such as @LENGTH, is applied after the
                 // value is resolved.
-                i = bf = z_n.index(ai, '@', 1);
-                if (bf != -1) {
-                    y = z_n.upper_s(z_n.substring_s(ai, i));
-                    ai = z_n.upper_s(z_n.substring_s(ai, 0, i));
+                i = at_i = z_n.index(key_s, '@', 1);
+                if (at_i != -1) {
+                    option_s = z_n.upper_s(z_n.substring_s(key_s, i));
+                    key_s = z_n.upper_s(z_n.substring_s(key_s, 0, i));
                 }
             }
-            System.Collections.Generic.Dictionary<string, int> bh;
-            string bi, bj;
-            int bk, bl, bm, bn, bo, bp, bq, br, bs, bt, bu;
-            string bv;
-            ii_zz_l bw, bx;
-            string by, bz, ca, cb;
-            int cc, cd, ce, cf;
-            string[] cg;
-            int ch, ci, cj, ck, cl;
-            ii_zz_l cm, cn;
-            string co, cp, cq;
-            int cr;
-            string cs, ct;
-            string[] cu;
-            int cv;
-            ii_zz_l cw, cx;
-            int cy, cz, da, db, dc;
-            string dd, de, df, dg;
-            int dh;
-            ii_zz_l di;
-            string dj, dk;
-            ii_zz_l dl, dm, dn, @do;
+            System.Collections.Generic.Dictionary<string, int> name_table_n;
+            string func_left_s, func_right_s;
+            int func_index, func_from, markup_kind, markup_raw, name_case, paren_at, args_at, date_kind, args_min, plain_call, insert_update;
+            string args_s;
+            ii_zz_l sub_ni, sub_type_ni;
+            string word_s, built_s, prefix_s, stop_s;
+            int copy_at, prefix_len, k, word_end;
+            string[] parts_sx;
+            int part_count, markup_xml, markup_json, case_lower, case_proper;
+            ii_zz_l part_ni, part_type_ni;
+            string open_s, close_s, quote_s;
+            int part_i;
+            string tag_s;
+            string[] params_sx;
+            int param_i;
+            ii_zz_l param_ni, param_type_ni;
+            int m, call_arg_i, func_arg_i, concat_i, pair_i;
+            string into_prefix_s, compare_left_s, column_s, compare_s;
+            int compare_found;
+            ii_zz_l edit_ni;
+            string desc_s, etc_s;
+            ii_zz_l alias1_ni, alias2_ni, alias3_ni, alias4_ni;
             // Names starting with "_" are built-in. Fixed names come from the table below. Names
             // with arguments, numbered names and conditions are handled after it.
-            if (z_n.starts_with_b(ai, "_")) {
-                if (ai != null) {
+            if (z_n.starts_with_b(key_s, "_")) {
+                if (key_s != null) {
                     // The name table is built on the first call and cached in n. Several spellings
                     // map to one case number, so renaming a case means changing every key that
                     // points to it.
-                    if ((object)n == null) {
-                        bh = new System.Collections.Generic.Dictionary<string, int>(339);
-                        bh.Add("_", 0);
-                        bh.Add("_$", 1);
-                        bh.Add("_#", 2);
-                        bh.Add("_A", 3);
-                        bh.Add("_AND_SPACE", 4);
-                        bh.Add("_ARG", 5);
-                        bh.Add("_C", 6);
-                        bh.Add("_CGI_INFO", 7);
-                        bh.Add("_CGI_INFO_BEGIN", 8);
-                        bh.Add("_CGI_INFO_JOB", 9);
-                        bh.Add("_CGI_INFO_END", 10);
-                        bh.Add("_CHECK_TYPE", 11);
-                        bh.Add("_CHECK1_TYPE", 12);
-                        bh.Add("_CHECK2_TYPE1", 13);
-                        bh.Add("_CHECK2_TYPE1_CHAR", 14);
-                        bh.Add("_CHECK2_TYPE1_NCHAR", 15);
-                        bh.Add("_CHECK2_TYPE1_DECIMAL", 16);
-                        bh.Add("_CHECK2_TYPE1_FLOAT", 17);
-                        bh.Add("_CHECK2_TYPE1_DATETIME", 18);
-                        bh.Add("_CHECK2_TYPE1_INT", 19);
-                        bh.Add("_CHECK2_TYPE2_CHAR", 20);
-                        bh.Add("_CHECK2_TYPE2_NCHAR", 21);
-                        bh.Add("_CHECK2_TYPE2_DECIMAL", 22);
-                        bh.Add("_(C", 23);
-                        bh.Add("_C(", 23);
-                        bh.Add("_CL", 23);
-                        bh.Add("_CODE", 24);
-                        bh.Add("_CODE39", 25);
-                        bh.Add("_COMPUTER", 26);
-                        bh.Add("_COMPUTER_NAME", 27);
-                        bh.Add("_COUNTER", 28);
-                        bh.Add("_)C", 29);
-                        bh.Add("_C)", 29);
-                        bh.Add("_CR", 29);
-                        bh.Add("_D", 30);
-                        bh.Add("_DATA", 31);
-                        bh.Add("_GROUP_COUNT", 32);
-                        bh.Add("_LEFT_COUNT", 32);
-                        bh.Add("_SELECT_COUNT", 32);
-                        bh.Add("_DATA_COUNT", 32);
-                        bh.Add("_DATA_ALL", 33);
-                        bh.Add("_DATA_ALL_SQL", 34);
-                        bh.Add("_DATE", 35);
-                        bh.Add("_DATE_GOOD", 36);
-                        bh.Add("_DATETIME", 37);
-                        bh.Add("_DATETIME_GOOD", 38);
-                        bh.Add("_DIGIT11", 39);
-                        bh.Add("_DB", 40);
-                        bh.Add("_DB_ERROR", 41);
-                        bh.Add("_DB_HEADER", 42);
-                        bh.Add("_DB_I_ERROR", 43);
-                        bh.Add("_DB_SOFT", 44);
-                        bh.Add("_DRIVES", 45);
-                        bh.Add("_E", 46);
-                        bh.Add("_EC", 47);
-                        bh.Add("_EDIT", 48);
-                        bh.Add("_EDIT_ERROR", 49);
-                        bh.Add("_ENVIRONMENT", 50);
-                        bh.Add("_ERROR", 51);
-                        bh.Add("_EXE_NAME", 52);
-                        bh.Add("_EXE_OPTION", 53);
-                        bh.Add("_EXE_PARAM", 54);
-                        bh.Add("_EXE_PATH", 55);
-                        bh.Add("_FIND_CHAR", 56);
-                        bh.Add("_FIND_CHAR_NOT", 57);
-                        bh.Add("_FIND_CHAR_LAST", 58);
-                        bh.Add("_FIND_CHAR_LAST_NOT", 59);
-                        bh.Add("_FIND_COUNT", 60);
-                        bh.Add("_FIND_REPEAT", 61);
-                        bh.Add("_FIND_STRING", 62);
-                        bh.Add("_FIND_STRING_NOT", 63);
-                        bh.Add("_FIND_STRING_LAST", 64);
-                        bh.Add("_FIND_STRING_LAST_NOT", 65);
-                        bh.Add("_FOR", 66);
-                        bh.Add("_FROM", 67);
-                        bh.Add("_PART", 68);
-                        bh.Add("_PI", 69);
-                        bh.Add("_SETUP", 70);
-                        bh.Add("_SPACE", 71);
-                        bh.Add("_SPACE_ERASE", 72);
-                        bh.Add("_SQL", 73);
-                        bh.Add("_SQL_FILE", 74);
-                        bh.Add("_SQL_FILE_COUNT", 75);
-                        bh.Add("_SQL_FILE_COLUMN", 76);
-                        bh.Add("_SQL_OLD", 77);
-                        bh.Add("_FONT", 78);
-                        bh.Add("_FONT_SIZE", 79);
-                        bh.Add("_FRAMEWORK", 80);
-                        bh.Add("_FROM_WORK", 81);
-                        bh.Add("_FROM_COUNT", 82);
-                        bh.Add("_FROM_DUAL", 83);
-                        bh.Add("_FULL_SIZE", 84);
-                        bh.Add("_FUNC_BEGIN", 85);
-                        bh.Add("_FUNC_END", 86);
-                        bh.Add("_FUNC_RETURNS", 87);
-                        bh.Add("_HAVING", 88);
-                        bh.Add("_HHMM", 89);
-                        bh.Add("_ICHART", 90);
-                        bh.Add("_IPRINT", 90);
-                        bh.Add("_ICHART2", 91);
-                        bh.Add("_IPRINT2", 91);
-                        bh.Add("_INP_OUT", 92);
-                        bh.Add("_INPUT", 93);
-                        bh.Add("_INPUT_POSITION", 94);
-                        bh.Add("_INSTANCE", 95);
-                        bh.Add("_I", 96);
-                        bh.Add("_IDB_L", 97);
-                        bh.Add("_IV", 98);
-                        bh.Add("_JAN", 99);
-                        bh.Add("_JOB", 100);
-                        bh.Add("_JOB_CGI", 101);
-                        bh.Add("_JOB_NAME", 102);
-                        bh.Add("_JOB_PART", 103);
-                        bh.Add("_JOB_PERMISSION", 104);
-                        bh.Add("_JSON", 105);
-                        bh.Add("_SQL_PERMISSION", 106);
-                        bh.Add("_L", 107);
-                        bh.Add("_LANG", 108);
-                        bh.Add("_LANG_SYSTEM", 109);
-                        bh.Add("_CHECK2", 110);
-                        bh.Add("_LIST_BOX_COMMENT", 110);
-                        bh.Add("_LOCK1", 111);
-                        bh.Add("_LOCK2", 112);
-                        bh.Add("_LOGIN_ID", 113);
-                        bh.Add("_LOGIN_ID_ADMIN", 114);
-                        bh.Add("_LOWER", 115);
-                        bh.Add("_M", 116);
-                        bh.Add("_MM", 116);
-                        bh.Add("_MX", 116);
-                        bh.Add("_M_REAL", 117);
-                        bh.Add("_M_TEST", 117);
-                        bh.Add("_MM_REAL", 118);
-                        bh.Add("_MM_TEST", 118);
-                        bh.Add("_MENU_KIND", 119);
-                        bh.Add("_MENU_PERMISSION", 120);
-                        bh.Add("_MENU_SECURITY", 121);
-                        bh.Add("_N", 122);
-                        bh.Add("_NAME", 123);
-                        bh.Add("_NAME_SQL", 124);
-                        bh.Add("_NEXT", 125);
-                        bh.Add("_NEW_LINE", 126);
-                        bh.Add("_NOW_DATE", 127);
-                        bh.Add("_NOW0", 128);
-                        bh.Add("_NOW8", 129);
-                        bh.Add("_NOW17", 130);
-                        bh.Add("_O", 131);
-                        bh.Add("_O_INSERT", 132);
-                        bh.Add("_O_INSERT2", 132);
-                        bh.Add("_O_UPDATE_ADD", 132);
-                        bh.Add("_O_UPDATE_ADD2", 132);
-                        bh.Add("_O_UPDATE_CHANGE", 132);
-                        bh.Add("_O_UPD_CHA", 132);
-                        bh.Add("_O_UPDATE_CHANGE2", 132);
-                        bh.Add("_O_UPD_CHA2", 132);
-                        bh.Add("_O_DATA", 133);
-                        bh.Add("_O_DATA_SQL", 134);
-                        bh.Add("_O_DEFAULT", 135);
-                        bh.Add("_O_ELSE", 136);
-                        bh.Add("_O_END", 137);
-                        bh.Add("_O_END_IF", 138);
-                        bh.Add("_O_EQUAL", 139);
-                        bh.Add("_O_FD", 140);
-                        bh.Add("_O_FROM", 141);
-                        bh.Add("_O_FS", 142);
-                        bh.Add("_O_IF", 143);
-                        bh.Add("_O_IF_END", 144);
-                        bh.Add("_O_IN1", 145);
-                        bh.Add("_O_IN2", 146);
-                        bh.Add("_O_INTO", 147);
-                        bh.Add("_O_NEW", 148);
-                        bh.Add("_O_OLD", 149);
-                        bh.Add("_O_DECLARE", 150);
-                        bh.Add("_O_SET", 151);
-                        bh.Add("_O_SQL", 152);
-                        bh.Add("_O_THEN", 153);
-                        bh.Add("_O_WD", 154);
-                        bh.Add("_O_WHERE", 155);
-                        bh.Add("_O_WHERE2", 156);
-                        bh.Add("_O_WS", 157);
-                        bh.Add("_OBJECT_AS", 158);
-                        bh.Add("_OBJECT_BEGIN", 159);
-                        bh.Add("_OBJECT_END", 160);
-                        bh.Add("_OBJECT_MAIN", 161);
-                        bh.Add("_ORDER_COUNT", 162);
-                        bh.Add("_OS", 163);
-                        bh.Add("_OS_DRIVE", 164);
-                        bh.Add("_OS_VERSION", 165);
-                        bh.Add("_P", 166);
-                        bh.Add("_PASS_DAY", 167);
-                        bh.Add("_PASSWORD", 168);
-                        bh.Add("_PASSWORD64_CHECK", 169);
-                        bh.Add("_PASSWORD_LINK", 170);
-                        bh.Add("_PAGE_SW", 171);
-                        bh.Add("_PATH", 172);
-                        bh.Add("_PERMISSION", 173);
-                        bh.Add("_PERSON", 174);
-                        bh.Add("_SECURITY", 175);
-                        bh.Add("_PERSON_NAME", 176);
-                        bh.Add("_PP", 177);
-                        bh.Add("_PP1", 178);
-                        bh.Add("_PP2", 179);
-                        bh.Add("_PROC", 180);
-                        bh.Add("_PROC_L", 181);
-                        bh.Add("_PROC_R", 182);
-                        bh.Add("_PROGRAM_COUNT", 183);
-                        bh.Add("_PROGRAM_DATA", 184);
-                        bh.Add("_PROGRAM_KEY", 185);
-                        bh.Add("_PROGRAM_NO", 186);
-                        bh.Add("_Q", 187);
-                        bh.Add("_R", 188);
-                        bh.Add("_RAND()", 189);
-                        bh.Add("_RANDOM", 190);
-                        bh.Add("_READ_DATA", 191);
-                        bh.Add("_READ1_DATA", 192);
-                        bh.Add("_READ2_DATA", 193);
-                        bh.Add("_REAL_TEST", 194);
-                        bh.Add("_REAL_TEST_L", 195);
-                        bh.Add("_RECEIVE_LANG", 196);
-                        bh.Add("_RECEIVE_SYSTEM", 197);
-                        bh.Add("_RECEIVE_JOB", 198);
-                        bh.Add("_RECEIVE_PERSON", 199);
-                        bh.Add("_RECEIVE_COMPUTER_NAME", 200);
-                        bh.Add("_RECEIVE", 201);
-                        bh.Add("_RECEIVE_SW", 202);
-                        bh.Add("_REGISTRY", 203);
-                        bh.Add("_REPEAT", 204);
-                        bh.Add("_S", 205);
-                        bh.Add("_PERSON_ADMIN", 206);
-                        bh.Add("_SERVER", 207);
-                        bh.Add("_SERVER_NAME", 208);
-                        bh.Add("_SET", 209);
-                        bh.Add("_WHERE_COUNT", 210);
-                        bh.Add("_SET_COUNT", 210);
-                        bh.Add("_SET1", 211);
-                        bh.Add("_SET2", 212);
-                        bh.Add("_SPLIT_COUNT", 213);
-                        bh.Add("_SPLIT_CHAR_COUNT", 214);
-                        bh.Add("_SPLIT_FORM_COUNT", 215);
-                        bh.Add("_SQL_1_UPDATE", 216);
-                        bh.Add("_SQL_CHAR", 217);
-                        bh.Add("_SQL_CHAR_SET", 218);
-                        bh.Add("_SQL_COUNT", 219);
-                        bh.Add("_SQL_COUNT_123", 220);
-                        bh.Add("_SQL_COLUMN", 221);
-                        bh.Add("_SQL_DECIMAL", 222);
-                        bh.Add("_SQL_DATE", 223);
-                        bh.Add("_SQL_DATETIME", 224);
-                        bh.Add("_SQL_FLOAT", 225);
-                        bh.Add("_SQL_INT", 226);
-                        bh.Add("_SQL_LENGTH", 227);
-                        bh.Add("_SQL_NCHAR", 228);
-                        bh.Add("_SQL_NULL", 229);
-                        bh.Add("_SQL_NVARCHAR", 230);
-                        bh.Add("_SQL_REPEAT_COUNT", 231);
-                        bh.Add("_SQL_REPEAT_COLUMN", 232);
-                        bh.Add("_SQL_SET_COUNT", 233);
-                        bh.Add("_SQL_SET_COLUMN", 234);
-                        bh.Add("_SQL_VARCHAR", 235);
-                        bh.Add("_SQL1_COUNT", 236);
-                        bh.Add("_SQL1_COLUMN", 237);
-                        bh.Add("_SQL2_COUNT", 238);
-                        bh.Add("_SQL2_COLUMN", 239);
-                        bh.Add("_START", 240);
-                        bh.Add("_STRING_0_9", 241);
-                        bh.Add("_STRING_A_Z", 242);
-                        bh.Add("_SUBSTR", 243);
-                        bh.Add("_SYSTEM", 244);
-                        bh.Add("_SYSTEM_L", 245);
-                        bh.Add("_SYSTEM_NAME", 246);
-                        bh.Add("_T", 247);
-                        bh.Add("_TABLE", 248);
-                        bh.Add("_TIMEOUT_CONNECT", 249);
-                        bh.Add("_TIMEOUT_SQL", 250);
-                        bh.Add("_TMP", 251);
-                        bh.Add("_TODAY", 252);
-                        bh.Add("_TODAY_CLIENT", 253);
-                        bh.Add("_TODAY_TIME", 254);
-                        bh.Add("_TODAY_TIME_CLIENT", 255);
-                        bh.Add("_TRIM", 256);
-                        bh.Add("_UPPER", 257);
-                        bh.Add("_URL", 258);
-                        bh.Add("_URL_DECODE", 259);
-                        bh.Add("_URL_ENCODE", 260);
-                        bh.Add("_USER", 261);
-                        bh.Add("_USER_DOMAIN", 262);
-                        bh.Add("_UTF8_GET", 263);
-                        bh.Add("_UTF8_SET", 264);
-                        bh.Add("_VARIABLE", 265);
-                        bh.Add("_VERSION1", 266);
-                        bh.Add("_VERSION2", 267);
-                        bh.Add("_W", 268);
-                        bh.Add("_WW", 268);
-                        bh.Add("_WX", 268);
-                        bh.Add("_W_I", 269);
-                        bh.Add("_W_INP", 269);
-                        bh.Add("_W_O", 269);
-                        bh.Add("_W_OUT", 269);
-                        bh.Add("_W_REAL", 270);
-                        bh.Add("_W_TEST", 270);
-                        bh.Add("_W_REAL_I", 271);
-                        bh.Add("_W_REAL_INP", 271);
-                        bh.Add("_W_REAL_O", 271);
-                        bh.Add("_W_REAL_OUT", 271);
-                        bh.Add("_W_TEST_I", 271);
-                        bh.Add("_W_TEST_INP", 271);
-                        bh.Add("_W_TEST_O", 271);
-                        bh.Add("_W_TEST_OUT", 271);
-                        bh.Add("_WW_I", 272);
-                        bh.Add("_WW_INP", 272);
-                        bh.Add("_WW_O", 272);
-                        bh.Add("_WW_OUT", 272);
-                        bh.Add("_WW_REAL", 273);
-                        bh.Add("_WW_TEST", 273);
-                        bh.Add("_WW_REAL_I", 274);
-                        bh.Add("_WW_REAL_INP", 274);
-                        bh.Add("_WW_REAL_O", 274);
-                        bh.Add("_WW_REAL_OUT", 274);
-                        bh.Add("_WW_TEST_I", 274);
-                        bh.Add("_WW_TEST_INP", 274);
-                        bh.Add("_WW_TEST_O", 274);
-                        bh.Add("_WW_TEST_OUT", 274);
-                        bh.Add("_WHERE_AND", 275);
-                        bh.Add("_WINDOW", 276);
-                        bh.Add("_WMI", 277);
-                        bh.Add("_WORK", 278);
-                        bh.Add("_WORK_TABLE", 279);
-                        bh.Add("_X", 280);
-                        bh.Add("_XML", 281);
-                        bh.Add("_YEN", 282);
-                        bh.Add("_Z_ALL_NAME", 283);
-                        bh.Add("_Z_ALL_NAME_VALUE", 284);
-                        bh.Add("_Z_CREATE", 285);
-                        bh.Add("_Z_INSERT_NAME", 286);
-                        bh.Add("_Z_INSERT_VALUE", 287);
-                        bh.Add("_Z_UPDATE_ADD", 288);
-                        bh.Add("_Z_UPDATE_CANCEL", 289);
-                        bh.Add("_Z_UPDATE_CHANGE", 290);
-                        bh.Add("_(SUBSTR", 291);
-                        bh.Add("_)SUBSTR", 292);
-                        n = bh;
+                    if (n == null) {
+                        name_table_n = new System.Collections.Generic.Dictionary<string, int>(339);
+                        name_table_n.Add("_", 0);
+                        name_table_n.Add("_$", 1);
+                        name_table_n.Add("_#", 2);
+                        name_table_n.Add("_A", 3);
+                        name_table_n.Add("_AND_SPACE", 4);
+                        name_table_n.Add("_ARG", 5);
+                        name_table_n.Add("_C", 6);
+                        name_table_n.Add("_CGI_INFO", 7);
+                        name_table_n.Add("_CGI_INFO_BEGIN", 8);
+                        name_table_n.Add("_CGI_INFO_JOB", 9);
+                        name_table_n.Add("_CGI_INFO_END", 10);
+                        name_table_n.Add("_CHECK_TYPE", 11);
+                        name_table_n.Add("_CHECK1_TYPE", 12);
+                        name_table_n.Add("_CHECK2_TYPE1", 13);
+                        name_table_n.Add("_CHECK2_TYPE1_CHAR", 14);
+                        name_table_n.Add("_CHECK2_TYPE1_NCHAR", 15);
+                        name_table_n.Add("_CHECK2_TYPE1_DECIMAL", 16);
+                        name_table_n.Add("_CHECK2_TYPE1_FLOAT", 17);
+                        name_table_n.Add("_CHECK2_TYPE1_DATETIME", 18);
+                        name_table_n.Add("_CHECK2_TYPE1_INT", 19);
+                        name_table_n.Add("_CHECK2_TYPE2_CHAR", 20);
+                        name_table_n.Add("_CHECK2_TYPE2_NCHAR", 21);
+                        name_table_n.Add("_CHECK2_TYPE2_DECIMAL", 22);
+                        name_table_n.Add("_(C", 23);
+                        name_table_n.Add("_C(", 23);
+                        name_table_n.Add("_CL", 23);
+                        name_table_n.Add("_CODE", 24);
+                        name_table_n.Add("_CODE39", 25);
+                        name_table_n.Add("_COMPUTER", 26);
+                        name_table_n.Add("_COMPUTER_NAME", 27);
+                        name_table_n.Add("_COUNTER", 28);
+                        name_table_n.Add("_)C", 29);
+                        name_table_n.Add("_C)", 29);
+                        name_table_n.Add("_CR", 29);
+                        name_table_n.Add("_D", 30);
+                        name_table_n.Add("_DATA", 31);
+                        name_table_n.Add("_GROUP_COUNT", 32);
+                        name_table_n.Add("_LEFT_COUNT", 32);
+                        name_table_n.Add("_SELECT_COUNT", 32);
+                        name_table_n.Add("_DATA_COUNT", 32);
+                        name_table_n.Add("_DATA_ALL", 33);
+                        name_table_n.Add("_DATA_ALL_SQL", 34);
+                        name_table_n.Add("_DATE", 35);
+                        name_table_n.Add("_DATE_GOOD", 36);
+                        name_table_n.Add("_DATETIME", 37);
+                        name_table_n.Add("_DATETIME_GOOD", 38);
+                        name_table_n.Add("_DIGIT11", 39);
+                        name_table_n.Add("_DB", 40);
+                        name_table_n.Add("_DB_ERROR", 41);
+                        name_table_n.Add("_DB_HEADER", 42);
+                        name_table_n.Add("_DB_I_ERROR", 43);
+                        name_table_n.Add("_DB_SOFT", 44);
+                        name_table_n.Add("_DRIVES", 45);
+                        name_table_n.Add("_E", 46);
+                        name_table_n.Add("_EC", 47);
+                        name_table_n.Add("_EDIT", 48);
+                        name_table_n.Add("_EDIT_ERROR", 49);
+                        name_table_n.Add("_ENVIRONMENT", 50);
+                        name_table_n.Add("_ERROR", 51);
+                        name_table_n.Add("_EXE_NAME", 52);
+                        name_table_n.Add("_EXE_OPTION", 53);
+                        name_table_n.Add("_EXE_PARAM", 54);
+                        name_table_n.Add("_EXE_PATH", 55);
+                        name_table_n.Add("_FIND_CHAR", 56);
+                        name_table_n.Add("_FIND_CHAR_NOT", 57);
+                        name_table_n.Add("_FIND_CHAR_LAST", 58);
+                        name_table_n.Add("_FIND_CHAR_LAST_NOT", 59);
+                        name_table_n.Add("_FIND_COUNT", 60);
+                        name_table_n.Add("_FIND_REPEAT", 61);
+                        name_table_n.Add("_FIND_STRING", 62);
+                        name_table_n.Add("_FIND_STRING_NOT", 63);
+                        name_table_n.Add("_FIND_STRING_LAST", 64);
+                        name_table_n.Add("_FIND_STRING_LAST_NOT", 65);
+                        name_table_n.Add("_FOR", 66);
+                        name_table_n.Add("_FROM", 67);
+                        name_table_n.Add("_PART", 68);
+                        name_table_n.Add("_PI", 69);
+                        name_table_n.Add("_SETUP", 70);
+                        name_table_n.Add("_SPACE", 71);
+                        name_table_n.Add("_SPACE_ERASE", 72);
+                        name_table_n.Add("_SQL", 73);
+                        name_table_n.Add("_SQL_FILE", 74);
+                        name_table_n.Add("_SQL_FILE_COUNT", 75);
+                        name_table_n.Add("_SQL_FILE_COLUMN", 76);
+                        name_table_n.Add("_SQL_OLD", 77);
+                        name_table_n.Add("_FONT", 78);
+                        name_table_n.Add("_FONT_SIZE", 79);
+                        name_table_n.Add("_FRAMEWORK", 80);
+                        name_table_n.Add("_FROM_WORK", 81);
+                        name_table_n.Add("_FROM_COUNT", 82);
+                        name_table_n.Add("_FROM_DUAL", 83);
+                        name_table_n.Add("_FULL_SIZE", 84);
+                        name_table_n.Add("_FUNC_BEGIN", 85);
+                        name_table_n.Add("_FUNC_END", 86);
+                        name_table_n.Add("_FUNC_RETURNS", 87);
+                        name_table_n.Add("_HAVING", 88);
+                        name_table_n.Add("_HHMM", 89);
+                        name_table_n.Add("_ICHART", 90);
+                        name_table_n.Add("_IPRINT", 90);
+                        name_table_n.Add("_ICHART2", 91);
+                        name_table_n.Add("_IPRINT2", 91);
+                        name_table_n.Add("_INP_OUT", 92);
+                        name_table_n.Add("_INPUT", 93);
+                        name_table_n.Add("_INPUT_POSITION", 94);
+                        name_table_n.Add("_INSTANCE", 95);
+                        name_table_n.Add("_I", 96);
+                        name_table_n.Add("_IDB_L", 97);
+                        name_table_n.Add("_IV", 98);
+                        name_table_n.Add("_JAN", 99);
+                        name_table_n.Add("_JOB", 100);
+                        name_table_n.Add("_JOB_CGI", 101);
+                        name_table_n.Add("_JOB_NAME", 102);
+                        name_table_n.Add("_JOB_PART", 103);
+                        name_table_n.Add("_JOB_PERMISSION", 104);
+                        name_table_n.Add("_JSON", 105);
+                        name_table_n.Add("_SQL_PERMISSION", 106);
+                        name_table_n.Add("_L", 107);
+                        name_table_n.Add("_LANG", 108);
+                        name_table_n.Add("_LANG_SYSTEM", 109);
+                        name_table_n.Add("_CHECK2", 110);
+                        name_table_n.Add("_LIST_BOX_COMMENT", 110);
+                        name_table_n.Add("_LOCK1", 111);
+                        name_table_n.Add("_LOCK2", 112);
+                        name_table_n.Add("_LOGIN_ID", 113);
+                        name_table_n.Add("_LOGIN_ID_ADMIN", 114);
+                        name_table_n.Add("_LOWER", 115);
+                        name_table_n.Add("_M", 116);
+                        name_table_n.Add("_MM", 116);
+                        name_table_n.Add("_MX", 116);
+                        name_table_n.Add("_M_REAL", 117);
+                        name_table_n.Add("_M_TEST", 117);
+                        name_table_n.Add("_MM_REAL", 118);
+                        name_table_n.Add("_MM_TEST", 118);
+                        name_table_n.Add("_MENU_KIND", 119);
+                        name_table_n.Add("_MENU_PERMISSION", 120);
+                        name_table_n.Add("_MENU_SECURITY", 121);
+                        name_table_n.Add("_N", 122);
+                        name_table_n.Add("_NAME", 123);
+                        name_table_n.Add("_NAME_SQL", 124);
+                        name_table_n.Add("_NEXT", 125);
+                        name_table_n.Add("_NEW_LINE", 126);
+                        name_table_n.Add("_NOW_DATE", 127);
+                        name_table_n.Add("_NOW0", 128);
+                        name_table_n.Add("_NOW8", 129);
+                        name_table_n.Add("_NOW17", 130);
+                        name_table_n.Add("_O", 131);
+                        name_table_n.Add("_O_INSERT", 132);
+                        name_table_n.Add("_O_INSERT2", 132);
+                        name_table_n.Add("_O_UPDATE_ADD", 132);
+                        name_table_n.Add("_O_UPDATE_ADD2", 132);
+                        name_table_n.Add("_O_UPDATE_CHANGE", 132);
+                        name_table_n.Add("_O_UPD_CHA", 132);
+                        name_table_n.Add("_O_UPDATE_CHANGE2", 132);
+                        name_table_n.Add("_O_UPD_CHA2", 132);
+                        name_table_n.Add("_O_DATA", 133);
+                        name_table_n.Add("_O_DATA_SQL", 134);
+                        name_table_n.Add("_O_DEFAULT", 135);
+                        name_table_n.Add("_O_ELSE", 136);
+                        name_table_n.Add("_O_END", 137);
+                        name_table_n.Add("_O_END_IF", 138);
+                        name_table_n.Add("_O_EQUAL", 139);
+                        name_table_n.Add("_O_FD", 140);
+                        name_table_n.Add("_O_FROM", 141);
+                        name_table_n.Add("_O_FS", 142);
+                        name_table_n.Add("_O_IF", 143);
+                        name_table_n.Add("_O_IF_END", 144);
+                        name_table_n.Add("_O_IN1", 145);
+                        name_table_n.Add("_O_IN2", 146);
+                        name_table_n.Add("_O_INTO", 147);
+                        name_table_n.Add("_O_NEW", 148);
+                        name_table_n.Add("_O_OLD", 149);
+                        name_table_n.Add("_O_DECLARE", 150);
+                        name_table_n.Add("_O_SET", 151);
+                        name_table_n.Add("_O_SQL", 152);
+                        name_table_n.Add("_O_THEN", 153);
+                        name_table_n.Add("_O_WD", 154);
+                        name_table_n.Add("_O_WHERE", 155);
+                        name_table_n.Add("_O_WHERE2", 156);
+                        name_table_n.Add("_O_WS", 157);
+                        name_table_n.Add("_OBJECT_AS", 158);
+                        name_table_n.Add("_OBJECT_BEGIN", 159);
+                        name_table_n.Add("_OBJECT_END", 160);
+                        name_table_n.Add("_OBJECT_MAIN", 161);
+                        name_table_n.Add("_ORDER_COUNT", 162);
+                        name_table_n.Add("_OS", 163);
+                        name_table_n.Add("_OS_DRIVE", 164);
+                        name_table_n.Add("_OS_VERSION", 165);
+                        name_table_n.Add("_P", 166);
+                        name_table_n.Add("_PASS_DAY", 167);
+                        name_table_n.Add("_PASSWORD", 168);
+                        name_table_n.Add("_PASSWORD64_CHECK", 169);
+                        name_table_n.Add("_PASSWORD_LINK", 170);
+                        name_table_n.Add("_PAGE_SW", 171);
+                        name_table_n.Add("_PATH", 172);
+                        name_table_n.Add("_PERMISSION", 173);
+                        name_table_n.Add("_PERSON", 174);
+                        name_table_n.Add("_SECURITY", 175);
+                        name_table_n.Add("_PERSON_NAME", 176);
+                        name_table_n.Add("_PP", 177);
+                        name_table_n.Add("_PP1", 178);
+                        name_table_n.Add("_PP2", 179);
+                        name_table_n.Add("_PROC", 180);
+                        name_table_n.Add("_PROC_L", 181);
+                        name_table_n.Add("_PROC_R", 182);
+                        name_table_n.Add("_PROGRAM_COUNT", 183);
+                        name_table_n.Add("_PROGRAM_DATA", 184);
+                        name_table_n.Add("_PROGRAM_KEY", 185);
+                        name_table_n.Add("_PROGRAM_NO", 186);
+                        name_table_n.Add("_Q", 187);
+                        name_table_n.Add("_R", 188);
+                        name_table_n.Add("_RAND()", 189);
+                        name_table_n.Add("_RANDOM", 190);
+                        name_table_n.Add("_READ_DATA", 191);
+                        name_table_n.Add("_READ1_DATA", 192);
+                        name_table_n.Add("_READ2_DATA", 193);
+                        name_table_n.Add("_REAL_TEST", 194);
+                        name_table_n.Add("_REAL_TEST_L", 195);
+                        name_table_n.Add("_RECEIVE_LANG", 196);
+                        name_table_n.Add("_RECEIVE_SYSTEM", 197);
+                        name_table_n.Add("_RECEIVE_JOB", 198);
+                        name_table_n.Add("_RECEIVE_PERSON", 199);
+                        name_table_n.Add("_RECEIVE_COMPUTER_NAME", 200);
+                        name_table_n.Add("_RECEIVE", 201);
+                        name_table_n.Add("_RECEIVE_SW", 202);
+                        name_table_n.Add("_REGISTRY", 203);
+                        name_table_n.Add("_REPEAT", 204);
+                        name_table_n.Add("_S", 205);
+                        name_table_n.Add("_PERSON_ADMIN", 206);
+                        name_table_n.Add("_SERVER", 207);
+                        name_table_n.Add("_SERVER_NAME", 208);
+                        name_table_n.Add("_SET", 209);
+                        name_table_n.Add("_WHERE_COUNT", 210);
+                        name_table_n.Add("_SET_COUNT", 210);
+                        name_table_n.Add("_SET1", 211);
+                        name_table_n.Add("_SET2", 212);
+                        name_table_n.Add("_SPLIT_COUNT", 213);
+                        name_table_n.Add("_SPLIT_CHAR_COUNT", 214);
+                        name_table_n.Add("_SPLIT_FORM_COUNT", 215);
+                        name_table_n.Add("_SQL_1_UPDATE", 216);
+                        name_table_n.Add("_SQL_CHAR", 217);
+                        name_table_n.Add("_SQL_CHAR_SET", 218);
+                        name_table_n.Add("_SQL_COUNT", 219);
+                        name_table_n.Add("_SQL_COUNT_123", 220);
+                        name_table_n.Add("_SQL_COLUMN", 221);
+                        name_table_n.Add("_SQL_DECIMAL", 222);
+                        name_table_n.Add("_SQL_DATE", 223);
+                        name_table_n.Add("_SQL_DATETIME", 224);
+                        name_table_n.Add("_SQL_FLOAT", 225);
+                        name_table_n.Add("_SQL_INT", 226);
+                        name_table_n.Add("_SQL_LENGTH", 227);
+                        name_table_n.Add("_SQL_NCHAR", 228);
+                        name_table_n.Add("_SQL_NULL", 229);
+                        name_table_n.Add("_SQL_NVARCHAR", 230);
+                        name_table_n.Add("_SQL_REPEAT_COUNT", 231);
+                        name_table_n.Add("_SQL_REPEAT_COLUMN", 232);
+                        name_table_n.Add("_SQL_SET_COUNT", 233);
+                        name_table_n.Add("_SQL_SET_COLUMN", 234);
+                        name_table_n.Add("_SQL_VARCHAR", 235);
+                        name_table_n.Add("_SQL1_COUNT", 236);
+                        name_table_n.Add("_SQL1_COLUMN", 237);
+                        name_table_n.Add("_SQL2_COUNT", 238);
+                        name_table_n.Add("_SQL2_COLUMN", 239);
+                        name_table_n.Add("_START", 240);
+                        name_table_n.Add("_STRING_0_9", 241);
+                        name_table_n.Add("_STRING_A_Z", 242);
+                        name_table_n.Add("_SUBSTR", 243);
+                        name_table_n.Add("_SYSTEM", 244);
+                        name_table_n.Add("_SYSTEM_L", 245);
+                        name_table_n.Add("_SYSTEM_NAME", 246);
+                        name_table_n.Add("_T", 247);
+                        name_table_n.Add("_TABLE", 248);
+                        name_table_n.Add("_TIMEOUT_CONNECT", 249);
+                        name_table_n.Add("_TIMEOUT_SQL", 250);
+                        name_table_n.Add("_TMP", 251);
+                        name_table_n.Add("_TODAY", 252);
+                        name_table_n.Add("_TODAY_CLIENT", 253);
+                        name_table_n.Add("_TODAY_TIME", 254);
+                        name_table_n.Add("_TODAY_TIME_CLIENT", 255);
+                        name_table_n.Add("_TRIM", 256);
+                        name_table_n.Add("_UPPER", 257);
+                        name_table_n.Add("_URL", 258);
+                        name_table_n.Add("_URL_DECODE", 259);
+                        name_table_n.Add("_URL_ENCODE", 260);
+                        name_table_n.Add("_USER", 261);
+                        name_table_n.Add("_USER_DOMAIN", 262);
+                        name_table_n.Add("_UTF8_GET", 263);
+                        name_table_n.Add("_UTF8_SET", 264);
+                        name_table_n.Add("_VARIABLE", 265);
+                        name_table_n.Add("_VERSION1", 266);
+                        name_table_n.Add("_VERSION2", 267);
+                        name_table_n.Add("_W", 268);
+                        name_table_n.Add("_WW", 268);
+                        name_table_n.Add("_WX", 268);
+                        name_table_n.Add("_W_I", 269);
+                        name_table_n.Add("_W_INP", 269);
+                        name_table_n.Add("_W_O", 269);
+                        name_table_n.Add("_W_OUT", 269);
+                        name_table_n.Add("_W_REAL", 270);
+                        name_table_n.Add("_W_TEST", 270);
+                        name_table_n.Add("_W_REAL_I", 271);
+                        name_table_n.Add("_W_REAL_INP", 271);
+                        name_table_n.Add("_W_REAL_O", 271);
+                        name_table_n.Add("_W_REAL_OUT", 271);
+                        name_table_n.Add("_W_TEST_I", 271);
+                        name_table_n.Add("_W_TEST_INP", 271);
+                        name_table_n.Add("_W_TEST_O", 271);
+                        name_table_n.Add("_W_TEST_OUT", 271);
+                        name_table_n.Add("_WW_I", 272);
+                        name_table_n.Add("_WW_INP", 272);
+                        name_table_n.Add("_WW_O", 272);
+                        name_table_n.Add("_WW_OUT", 272);
+                        name_table_n.Add("_WW_REAL", 273);
+                        name_table_n.Add("_WW_TEST", 273);
+                        name_table_n.Add("_WW_REAL_I", 274);
+                        name_table_n.Add("_WW_REAL_INP", 274);
+                        name_table_n.Add("_WW_REAL_O", 274);
+                        name_table_n.Add("_WW_REAL_OUT", 274);
+                        name_table_n.Add("_WW_TEST_I", 274);
+                        name_table_n.Add("_WW_TEST_INP", 274);
+                        name_table_n.Add("_WW_TEST_O", 274);
+                        name_table_n.Add("_WW_TEST_OUT", 274);
+                        name_table_n.Add("_WHERE_AND", 275);
+                        name_table_n.Add("_WINDOW", 276);
+                        name_table_n.Add("_WMI", 277);
+                        name_table_n.Add("_WORK", 278);
+                        name_table_n.Add("_WORK_TABLE", 279);
+                        name_table_n.Add("_X", 280);
+                        name_table_n.Add("_XML", 281);
+                        name_table_n.Add("_YEN", 282);
+                        name_table_n.Add("_Z_ALL_NAME", 283);
+                        name_table_n.Add("_Z_ALL_NAME_VALUE", 284);
+                        name_table_n.Add("_Z_CREATE", 285);
+                        name_table_n.Add("_Z_INSERT_NAME", 286);
+                        name_table_n.Add("_Z_INSERT_VALUE", 287);
+                        name_table_n.Add("_Z_UPDATE_ADD", 288);
+                        name_table_n.Add("_Z_UPDATE_CANCEL", 289);
+                        name_table_n.Add("_Z_UPDATE_CHANGE", 290);
+                        name_table_n.Add("_(SUBSTR", 291);
+                        name_table_n.Add("_)SUBSTR", 292);
+                        n = name_table_n;
                     }
-                    // Case numbers are indexes into this switch only. Each sets x and the stage:
-                    // bb means text, ba means a number typed '+', az means the field object c is
+                    // Case numbers are indexes into this switch only. Each sets value_s and the stage:
+                    // step_text means text, step_number means a number typed '+', step_data means the field object data_n is
                     // used.
-                    if (n.TryGetValue(ai, out bf)) {
-                        switch (bf) {
+                    if (n.TryGetValue(key_s, out at_i)) {
+                        switch (at_i) {
                         case 0:
-                            x = " ";
-                            be = bb;
-                            goto L1;
+                            value_s = " ";
+                            step = step_text;
+                            goto after_function;
                         case 1:
-                            x = "$";
-                            be = bb;
-                            goto L1;
+                            value_s = "$";
+                            step = step_text;
+                            goto after_function;
                         case 2:
-                            x = "#";
-                            be = bb;
-                            goto L1;
+                            value_s = "#";
+                            step = step_text;
+                            goto after_function;
                         case 3:
-                            x = "@";
-                            be = bb;
-                            goto L1;
+                            value_s = "@";
+                            step = step_text;
+                            goto after_function;
                         case 4:
                             // This adds " AND(...)" only when there is an extra condition, so an
                             // empty condition leaves the WHERE clause untouched.
-                            x = !z_n.equal_b(and_space_s, "") ? " AND(" + and_space_s + ")" : "";
-                            be = bb;
-                            goto L1;
+                            value_s = !z_n.equal_b(and_space_s, "") ? " AND(" + and_space_s + ")" : "";
+                            step = step_text;
+                            goto after_function;
                         case 5:
-                            x = arg_s;
-                            be = bb;
-                            goto L1;
+                            value_s = arg_s;
+                            step = step_text;
+                            goto after_function;
                         case 6:
-                            x = z_mt_n.db_n.c_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.c_s;
+                            step = step_text;
+                            goto after_function;
                         case 7:
-                            x = z_n.cgi_info_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.cgi_info_s;
+                            step = step_text;
+                            goto after_function;
                         case 8:
-                            x = z_n.cgi_info_begin_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.cgi_info_begin_s;
+                            step = step_text;
+                            goto after_function;
                         case 9:
-                            x = z_n.cgi_info_job_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.cgi_info_job_s;
+                            step = step_text;
+                            goto after_function;
                         case 10:
-                            x = z_n.cgi_info_end_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.cgi_info_end_s;
+                            step = step_text;
+                            goto after_function;
                         case 11:
-                            x = z_mt_n.db_n.CHECK_TYPE_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.CHECK_TYPE_S;
+                            step = step_text;
+                            goto after_function;
                         case 12:
-                            x = z_mt_n.db_n.CHECK_TYPE_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.CHECK_TYPE_S;
+                            step = step_text;
+                            goto after_function;
                         case 13:
-                            x = z_n.CHECK2_TYPE1_CHAR_S + "," + z_n.CHECK2_TYPE1_NCHAR_S + "," + z_n.CHECK2_TYPE1_DECIMAL_S + "," + z_n.CHECK2_TYPE1_DATETIME_S + "," + z_n.CHECK2_TYPE1_FLOAT_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE1_CHAR_S + "," + z_n.CHECK2_TYPE1_NCHAR_S + "," + z_n.CHECK2_TYPE1_DECIMAL_S + "," + z_n.CHECK2_TYPE1_DATETIME_S + "," + z_n.CHECK2_TYPE1_FLOAT_S;
+                            step = step_text;
+                            goto after_function;
                         case 14:
-                            x = z_n.CHECK2_TYPE1_CHAR_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE1_CHAR_S;
+                            step = step_text;
+                            goto after_function;
                         case 15:
-                            x = z_n.CHECK2_TYPE1_NCHAR_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE1_NCHAR_S;
+                            step = step_text;
+                            goto after_function;
                         case 16:
-                            x = z_n.CHECK2_TYPE1_DECIMAL_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE1_DECIMAL_S;
+                            step = step_text;
+                            goto after_function;
                         case 17:
-                            x = z_n.CHECK2_TYPE1_FLOAT_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE1_FLOAT_S;
+                            step = step_text;
+                            goto after_function;
                         case 18:
-                            x = z_n.CHECK2_TYPE1_DATETIME_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE1_DATETIME_S;
+                            step = step_text;
+                            goto after_function;
                         case 19:
-                            x = z_n.CHECK2_TYPE1_INT_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE1_INT_S;
+                            step = step_text;
+                            goto after_function;
                         case 20:
-                            x = z_n.CHECK2_TYPE2_CHAR_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE2_CHAR_S;
+                            step = step_text;
+                            goto after_function;
                         case 21:
-                            x = z_n.CHECK2_TYPE2_NCHAR_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE2_NCHAR_S;
+                            step = step_text;
+                            goto after_function;
                         case 22:
-                            x = z_n.CHECK2_TYPE2_DECIMAL_S;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.CHECK2_TYPE2_DECIMAL_S;
+                            step = step_text;
+                            goto after_function;
                         case 23:
-                            x = z_mt_n.db_n.cl_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.cl_s;
+                            step = step_text;
+                            goto after_function;
                         case 24:
-                            x = code_s;
-                            be = bb;
-                            goto L1;
+                            value_s = code_s;
+                            step = step_text;
+                            goto after_function;
                         case 25:
-                            x = code39_s;
-                            be = bb;
-                            goto L1;
+                            value_s = code39_s;
+                            step = step_text;
+                            goto after_function;
                         case 26:
-                            x = z_n.replace_s(z_n.upper_s(z_n.machine_name_s()), '-', '_');
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.replace_s(z_n.upper_s(z_n.machine_name_s()), '-', '_');
+                            step = step_text;
+                            goto after_function;
                         case 27:
-                            x = z_n.upper_s(z_n.machine_name_s());
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.upper_s(z_n.machine_name_s());
+                            step = step_text;
+                            goto after_function;
                         case 28:
                             // The counter is the first entry of the common list. Its type is taken
                             // from the first character of type1_s, so an empty type1_s there would
                             // fail.
-                            x = ((ii_data_l)z_n.get_n(z_n.common_a, 0)).data_s;
+                            value_s = ((ii_data_l)z_n.get_n(z_n.common_a, 0)).data_s;
                             type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(z_n.common_a, 0)).type1_s, 0);
-                            be = bb;
-                            goto L1;
+                            step = step_text;
+                            goto after_function;
                         case 29:
-                            x = z_mt_n.db_n.cr_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.cr_s;
+                            step = step_text;
+                            goto after_function;
                         case 30:
-                            x = z_mt_n.db_n.d_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.d_s;
+                            step = step_text;
+                            goto after_function;
                         case 31:
                             // This needs a current field. Otherwise it reports the name as not
                             // found instead of returning empty.
                             if (now_kind_b()) {
-                                c = now_n;
-                                be = az;
-                                goto L1;
+                                data_n = now_n;
+                                step = step_data;
+                                goto after_function;
                             }
                             return set_data_err_b(s2_si);
                         case 32:
                             // Minus 1 because slot 0 of data_a is not a column; columns are
                             // numbered from 1.
-                            x = "" + (z_n.count(data_a) - 1);
-                            be = ba;
-                            goto L1;
+                            value_s = "" + (z_n.count(data_a) - 1);
+                            step = step_number;
+                            goto after_function;
                         case 33:
-                            x = data_all_s;
-                            be = bb;
-                            goto L1;
+                            value_s = data_all_s;
+                            step = step_text;
+                            goto after_function;
                         case 34:
-                            x = data_all_sql_s;
-                            be = bb;
-                            goto L1;
+                            value_s = data_all_sql_s;
+                            step = step_text;
+                            goto after_function;
                         case 35:
-                            x = date_s;
-                            be = bb;
-                            goto L1;
+                            value_s = date_s;
+                            step = step_text;
+                            goto after_function;
                         case 36:
-                            x = date_good_s;
-                            be = bb;
-                            goto L1;
+                            value_s = date_good_s;
+                            step = step_text;
+                            goto after_function;
                         case 37:
-                            x = date_time_s;
-                            be = bb;
-                            goto L1;
+                            value_s = date_time_s;
+                            step = step_text;
+                            goto after_function;
                         case 38:
-                            x = date_time_good_s;
-                            be = bb;
-                            goto L1;
+                            value_s = date_time_good_s;
+                            step = step_text;
+                            goto after_function;
                         case 39:
-                            x = digit11_s;
-                            be = bb;
-                            goto L1;
+                            value_s = digit11_s;
+                            step = step_text;
+                            goto after_function;
                         case 40:
-                            x = "" + z_n.db_c;
-                            be = bb;
-                            goto L1;
+                            value_s = "" + z_n.db_c;
+                            step = step_text;
+                            goto after_function;
                         case 41:
-                            x = z_n.db_error_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.db_error_s;
+                            step = step_text;
+                            goto after_function;
                         case 42:
                             // This builds a schema prefix. Engine 'D' gets none. Engine 'I' joins
                             // parts with "_" instead of the engine separator. The first letter of
                             // real_test_s is always appended. Engine 'P' lower-cases the whole
                             // prefix.
-                            x = (z_n.db_c != 'D' ? "I" + (z_n.db_c != 'I' ? z_mt_n.db_n.user_sep_s : "_") + z_n.system_s + (z_n.db_c != 'I' ? z_mt_n.db_n.user_sep_s : "_") : "") + z_n.substring_s(z_n.real_test_s, 0, 1);
+                            value_s = (z_n.db_c != 'D' ? "I" + (z_n.db_c != 'I' ? z_mt_n.db_n.user_sep_s : "_") + z_n.system_s + (z_n.db_c != 'I' ? z_mt_n.db_n.user_sep_s : "_") : "") + z_n.substring_s(z_n.real_test_s, 0, 1);
                             if (z_n.db_c == 'P') {
-                                x = z_n.lower_s(x);
+                                value_s = z_n.lower_s(value_s);
                             }
-                            be = bb;
-                            goto L1;
+                            step = step_text;
+                            goto after_function;
                         case 43:
-                            x = z_n.db_i_error_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.db_i_error_s;
+                            step = step_text;
+                            goto after_function;
                         case 44:
-                            x = z_n.db_soft_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.db_soft_s;
+                            step = step_text;
+                            goto after_function;
                         case 45:
-                            x = z_n.drives_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.drives_s();
+                            step = step_text;
+                            goto after_function;
                         case 46:
-                            x = z_mt_n.db_n.e_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.e_s;
+                            step = step_text;
+                            goto after_function;
                         case 47:
-                            x = z_mt_n.db_n.ec_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.ec_s;
+                            step = step_text;
+                            goto after_function;
                         case 48:
-                            x = edit_s;
-                            be = bb;
-                            goto L1;
+                            value_s = edit_s;
+                            step = step_text;
+                            goto after_function;
                         case 49:
-                            x = edit_error_s;
-                            be = bb;
-                            goto L1;
+                            value_s = edit_error_s;
+                            step = step_text;
+                            goto after_function;
                         case 50:
-                            x = environment_s;
-                            be = bb;
-                            goto L1;
+                            value_s = environment_s;
+                            step = step_text;
+                            goto after_function;
                         case 51:
-                            x = z_n.err_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.err_s;
+                            step = step_text;
+                            goto after_function;
                         case 52:
-                            x = z_n.exe_name_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.exe_name_s;
+                            step = step_text;
+                            goto after_function;
                         case 53:
-                            x = z_n.exe_option_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.exe_option_s;
+                            step = step_text;
+                            goto after_function;
                         case 54:
-                            x = z_n.exe_param_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.exe_param_s;
+                            step = step_text;
+                            goto after_function;
                         case 55:
-                            x = z_n.exe_path_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.exe_path_s;
+                            step = step_text;
+                            goto after_function;
                         case 56:
-                            x = find_char_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_char_s;
+                            step = step_number;
+                            goto after_function;
                         case 57:
-                            x = find_char_not_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_char_not_s;
+                            step = step_number;
+                            goto after_function;
                         case 58:
-                            x = find_char_last_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_char_last_s;
+                            step = step_number;
+                            goto after_function;
                         case 59:
-                            x = find_char_last_not_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_char_last_not_s;
+                            step = step_number;
+                            goto after_function;
                         case 60:
-                            x = find_count_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_count_s;
+                            step = step_number;
+                            goto after_function;
                         case 61:
-                            x = find_repeat_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_repeat_s;
+                            step = step_number;
+                            goto after_function;
                         case 62:
-                            x = find_string_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_string_s;
+                            step = step_number;
+                            goto after_function;
                         case 63:
-                            x = find_string_not_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_string_not_s;
+                            step = step_number;
+                            goto after_function;
                         case 64:
-                            x = find_string_last_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_string_last_s;
+                            step = step_number;
+                            goto after_function;
                         case 65:
-                            x = find_string_last_not_s;
-                            be = ba;
-                            goto L1;
+                            value_s = find_string_last_not_s;
+                            step = step_number;
+                            goto after_function;
                         case 66:
-                            x = z_mt_n.db_n.for_s;
-                            be = ba;
-                            goto L1;
+                            value_s = z_mt_n.db_n.for_s;
+                            step = step_number;
+                            goto after_function;
                         case 67:
-                            x = z_mt_n.db_n.from_s;
-                            be = ba;
-                            goto L1;
+                            value_s = z_mt_n.db_n.from_s;
+                            step = step_number;
+                            goto after_function;
                         case 68:
-                            x = z_n.part_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.part_s;
+                            step = step_text;
+                            goto after_function;
                         case 69:
-                            x = "3.14159265358979";
-                            be = ba;
-                            goto L1;
+                            value_s = "3.14159265358979";
+                            step = step_number;
+                            goto after_function;
                         case 70:
-                            x = z_n.setup_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.setup_s;
+                            step = step_text;
+                            goto after_function;
                         case 71:
-                            x = space_s;
-                            be = bb;
-                            goto L1;
+                            value_s = space_s;
+                            step = step_text;
+                            goto after_function;
                         case 72:
-                            x = space_erase_s;
-                            be = bb;
-                            goto L1;
+                            value_s = space_erase_s;
+                            step = step_text;
+                            goto after_function;
                         case 73:
-                            x = z_n.sql_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.sql_s;
+                            step = step_text;
+                            goto after_function;
                         case 74:
-                            x = z_n.job_s + z_n.hh_s + z_n.mm_s;
+                            value_s = z_n.job_s + z_n.hh_s + z_n.mm_s;
                             // The file name is the job followed by hour and minute, so two runs in
                             // the same minute share a name.
-                            be = bb;
-                            goto L1;
+                            step = step_text;
+                            goto after_function;
                         case 75:
-                            x = "" + file_record_cnt;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + file_record_cnt;
+                            step = step_number;
+                            goto after_function;
                         case 76:
-                            x = "" + file_column_cnt;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + file_column_cnt;
+                            step = step_number;
+                            goto after_function;
                         case 77:
-                            x = z_n.sql_old_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.sql_old_s;
+                            step = step_text;
+                            goto after_function;
                         case 78:
-                            x = "" + z_n.font_org_s;
-                            be = bb;
-                            goto L1;
+                            value_s = "" + z_n.font_org_s;
+                            step = step_text;
+                            goto after_function;
                         case 79:
-                            x = "" + z_mt_n.lang_font_org;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_mt_n.lang_font_org;
+                            step = step_number;
+                            goto after_function;
                         case 80:
-                            x = "" + z_n.FRAMEWORK_C;
-                            be = bb;
-                            goto L1;
+                            value_s = "" + z_n.FRAMEWORK_C;
+                            step = step_text;
+                            goto after_function;
                         case 81:
-                            x = "";
-                            be = ba;
-                            goto L1;
+                            value_s = "";
+                            step = step_number;
+                            goto after_function;
                         case 82:
-                            x = "" + z_n.count(join_a);
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_n.count(join_a);
+                            step = step_number;
+                            goto after_function;
                         case 83:
                             // "*" in the dual-table text is replaced by the system name plus the
                             // first letter of real_test_s.
-                            x = z_n.replace_s(z_mt_n.db_n.from_dual_s, "*", z_n.system_s + z_n.substring_s(z_n.real_test_s, 0, 1));
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.replace_s(z_mt_n.db_n.from_dual_s, "*", z_n.system_s + z_n.substring_s(z_n.real_test_s, 0, 1));
+                            step = step_text;
+                            goto after_function;
                         case 84:
-                            x = full_size_s;
-                            be = bb;
-                            goto L1;
+                            value_s = full_size_s;
+                            step = step_text;
+                            goto after_function;
                         case 85:
-                            x = z_mt_n.db_n.func_begin_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.func_begin_s;
+                            step = step_text;
+                            goto after_function;
                         case 86:
-                            x = z_mt_n.db_n.func_end_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.func_end_s;
+                            step = step_text;
+                            goto after_function;
                         case 87:
-                            x = z_mt_n.db_n.func_returns_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.func_returns_s;
+                            step = step_text;
+                            goto after_function;
                         case 88:
-                            x = having_s;
-                            be = bb;
-                            goto L1;
+                            value_s = having_s;
+                            step = step_text;
+                            goto after_function;
                         case 89:
-                            x = z_n.hh_s + z_n.mm_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.hh_s + z_n.mm_s;
+                            step = step_text;
+                            goto after_function;
                         case 90:
-                            x = "mono";
-                            be = bb;
-                            goto L1;
+                            value_s = "mono";
+                            step = step_text;
+                            goto after_function;
                         case 91:
                             // This takes characters 1 to 6 of the name as the program stem, for
                             // example "ICHART" from "_ICHART2".
-                            x = z_n.get_bin_path_s() + z_n.substring_s(ai, 1, 6) + "U" + z_n.FRAMEWORK_C + ".EXE";
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.get_bin_path_s() + z_n.substring_s(key_s, 1, 6) + "U" + z_n.FRAMEWORK_C + ".EXE";
+                            step = step_text;
+                            goto after_function;
                         case 92:
-                            x = z_n.inp_out_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.inp_out_s;
+                            step = step_text;
+                            goto after_function;
                         case 93:
-                            x = z_n.to_string_s(z_n.input_c);
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.to_string_s(z_n.input_c);
+                            step = step_text;
+                            goto after_function;
                         case 94:
                             // The +1 turns a 0-based position into a 1-based one.
-                            x = "" + (keyboard_n.get_unicode() + 1);
-                            be = ba;
-                            goto L1;
+                            value_s = "" + (keyboard_n.get_unicode() + 1);
+                            step = step_number;
+                            goto after_function;
                         case 95:
-                            x = z_n.instance_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.instance_s;
+                            step = step_text;
+                            goto after_function;
                         case 96:
-                            x = z_n.get_bin_path_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.get_bin_path_s();
+                            step = step_text;
+                            goto after_function;
                         case 97:
-                            x = z_n.lower_s("I_" + z_n.system_s + "_" + z_n.real_test_s);
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.lower_s("I_" + z_n.system_s + "_" + z_n.real_test_s);
+                            step = step_text;
+                            goto after_function;
                         case 98:
-                            x = z_n.iv_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.iv_s;
+                            step = step_text;
+                            goto after_function;
                         case 99:
-                            x = jan_s;
-                            be = bb;
-                            goto L1;
+                            value_s = jan_s;
+                            step = step_text;
+                            goto after_function;
                         case 100:
-                            x = z_n.job_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.job_s;
+                            step = step_text;
+                            goto after_function;
                         case 101:
-                            x = z_n.job_cgi_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.job_cgi_s;
+                            step = step_text;
+                            goto after_function;
                         case 102:
-                            x = z_n.job_name_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.job_name_s;
+                            step = step_text;
+                            goto after_function;
                         case 103:
-                            x = job_part_s;
-                            be = bb;
-                            goto L1;
+                            value_s = job_part_s;
+                            step = step_text;
+                            goto after_function;
                         case 104:
-                            x = job_permission_s;
-                            be = bb;
-                            goto L1;
+                            value_s = job_permission_s;
+                            step = step_text;
+                            goto after_function;
                         case 105:
                             // This returns the handle of the most recent JSON builder, or "0" when
                             // none is open.
-                            x = z_n.count(json_a) != 0 ? "" + ((ii_xml_json_l)z_n.get_n(json_a, z_n.count(json_a) - 1)).xml_json : "0";
-                            be = ba;
-                            goto L1;
+                            value_s = z_n.count(json_a) != 0 ? "" + ((ii_xml_json_l)z_n.get_n(json_a, z_n.count(json_a) - 1)).xml_json : "0";
+                            step = step_number;
+                            goto after_function;
                         case 106:
-                            x = sql_permission_s;
-                            be = bb;
-                            goto L1;
+                            value_s = sql_permission_s;
+                            step = step_text;
+                            goto after_function;
                         case 107:
-                            x = "{";
-                            be = bb;
-                            goto L1;
+                            value_s = "{";
+                            step = step_text;
+                            goto after_function;
                         case 108:
-                            x = z_n.lang_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.lang_s;
+                            step = step_text;
+                            goto after_function;
                         case 109:
-                            x = z_n.lang_system_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.lang_system_s;
+                            step = step_text;
+                            goto after_function;
                         case 110:
-                            x = z_mt_n.listbox_n.comment_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.listbox_n.comment_s;
+                            step = step_text;
+                            goto after_function;
                         case 111:
-                            x = z_mt_n.db_n.lock1_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.lock1_s;
+                            step = step_text;
+                            goto after_function;
                         case 112:
-                            x = z_mt_n.db_n.lock2_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.lock2_s;
+                            step = step_text;
+                            goto after_function;
                         case 113:
-                            x = login_id_s;
-                            be = bb;
-                            goto L1;
+                            value_s = login_id_s;
+                            step = step_text;
+                            goto after_function;
                         case 114:
-                            x = z_mt_n.db_n.admin_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.admin_s;
+                            step = step_text;
+                            goto after_function;
                         case 115:
-                            x = lower_s;
-                            be = bb;
-                            goto L1;
+                            value_s = lower_s;
+                            step = step_text;
+                            goto after_function;
                         case 116:
                             // The _M/_W families differ only in which parts come from the name and
                             // which from the session. Characters 3 to 6 or 4 to 7 of the name
                             // carry the real/test word, as in _M_REAL or _MM_TEST.
-                            x = _pmx_s(ai, z_n.real_test_s, "", job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.real_test_s, "", job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 117:
-                            x = _pmx_s(ai, z_n.substring_s(ai, 3, 4), "", job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.substring_s(key_s, 3, 4), "", job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 118:
-                            x = _pmx_s(ai, z_n.substring_s(ai, 4, 4), "", job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), "", job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 119:
-                            x = z_n.menu_kind_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.menu_kind_s;
+                            step = step_text;
+                            goto after_function;
                         case 120:
-                            x = z_n.menu_permission_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.menu_permission_s;
+                            step = step_text;
+                            goto after_function;
                         case 121:
-                            x = z_n.menu_security_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.menu_security_s;
+                            step = step_text;
+                            goto after_function;
                         case 122:
-                            x = z_mt_n.db_n.n_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.n_s;
+                            step = step_text;
+                            goto after_function;
                         case 123:
                             if (now_kind_b()) {
-                                x = now_n.name_s;
-                                be = bb;
-                                goto L1;
+                                value_s = now_n.name_s;
+                                step = step_text;
+                                goto after_function;
                             }
-                            // With no current field this leaves be at 0, so the name falls through
+                            // With no current field this leaves step at 0, so the name falls through
                             // and is looked up as a column.
-                            goto L1;
+                            goto after_function;
                         case 124:
                             // The alias lookup can throw when there is no current field. This
                             // returns an empty value instead of failing the whole expression.
                             try {
-                                x = z_mt_n.set_alias_column_name_s(now_n.name_s);
+                                value_s = z_mt_n.set_alias_column_name_s(now_n.name_s);
                             } catch (System.Exception) {
-                                x = "";
+                                value_s = "";
                             }
-                            be = bb;
-                            goto L1;
+                            step = step_text;
+                            goto after_function;
                         case 125:
-                            x = next_s;
-                            be = bb;
-                            goto L1;
+                            value_s = next_s;
+                            step = step_text;
+                            goto after_function;
                         case 126:
-                            x = z_n.new_line_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.new_line_s();
+                            step = step_text;
+                            goto after_function;
                         case 127:
-                            x = z_mt_n.db_n.now_date_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.now_date_s;
+                            step = step_text;
+                            goto after_function;
                         case 128:
-                            x = z_mt_n.db_n.now0_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.now0_s;
+                            step = step_text;
+                            goto after_function;
                         case 129:
-                            x = z_mt_n.db_n.now8_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.now8_s;
+                            step = step_text;
+                            goto after_function;
                         case 130:
-                            x = z_mt_n.db_n.now17_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.now17_s;
+                            step = step_text;
+                            goto after_function;
                         case 131:
-                            x = o_o_s;
-                            be = bb;
-                            goto L1;
+                            value_s = o_o_s;
+                            step = step_text;
+                            goto after_function;
                         case 132:
-                            x = o_insert_update_s(ai);
-                            be = bb;
-                            goto L1;
+                            value_s = o_insert_update_s(key_s);
+                            step = step_text;
+                            goto after_function;
                         case 133:
-                            x = z_mt_n.db_n.o_data_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_data_s;
+                            step = step_text;
+                            goto after_function;
                         case 134:
-                            x = z_mt_n.db_n.o_data_sql_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_data_sql_s;
+                            step = step_text;
+                            goto after_function;
                         case 135:
-                            x = z_mt_n.db_n.o_default_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_default_s;
+                            step = step_text;
+                            goto after_function;
                         case 136:
-                            x = z_mt_n.db_n.o_end_s + "  ELSE BEGIN ";
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_end_s + "  ELSE BEGIN ";
+                            step = step_text;
+                            goto after_function;
                         case 137:
-                            x = z_mt_n.db_n.o_end_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_end_s;
+                            step = step_text;
+                            goto after_function;
                         case 138:
-                            x = z_mt_n.db_n.o_end_if_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_end_if_s;
+                            step = step_text;
+                            goto after_function;
                         case 139:
-                            x = z_mt_n.db_n.o_equal_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_equal_s;
+                            step = step_text;
+                            goto after_function;
                         case 140:
-                            x = z_mt_n.db_n.o_fd_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_fd_s;
+                            step = step_text;
+                            goto after_function;
                         case 141:
-                            x = z_mt_n.db_n.o_from_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_from_s;
+                            step = step_text;
+                            goto after_function;
                         case 142:
-                            x = z_mt_n.db_n.o_fs_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_fs_s;
+                            step = step_text;
+                            goto after_function;
                         case 143:
-                            x = z_mt_n.db_n.o_if_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_if_s;
+                            step = step_text;
+                            goto after_function;
                         case 144:
-                            x = z_mt_n.db_n.o_end_s + " " + z_mt_n.db_n.o_end_if_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_end_s + " " + z_mt_n.db_n.o_end_if_s;
+                            step = step_text;
+                            goto after_function;
                         case 145:
-                            x = z_mt_n.db_n.o_in1_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_in1_s;
+                            step = step_text;
+                            goto after_function;
                         case 146:
-                            x = z_mt_n.db_n.o_in2_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_in2_s;
+                            step = step_text;
+                            goto after_function;
                         case 147:
-                            x = o_into_s;
-                            be = bb;
-                            goto L1;
+                            value_s = o_into_s;
+                            step = step_text;
+                            goto after_function;
                         case 148:
-                            x = z_mt_n.db_n.o_new_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_new_s;
+                            step = step_text;
+                            goto after_function;
                         case 149:
-                            x = z_mt_n.db_n.o_old_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_old_s;
+                            step = step_text;
+                            goto after_function;
                         case 150:
-                            x = z_mt_n.db_n.o_declare_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_declare_s;
+                            step = step_text;
+                            goto after_function;
                         case 151:
-                            x = z_mt_n.db_n.o_set_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_set_s;
+                            step = step_text;
+                            goto after_function;
                         case 152:
-                            x = o_sql_s;
-                            be = bb;
-                            goto L1;
+                            value_s = o_sql_s;
+                            step = step_text;
+                            goto after_function;
                         case 153:
-                            x = z_mt_n.db_n.o_then_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_then_s;
+                            step = step_text;
+                            goto after_function;
                         case 154:
-                            x = z_mt_n.db_n.o_wd_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_wd_s;
+                            step = step_text;
+                            goto after_function;
                         case 155:
                             // This variant also keeps only rows not marked cancelled.
-                            x = o_where_s + " AND Z_CANCEL=' '";
-                            be = bb;
-                            goto L1;
+                            value_s = o_where_s + " AND Z_CANCEL=' '";
+                            step = step_text;
+                            goto after_function;
                         case 156:
-                            x = o_where_s;
-                            be = bb;
-                            goto L1;
+                            value_s = o_where_s;
+                            step = step_text;
+                            goto after_function;
                         case 157:
-                            x = z_mt_n.db_n.o_ws_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.o_ws_s;
+                            step = step_text;
+                            goto after_function;
                         case 158:
-                            x = z_mt_n.db_n.object_as_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.object_as_s;
+                            step = step_text;
+                            goto after_function;
                         case 159:
-                            x = z_mt_n.db_n.object_begin_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.object_begin_s;
+                            step = step_text;
+                            goto after_function;
                         case 160:
-                            x = z_mt_n.db_n.object_end_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.object_end_s;
+                            step = step_text;
+                            goto after_function;
                         case 161:
-                            x = z_mt_n.db_n.object_main_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.object_main_s;
+                            step = step_text;
+                            goto after_function;
                         case 162:
                             // An explicit order count wins. Otherwise the column count is used,
                             // which is data_a minus slot 0.
-                            x = "" + (order_count != 0 ? order_count : z_n.count(data_a) - 1);
-                            be = ba;
-                            goto L1;
+                            value_s = "" + (order_count != 0 ? order_count : z_n.count(data_a) - 1);
+                            step = step_number;
+                            goto after_function;
                         case 163:
-                            x = "" + z_n.os_c;
-                            be = bb;
-                            goto L1;
+                            value_s = "" + z_n.os_c;
+                            step = step_text;
+                            goto after_function;
                         case 164:
-                            x = z_n.os_drive_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.os_drive_s;
+                            step = step_text;
+                            goto after_function;
                         case 165:
-                            x = z_n.os_ver_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.os_ver_s;
+                            step = step_text;
+                            goto after_function;
                         case 166:
-                            x = z_n.dir_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.dir_s;
+                            step = step_text;
+                            goto after_function;
                         case 167:
                             // This returns two characters from offset 6 of the password date. An
                             // empty date gives empty, without a substring past the end.
-                            x = !z_n.equal_b(z_mt_n.pass_date_s, "") ? z_n.substring_s(z_mt_n.pass_date_s, 6, 2) : "";
-                            be = bb;
-                            goto L1;
+                            value_s = !z_n.equal_b(z_mt_n.pass_date_s, "") ? z_n.substring_s(z_mt_n.pass_date_s, 6, 2) : "";
+                            step = step_text;
+                            goto after_function;
                         case 168:
-                            x = z_n.password_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.password_s;
+                            step = step_text;
+                            goto after_function;
                         case 169:
-                            x = z_n.password64_check_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.password64_check_s;
+                            step = step_text;
+                            goto after_function;
                         case 170:
-                            x = z_n.password_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.password_s;
+                            step = step_text;
+                            goto after_function;
                         case 171:
-                            x = z_n.page_sw_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.page_sw_s;
+                            step = step_text;
+                            goto after_function;
                         case 172:
-                            x = z_n.get_tmp_path_s("");
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.get_tmp_path_s("");
+                            step = step_text;
+                            goto after_function;
                         case 173:
                             // Person and permission values only exist after security is loaded.
                             // Asking earlier is an error, not an empty string.
                             if (!sw_security_b) {
-                                z_n.err_s = "not ready (" + ai + ")";
+                                z_n.err_s = "not ready (" + key_s + ")";
                                 return false;
                             }
-                            x = z_n.person_permission_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.person_permission_s;
+                            step = step_text;
+                            goto after_function;
                         case 174:
                             if (!sw_security_b) {
-                                z_n.err_s = "not ready (" + ai + ")";
+                                z_n.err_s = "not ready (" + key_s + ")";
                                 return false;
                             }
-                            x = z_n.person_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.person_s;
+                            step = step_text;
+                            goto after_function;
                         case 175:
                             if (!sw_security_b) {
-                                z_n.err_s = "not ready (" + ai + ")";
+                                z_n.err_s = "not ready (" + key_s + ")";
                                 return false;
                             }
-                            x = z_n.person_security_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.person_security_s;
+                            step = step_text;
+                            goto after_function;
                         case 176:
                             if (!sw_security_b) {
-                                z_n.err_s = "not ready (" + ai + ")";
+                                z_n.err_s = "not ready (" + key_s + ")";
                                 return false;
                             }
-                            x = z_n.person_name_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.person_name_s;
+                            step = step_text;
+                            goto after_function;
                         case 177:
-                            x = z_n.menu_permission_s + z_n.part_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.menu_permission_s + z_n.part_s;
+                            step = step_text;
+                            goto after_function;
                         case 178:
-                            x = z_n.menu_permission_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.menu_permission_s;
+                            step = step_text;
+                            goto after_function;
                         case 179:
-                            x = z_n.part_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.part_s;
+                            step = step_text;
+                            goto after_function;
                         case 180:
-                            x = z_mt_n.db_n.proc_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.proc_s;
+                            step = step_text;
+                            goto after_function;
                         case 181:
-                            x = z_mt_n.db_n.proc_l_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.proc_l_s;
+                            step = step_text;
+                            goto after_function;
                         case 182:
-                            x = z_mt_n.db_n.proc_r_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.proc_r_s;
+                            step = step_text;
+                            goto after_function;
                         case 183:
-                            x = "" + sql_record_cnt_ix[3];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_record_cnt_ix[3];
+                            step = step_number;
+                            goto after_function;
                         case 184:
-                            x = program_name_data_s;
-                            be = bb;
-                            goto L1;
+                            value_s = program_name_data_s;
+                            step = step_text;
+                            goto after_function;
                         case 185:
-                            x = program_name_key_s;
-                            be = bb;
-                            goto L1;
+                            value_s = program_name_key_s;
+                            step = step_text;
+                            goto after_function;
                         case 186:
-                            x = "" + z_n.count(z_mt_n.program_list_n.a);
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_n.count(z_mt_n.program_list_n.a);
+                            step = step_number;
+                            goto after_function;
                         case 187:
-                            x = "?";
-                            be = bb;
-                            goto L1;
+                            value_s = "?";
+                            step = step_text;
+                            goto after_function;
                         case 188:
-                            x = "}";
-                            be = bb;
-                            goto L1;
+                            value_s = "}";
+                            step = step_text;
+                            goto after_function;
                         case 189:
-                            x = z_mt_n.db_n.cast_oracle1_s + z_mt_n.db_n.rand_s + z_mt_n.db_n.cast_oracle2_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.cast_oracle1_s + z_mt_n.db_n.rand_s + z_mt_n.db_n.cast_oracle2_s;
+                            step = step_text;
+                            goto after_function;
                         case 190:
-                            x = z_mt_n.random_s(random_i);
-                            be = ba;
-                            goto L1;
+                            value_s = z_mt_n.random_s(random_i);
+                            step = step_number;
+                            goto after_function;
                         case 191:
-                            x = program_read_data_s;
-                            be = bb;
-                            goto L1;
+                            value_s = program_read_data_s;
+                            step = step_text;
+                            goto after_function;
                         case 192:
-                            x = read_nx[0].read_data_s;
-                            be = bb;
-                            goto L1;
+                            value_s = read_nx[0].read_data_s;
+                            step = step_text;
+                            goto after_function;
                         case 193:
-                            x = read_nx[1].read_data_s;
-                            be = bb;
-                            goto L1;
+                            value_s = read_nx[1].read_data_s;
+                            step = step_text;
+                            goto after_function;
                         case 194:
-                            x = z_n.real_test_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.real_test_s;
+                            step = step_text;
+                            goto after_function;
                         case 195:
-                            x = z_n.lower_s(z_n.real_test_s);
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.lower_s(z_n.real_test_s);
+                            step = step_text;
+                            goto after_function;
                         case 196:
-                            x = z_n.receive_lang_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.receive_lang_s;
+                            step = step_text;
+                            goto after_function;
                         case 197:
-                            x = z_n.receive_system_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.receive_system_s;
+                            step = step_text;
+                            goto after_function;
                         case 198:
-                            x = z_n.receive_job_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.receive_job_s;
+                            step = step_text;
+                            goto after_function;
                         case 199:
-                            x = z_n.receive_person_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.receive_person_s;
+                            step = step_text;
+                            goto after_function;
                         case 200:
-                            x = z_n.receive_computer_name_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.receive_computer_name_s;
+                            step = step_text;
+                            goto after_function;
                         case 201:
-                            x = z_n.receive_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.receive_s;
+                            step = step_text;
+                            goto after_function;
                         case 202:
-                            x = z_n.receive_sw_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.receive_sw_s;
+                            step = step_text;
+                            goto after_function;
                         case 203:
-                            x = z_n.registry_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.registry_s;
+                            step = step_text;
+                            goto after_function;
                         case 204:
-                            x = z_mt_n.db_n.repeat_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.repeat_s;
+                            step = step_text;
+                            goto after_function;
                         case 205:
-                            x = "#";
-                            be = bb;
-                            goto L1;
+                            value_s = "#";
+                            step = step_text;
+                            goto after_function;
                         case 206:
                             if (!sw_security_b) {
-                                z_n.err_s = "not ready (" + ai + ")";
+                                z_n.err_s = "not ready (" + key_s + ")";
                                 return false;
                             }
                             // The role is shown for PERSON or ADMIN users whose permission matches
                             // ZZZZ or the menu, and for GUEST. Everyone else gets empty.
                             if (z_n.equal_b(z_n.person_security_s, "PERSON", "ADMIN") && z_n.equal_b(z_n.menu_permission_s, "ZZZZ", z_n.person_permission_s) || z_n.equal_b(z_n.person_security_s, "GUEST")) {
-                                x = z_n.person_security_s;
+                                value_s = z_n.person_security_s;
                             } else {
-                                x = "";
+                                value_s = "";
                             }
-                            be = bb;
-                            goto L1;
+                            step = step_text;
+                            goto after_function;
                         case 207:
-                            x = z_n.replace_s(z_n.server_name_s, '-', '_');
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.replace_s(z_n.server_name_s, '-', '_');
+                            step = step_text;
+                            goto after_function;
                         case 208:
-                            x = z_n.server_name_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.server_name_s;
+                            step = step_text;
+                            goto after_function;
                         case 209:
-                            x = z_n.set_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.set_s;
+                            step = step_text;
+                            goto after_function;
                         case 210:
-                            x = "" + (z_n.count(set_a) - 1);
-                            be = ba;
-                            goto L1;
+                            value_s = "" + (z_n.count(set_a) - 1);
+                            step = step_number;
+                            goto after_function;
                         case 211:
-                            x = "" + z_mt_n.db_n.set1_s;
-                            be = bb;
-                            goto L1;
+                            value_s = "" + z_mt_n.db_n.set1_s;
+                            step = step_text;
+                            goto after_function;
                         case 212:
-                            x = "" + z_mt_n.db_n.set2_s;
-                            be = bb;
-                            goto L1;
+                            value_s = "" + z_mt_n.db_n.set2_s;
+                            step = step_text;
+                            goto after_function;
                         case 213:
-                            x = "" + z_n.split_count;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_n.split_count;
+                            step = step_number;
+                            goto after_function;
                         case 214:
-                            x = "" + split_char_count;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + split_char_count;
+                            step = step_number;
+                            goto after_function;
                         case 215:
-                            x = "" + split_form_count;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + split_form_count;
+                            step = step_number;
+                            goto after_function;
                         case 216:
-                            x = "" + z_n.db_record_cnt;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_n.db_record_cnt;
+                            step = step_number;
+                            goto after_function;
                         case 217:
-                            x = "CHAR";
-                            be = bb;
-                            goto L1;
+                            value_s = "CHAR";
+                            step = step_text;
+                            goto after_function;
                         case 218:
-                            x = z_mt_n.db_n.sql_char_set_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.sql_char_set_s;
+                            step = step_text;
+                            goto after_function;
                         case 219:
-                            x = "" + sql_record_cnt_ix[0];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_record_cnt_ix[0];
+                            step = step_number;
+                            goto after_function;
                         case 220:
-                            x = "" + z_n.sql_count_123;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_n.sql_count_123;
+                            step = step_number;
+                            goto after_function;
                         case 221:
-                            x = "" + sql_column_cnt_ix[0];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_column_cnt_ix[0];
+                            step = step_number;
+                            goto after_function;
                         case 222:
-                            x = "DECIMAL";
-                            be = bb;
-                            goto L1;
+                            value_s = "DECIMAL";
+                            step = step_text;
+                            goto after_function;
                         case 223:
-                            x = "DATE";
-                            be = bb;
-                            goto L1;
+                            value_s = "DATE";
+                            step = step_text;
+                            goto after_function;
                         case 224:
-                            x = z_mt_n.db_n.sql_date_time_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.sql_date_time_s;
+                            step = step_text;
+                            goto after_function;
                         case 225:
-                            x = "FLOAT";
-                            be = bb;
-                            goto L1;
+                            value_s = "FLOAT";
+                            step = step_text;
+                            goto after_function;
                         case 226:
-                            x = "INT";
-                            be = bb;
-                            goto L1;
+                            value_s = "INT";
+                            step = step_text;
+                            goto after_function;
                         case 227:
-                            x = z_mt_n.db_n.sql_length_s;
-                            be = ba;
-                            goto L1;
+                            value_s = z_mt_n.db_n.sql_length_s;
+                            step = step_number;
+                            goto after_function;
                         case 228:
-                            x = z_mt_n.db_n.sql_nchar_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.sql_nchar_s;
+                            step = step_text;
+                            goto after_function;
                         case 229:
-                            x = z_mt_n.db_n.sql_null_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.sql_null_s;
+                            step = step_text;
+                            goto after_function;
                         case 230:
-                            x = z_mt_n.db_n.sql_nvarchar_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.sql_nvarchar_s;
+                            step = step_text;
+                            goto after_function;
                         case 231:
-                            x = "" + sql_record_cnt_ix[5];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_record_cnt_ix[5];
+                            step = step_number;
+                            goto after_function;
                         case 232:
-                            x = "" + sql_column_cnt_ix[5];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_column_cnt_ix[5];
+                            step = step_number;
+                            goto after_function;
                         case 233:
-                            x = "" + sql_record_cnt_ix[4];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_record_cnt_ix[4];
+                            step = step_number;
+                            goto after_function;
                         case 234:
-                            x = "" + sql_column_cnt_ix[4];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_column_cnt_ix[4];
+                            step = step_number;
+                            goto after_function;
                         case 235:
-                            x = z_mt_n.db_n.sql_varchar_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.sql_varchar_s;
+                            step = step_text;
+                            goto after_function;
                         case 236:
-                            x = "" + sql_record_cnt_ix[1];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_record_cnt_ix[1];
+                            step = step_number;
+                            goto after_function;
                         case 237:
-                            x = "" + sql_column_cnt_ix[1];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_column_cnt_ix[1];
+                            step = step_number;
+                            goto after_function;
                         case 238:
-                            x = "" + sql_record_cnt_ix[2];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_record_cnt_ix[2];
+                            step = step_number;
+                            goto after_function;
                         case 239:
-                            x = "" + sql_column_cnt_ix[2];
-                            be = ba;
-                            goto L1;
+                            value_s = "" + sql_column_cnt_ix[2];
+                            step = step_number;
+                            goto after_function;
                         case 240:
-                            x = ((ii_data_l)z_n.get_n(data_a, 0)).data_s;
-                            be = bb;
-                            goto L1;
+                            value_s = ((ii_data_l)z_n.get_n(data_a, 0)).data_s;
+                            step = step_text;
+                            goto after_function;
                         case 241:
-                            x = "0123456789";
-                            be = bb;
-                            goto L1;
+                            value_s = "0123456789";
+                            step = step_text;
+                            goto after_function;
                         case 242:
-                            x = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-                            be = bb;
-                            goto L1;
+                            value_s = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+                            step = step_text;
+                            goto after_function;
                         case 243:
-                            x = z_mt_n.db_n.substr_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.substr_s;
+                            step = step_text;
+                            goto after_function;
                         case 244:
-                            x = z_n.system_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.system_s;
+                            step = step_text;
+                            goto after_function;
                         case 245:
-                            x = z_n.lower_s(z_n.system_s);
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.lower_s(z_n.system_s);
+                            step = step_text;
+                            goto after_function;
                         case 246:
-                            x = z_n.system_name_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.system_name_s;
+                            step = step_text;
+                            goto after_function;
                         case 247:
-                            x = table_alias_s;
-                            be = bb;
-                            goto L1;
+                            value_s = table_alias_s;
+                            step = step_text;
+                            goto after_function;
                         case 248:
                             if (z_n.equal_b(table_s, "")) {
                                 return set_data_err_b(s2_si);
                             }
                             // The table name goes through edit_b so that placeholders inside it
                             // are expanded as well.
-                            z_mt_n.edit_b(al, table_s);
-                            x = al.s;
-                            be = bb;
-                            goto L1;
+                            z_mt_n.edit_b(word_ni, table_s);
+                            value_s = word_ni.s;
+                            step = step_text;
+                            goto after_function;
                         case 249:
-                            x = "" + z_n.timeout_connect;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_n.timeout_connect;
+                            step = step_number;
+                            goto after_function;
                         case 250:
-                            x = "" + z_n.timeout_sql;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + z_n.timeout_sql;
+                            step = step_number;
+                            goto after_function;
                         case 251:
-                            x = "" + z_n.get_tmp_path_s(z_n.dir_s);
-                            be = bb;
-                            goto L1;
+                            value_s = "" + z_n.get_tmp_path_s(z_n.dir_s);
+                            step = step_text;
+                            goto after_function;
                         case 252:
-                            x = z_mt_n.sql_n.sql_date_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.sql_n.sql_date_s();
+                            step = step_text;
+                            goto after_function;
                         case 253:
-                            x = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 8);
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 8);
+                            step = step_text;
+                            goto after_function;
                         case 254:
-                            x = z_mt_n.sql_n.sql_time_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.sql_n.sql_time_s();
+                            step = step_text;
+                            goto after_function;
                         case 255:
-                            x = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 17);
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.substring_s(z_n.date_time_s(z_n.date_time_now_s(), 0), 0, 17);
+                            step = step_text;
+                            goto after_function;
                         case 256:
-                            x = z_n.trim_trim_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.trim_trim_s;
+                            step = step_text;
+                            goto after_function;
                         case 257:
-                            x = upper_s;
-                            be = bb;
-                            goto L1;
+                            value_s = upper_s;
+                            step = step_text;
+                            goto after_function;
                         case 258:
-                            x = url_s;
-                            be = bb;
-                            goto L1;
+                            value_s = url_s;
+                            step = step_text;
+                            goto after_function;
                         case 259:
-                            x = url_decode_s;
-                            be = bb;
-                            goto L1;
+                            value_s = url_decode_s;
+                            step = step_text;
+                            goto after_function;
                         case 260:
-                            x = url_encode_s;
-                            be = bb;
-                            goto L1;
+                            value_s = url_encode_s;
+                            step = step_text;
+                            goto after_function;
                         case 261:
-                            x = z_n.user_name_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.user_name_s();
+                            step = step_text;
+                            goto after_function;
                         case 262:
-                            x = System.Environment.UserDomainName;
-                            be = bb;
-                            goto L1;
+                            value_s = System.Environment.UserDomainName;
+                            step = step_text;
+                            goto after_function;
                         case 263:
-                            x = z_n.to_string_s(z_mt_n.db_n.utf8_get);
-                            be = ba;
-                            goto L1;
+                            value_s = z_n.to_string_s(z_mt_n.db_n.utf8_get);
+                            step = step_number;
+                            goto after_function;
                         case 264:
-                            x = z_n.to_string_s(z_mt_n.db_n.utf8_set);
-                            be = ba;
-                            goto L1;
+                            value_s = z_n.to_string_s(z_mt_n.db_n.utf8_set);
+                            step = step_number;
+                            goto after_function;
                         case 265:
-                            x = variable_s;
-                            be = bb;
-                            goto L1;
+                            value_s = variable_s;
+                            step = step_text;
+                            goto after_function;
                         case 266:
-                            x = "" + ii_version_l.VERSION1;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + ii_version_l.VERSION1;
+                            step = step_number;
+                            goto after_function;
                         case 267:
-                            x = "" + ii_version_l.VERSION2;
-                            be = ba;
-                            goto L1;
+                            value_s = "" + ii_version_l.VERSION2;
+                            step = step_number;
+                            goto after_function;
                         case 268:
-                            x = _pmx_s(ai, z_n.real_test_s, z_n.inp_out_s, job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.real_test_s, z_n.inp_out_s, job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 269:
-                            x = _pmx_s(ai, z_n.real_test_s, z_n.substring_s(ai, 3, 1), job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 3, 1), job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 270:
-                            x = _pmx_s(ai, z_n.substring_s(ai, 3, 4), z_n.inp_out_s, job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.substring_s(key_s, 3, 4), z_n.inp_out_s, job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 271:
-                            x = _pmx_s(ai, z_n.substring_s(ai, 3, 4), z_n.substring_s(ai, 8, 1), job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.substring_s(key_s, 3, 4), z_n.substring_s(key_s, 8, 1), job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 272:
-                            x = _pmx_s(ai, z_n.real_test_s, z_n.substring_s(ai, 4, 1), job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 4, 1), job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 273:
-                            x = _pmx_s(ai, z_n.substring_s(ai, 4, 4), z_n.inp_out_s, job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.inp_out_s, job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 274:
-                            x = _pmx_s(ai, z_n.substring_s(ai, 4, 4), z_n.substring_s(ai, 9, 1), job_permission_s, job_part_s);
-                            be = bb;
-                            goto L1;
+                            value_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.substring_s(key_s, 9, 1), job_permission_s, job_part_s);
+                            step = step_text;
+                            goto after_function;
                         case 275:
-                            x = where_and_s;
+                            value_s = where_and_s;
                             // The first use after _WHERE## yields the stored word, usually WHERE.
                             // Every later use yields AND, so conditions chain without a leading
                             // AND.
                             where_and_s = "AND";
-                            be = bb;
-                            goto L1;
+                            step = step_text;
+                            goto after_function;
                         case 276:
-                            x = z_mt_n.window_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.window_s;
+                            step = step_text;
+                            goto after_function;
                         case 277:
-                            x = wmi_s;
-                            be = bb;
-                            goto L1;
+                            value_s = wmi_s;
+                            step = step_text;
+                            goto after_function;
                         case 278:
-                            x = z_mt_n.work_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.work_s();
+                            step = step_text;
+                            goto after_function;
                         case 279:
-                            x = z_mt_n.work_table_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.work_table_s();
+                            step = step_text;
+                            goto after_function;
                         case 280:
-                            x = z_n.x_s;
-                            be = bb;
-                            goto L1;
+                            value_s = z_n.x_s;
+                            step = step_text;
+                            goto after_function;
                         case 281:
-                            x = z_n.count(xml_a) != 0 ? "" + ((ii_xml_json_l)z_n.get_n(xml_a, z_n.count(xml_a) - 1)).xml_json : "0";
-                            be = ba;
-                            goto L1;
+                            value_s = z_n.count(xml_a) != 0 ? "" + ((ii_xml_json_l)z_n.get_n(xml_a, z_n.count(xml_a) - 1)).xml_json : "0";
+                            step = step_number;
+                            goto after_function;
                         case 282:
-                            x = "\\";
-                            be = bb;
-                            goto L1;
+                            value_s = "\\";
+                            step = step_text;
+                            goto after_function;
                         case 283:
-                            x = z_mt_n.z_all_name_s("");
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_all_name_s("");
+                            step = step_text;
+                            goto after_function;
                         case 284:
-                            x = z_mt_n.z_all_name_s("'");
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_all_name_s("'");
+                            step = step_text;
+                            goto after_function;
                         case 285:
-                            x = z_mt_n.z_create_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_create_s();
+                            step = step_text;
+                            goto after_function;
                         case 286:
-                            x = z_mt_n.z_insert_name_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_insert_name_s();
+                            step = step_text;
+                            goto after_function;
                         case 287:
-                            x = z_mt_n.z_insert_value_s();
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_insert_value_s();
+                            step = step_text;
+                            goto after_function;
                         case 288:
-                            x = z_mt_n.z_update_s("ADD", "", "");
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_update_s("ADD", "", "");
+                            step = step_text;
+                            goto after_function;
                         case 289:
-                            x = z_mt_n.z_update_s("CANCEL", "", "");
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_update_s("CANCEL", "", "");
+                            step = step_text;
+                            goto after_function;
                         case 290:
-                            x = z_mt_n.z_update_s("CHANGE", "", "");
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.z_update_s("CHANGE", "", "");
+                            step = step_text;
+                            goto after_function;
                         case 291:
-                            x = z_mt_n.db_n.substr_s + "(";
-                            be = bb;
-                            goto L1;
+                            value_s = z_mt_n.db_n.substr_s + "(";
+                            step = step_text;
+                            goto after_function;
                         case 292:
-                            x = ")";
-                            be = bb;
-                            goto L1;
+                            value_s = ")";
+                            step = step_text;
+                            goto after_function;
                         }
                     }
                 }
-                bi = "";
-                bj = "";
-                bk = -1;
-                bl = 1;
-                bm = 0;
-                bn = 0;
-                bo = 0;
+                func_left_s = "";
+                func_right_s = "";
+                func_index = -1;
+                func_from = 1;
+                markup_kind = 0;
+                markup_raw = 0;
+                name_case = 0;
                 // The "(" search starts at index 2, so "_(" and "_)" are not taken as function
                 // calls.
-                bp = z_n.index(ai, '(', 2);
-                if (bp == -1) {
+                paren_at = z_n.index(key_s, '(', 2);
+                if (paren_at == -1) {
                     // "_(NAME" and "_)NAME" with no argument list give just the opening or closing
-                    // part of the engine function NAME. bl skips the two-character marker.
-                    if (z_n.starts_with_b(ai, "_(") || z_n.starts_with_b(ai, "_)")) {
-                        bl = 2;
-                        bp = z_n.length(ai);
+                    // part of the engine function NAME. func_from skips the two-character marker.
+                    if (z_n.starts_with_b(key_s, "_(") || z_n.starts_with_b(key_s, "_)")) {
+                        func_from = 2;
+                        paren_at = z_n.length(key_s);
                     }
                 }
-                if (bp != -1) {
+                if (paren_at != -1) {
                     // This looks the function name up in the engine table. The matching s1_a,
                     // s2_a, cnt_a and oracle_a entries give its prefix, suffix, minimum argument
                     // count and cast flag.
-                    bk = z_n.index(z_mt_n.db_n.k_a, z_n.substring_s(ai, bl, bp - bl));
+                    func_index = z_n.index(z_mt_n.db_n.k_a, z_n.substring_s(key_s, func_from, paren_at - func_from));
                 }
-                if (bk != -1) {
-                    bi = (string)z_n.get_n(z_mt_n.db_n.s1_a, bk);
-                    bj = (string)z_n.get_n(z_mt_n.db_n.s2_a, bk);
+                if (func_index != -1) {
+                    func_left_s = (string)z_n.get_n(z_mt_n.db_n.s1_a, func_index);
+                    func_right_s = (string)z_n.get_n(z_mt_n.db_n.s2_a, func_index);
                     // With no text in either prefix or suffix, the function keeps its own name.
                     // With no suffix, plain "(" and ")" are added.
-                    if (z_n.equal_b(bi + bj, "")) {
-                        bi = (string)z_n.get_n(z_mt_n.db_n.k_a, bk);
+                    if (z_n.equal_b(func_left_s + func_right_s, "")) {
+                        func_left_s = (string)z_n.get_n(z_mt_n.db_n.k_a, func_index);
                     }
-                    if (z_n.equal_b(bj, "")) {
-                        bi += "(";
-                        bj = ")";
+                    if (z_n.equal_b(func_right_s, "")) {
+                        func_left_s += "(";
+                        func_right_s = ")";
                     }
-                    if ((int)z_n.get_n(z_mt_n.db_n.oracle_a, bk) == 1) {
-                        bi = z_mt_n.db_n.cast_oracle1_s + bi;
-                        bj += z_mt_n.db_n.cast_oracle2_s;
+                    if ((int)z_n.get_n(z_mt_n.db_n.oracle_a, func_index) == 1) {
+                        func_left_s = z_mt_n.db_n.cast_oracle1_s + func_left_s;
+                        func_right_s += z_mt_n.db_n.cast_oracle2_s;
                     }
-                    if (bl == 2) {
-                        if (z_n.starts_with_b(ai, "_(")) {
-                            x = bi;
-                            be = bb;
-                            goto L1;
+                    if (func_from == 2) {
+                        if (z_n.starts_with_b(key_s, "_(")) {
+                            value_s = func_left_s;
+                            step = step_text;
+                            goto after_function;
                         }
-                        x = bj;
-                        be = bb;
-                        goto L1;
+                        value_s = func_right_s;
+                        step = step_text;
+                        goto after_function;
                     }
                 }
                 // Only names ending in ")" are function calls. Anything else falls to the numbered
                 // and prefixed forms below.
-                if (!z_n.ends_with_b(ai, ")")) {
+                if (!z_n.ends_with_b(key_s, ")")) {
                 } else {
-                    // bq is the argument start and also, for built-ins, selects the output branch
+                    // args_at is the argument start and also, for built-ins, selects the output branch
                     // by that length, so a new prefix of the same length lands in the same branch.
-                    // br marks date handling (1) or _CONTINUE (-1). bs is the minimum argument
-                    // count, and a negative bs selects an _O_ statement form. bt marks an unknown
-                    // function passed through. bu marks _O_INSERT/_O_UPDATE forms. bm selects XML
-                    // (1) or JSON (2). bn skips escaping. bo sets key case, 1 for lower and 2 for
+                    // date_kind marks date handling (1) or _CONTINUE (-1). args_min is the minimum argument
+                    // count, and a negative args_min selects an _O_ statement form. plain_call marks an unknown
+                    // function passed through. insert_update marks _O_INSERT/_O_UPDATE forms. markup_kind selects XML
+                    // (1) or JSON (2). markup_raw skips escaping. name_case sets key case, 1 for lower and 2 for
                     // capitalised.
-                    bq = 0;
-                    br = 0;
-                    bs = 1;
-                    bt = 0;
-                    bu = 0;
-                    if (bk != -1) {
-                        bq = bp + 1;
-                        bs = (int)z_n.get_n(z_mt_n.db_n.cnt_a, bk);
-                    } else if (z_n.starts_with_b(ai, "_CONCAT(")) {
-                        bq = 8;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_CONTINUE(")) {
-                        bq = 10;
-                        br = -1;
-                    } else if (z_n.starts_with_b(ai, "_DATE(")) {
-                        bq = 6;
-                        br = 1;
-                    } else if (z_n.starts_with_b(ai, "_DAY_CHAR(")) {
-                        bq = 10;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_DAY_DATE(")) {
-                        bq = 10;
-                        bs = 2;
-                        br = 1;
-                    } else if (z_n.starts_with_b(ai, "_DIV(")) {
-                        bq = 5;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_FIND(")) {
-                        bq = 6;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_FUNC(")) {
-                        bq = 6;
-                    } else if (z_n.starts_with_b(ai, "_JSON(")) {
-                        bq = 6;
-                        bm = 2;
-                    } else if (z_n.starts_with_b(ai, "_JSON_L(")) {
-                        bq = 8;
-                        bm = 2;
-                        bo = 1;
-                    } else if (z_n.starts_with_b(ai, "_JSON_P(")) {
-                        bq = 8;
-                        bm = 2;
-                        bo = 2;
-                    } else if (z_n.starts_with_b(ai, "_JSON2(")) {
-                        bq = 7;
-                        bm = 2;
-                        bn = 1;
-                    } else if (z_n.starts_with_b(ai, "_JSON2_L(")) {
-                        bq = 9;
-                        bm = 2;
-                        bn = 1;
-                        bo = 1;
-                    } else if (z_n.starts_with_b(ai, "_JSON2_P(")) {
-                        bq = 9;
-                        bm = 2;
-                        bn = 1;
-                        bo = 2;
-                    } else if (z_n.starts_with_b(ai, "_INPUT(")) {
-                        bq = 7;
-                        bs = 3;
-                    } else if (z_n.starts_with_b(ai, "_L(")) {
-                        bq = 3;
-                    } else if (z_n.starts_with_b(ai, "_MOD(")) {
-                        bq = 5;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_O_IF(")) {
-                        bq = 6;
-                        bs = -1;
-                    } else if (z_n.starts_with_b(ai, "_O_INSERT(")) {
-                        bq = 10;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_O_INSERT2(")) {
-                        bq = 11;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_O_INTO(")) {
-                        bq = 8;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_O_SET(")) {
-                        bq = 7;
-                        bs = -2;
-                    } else if (z_n.starts_with_b(ai, "_O_SQL(")) {
-                        bq = 7;
-                        bs = -5;
-                    } else if (z_n.starts_with_b(ai, "_O_UPDATE_ADD(")) {
-                        bq = 14;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_O_UPDATE_ADD2(")) {
-                        bq = 15;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_O_UPDATE_CHANGE(")) {
-                        bq = 17;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_O_UPD_CHA(")) {
-                        bq = 11;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_O_UPDATE_CHANGE2(")) {
-                        bq = 18;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_O_UPD_CHA2(")) {
-                        bq = 12;
-                        bs = 1;
-                        bu = 1;
-                    } else if (z_n.starts_with_b(ai, "_P(")) {
-                        bq = 3;
-                    } else if (z_n.starts_with_b(ai, "_R(")) {
-                        bq = 3;
-                        bs = 3;
-                    } else if (z_n.starts_with_b(ai, "_REPEAT(")) {
-                        bq = 8;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_ROUNDUP(")) {
-                        bq = 9;
-                        bs = 2;
-                    } else if (z_n.starts_with_b(ai, "_SUBSTR(")) {
-                        bq = 8;
-                        bs = 3;
-                    } else if (z_n.starts_with_b(ai, "_WEEK_CHAR(")) {
-                        bq = 11;
-                    } else if (z_n.starts_with_b(ai, "_WEEK_DATE(")) {
-                        bq = 11;
-                        br = 1;
-                    } else if (z_n.starts_with_b(ai, "_XML(")) {
-                        bq = 5;
-                        bm = 1;
-                    } else if (z_n.starts_with_b(ai, "_XML_L(")) {
-                        bq = 7;
-                        bm = 1;
-                        bo = 1;
-                    } else if (z_n.starts_with_b(ai, "_XML_P(")) {
-                        bq = 7;
-                        bm = 1;
-                        bo = 2;
-                    } else if (z_n.starts_with_b(ai, "_XML2(")) {
-                        bq = 6;
-                        bm = 1;
-                        bn = 1;
-                    } else if (z_n.starts_with_b(ai, "_XML2_L(")) {
-                        bq = 8;
-                        bm = 1;
-                        bn = 1;
-                        bo = 1;
-                    } else if (z_n.starts_with_b(ai, "_XML2_P(")) {
-                        bq = 8;
-                        bm = 1;
-                        bn = 1;
-                        bo = 2;
-                    } else if ((bq = z_n.index(ai, '(') + 1) != 0) {
-                        bt = 1;
+                    args_at = 0;
+                    date_kind = 0;
+                    args_min = 1;
+                    plain_call = 0;
+                    insert_update = 0;
+                    if (func_index != -1) {
+                        args_at = paren_at + 1;
+                        args_min = (int)z_n.get_n(z_mt_n.db_n.cnt_a, func_index);
+                    } else if (z_n.starts_with_b(key_s, "_CONCAT(")) {
+                        args_at = 8;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_CONTINUE(")) {
+                        args_at = 10;
+                        date_kind = -1;
+                    } else if (z_n.starts_with_b(key_s, "_DATE(")) {
+                        args_at = 6;
+                        date_kind = 1;
+                    } else if (z_n.starts_with_b(key_s, "_DAY_CHAR(")) {
+                        args_at = 10;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_DAY_DATE(")) {
+                        args_at = 10;
+                        args_min = 2;
+                        date_kind = 1;
+                    } else if (z_n.starts_with_b(key_s, "_DIV(")) {
+                        args_at = 5;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_FIND(")) {
+                        args_at = 6;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_FUNC(")) {
+                        args_at = 6;
+                    } else if (z_n.starts_with_b(key_s, "_JSON(")) {
+                        args_at = 6;
+                        markup_kind = 2;
+                    } else if (z_n.starts_with_b(key_s, "_JSON_L(")) {
+                        args_at = 8;
+                        markup_kind = 2;
+                        name_case = 1;
+                    } else if (z_n.starts_with_b(key_s, "_JSON_P(")) {
+                        args_at = 8;
+                        markup_kind = 2;
+                        name_case = 2;
+                    } else if (z_n.starts_with_b(key_s, "_JSON2(")) {
+                        args_at = 7;
+                        markup_kind = 2;
+                        markup_raw = 1;
+                    } else if (z_n.starts_with_b(key_s, "_JSON2_L(")) {
+                        args_at = 9;
+                        markup_kind = 2;
+                        markup_raw = 1;
+                        name_case = 1;
+                    } else if (z_n.starts_with_b(key_s, "_JSON2_P(")) {
+                        args_at = 9;
+                        markup_kind = 2;
+                        markup_raw = 1;
+                        name_case = 2;
+                    } else if (z_n.starts_with_b(key_s, "_INPUT(")) {
+                        args_at = 7;
+                        args_min = 3;
+                    } else if (z_n.starts_with_b(key_s, "_L(")) {
+                        args_at = 3;
+                    } else if (z_n.starts_with_b(key_s, "_MOD(")) {
+                        args_at = 5;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_O_IF(")) {
+                        args_at = 6;
+                        args_min = -1;
+                    } else if (z_n.starts_with_b(key_s, "_O_INSERT(")) {
+                        args_at = 10;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_O_INSERT2(")) {
+                        args_at = 11;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_O_INTO(")) {
+                        args_at = 8;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_O_SET(")) {
+                        args_at = 7;
+                        args_min = -2;
+                    } else if (z_n.starts_with_b(key_s, "_O_SQL(")) {
+                        args_at = 7;
+                        args_min = -5;
+                    } else if (z_n.starts_with_b(key_s, "_O_UPDATE_ADD(")) {
+                        args_at = 14;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_O_UPDATE_ADD2(")) {
+                        args_at = 15;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_O_UPDATE_CHANGE(")) {
+                        args_at = 17;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_O_UPD_CHA(")) {
+                        args_at = 11;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_O_UPDATE_CHANGE2(")) {
+                        args_at = 18;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_O_UPD_CHA2(")) {
+                        args_at = 12;
+                        args_min = 1;
+                        insert_update = 1;
+                    } else if (z_n.starts_with_b(key_s, "_P(")) {
+                        args_at = 3;
+                    } else if (z_n.starts_with_b(key_s, "_R(")) {
+                        args_at = 3;
+                        args_min = 3;
+                    } else if (z_n.starts_with_b(key_s, "_REPEAT(")) {
+                        args_at = 8;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_ROUNDUP(")) {
+                        args_at = 9;
+                        args_min = 2;
+                    } else if (z_n.starts_with_b(key_s, "_SUBSTR(")) {
+                        args_at = 8;
+                        args_min = 3;
+                    } else if (z_n.starts_with_b(key_s, "_WEEK_CHAR(")) {
+                        args_at = 11;
+                    } else if (z_n.starts_with_b(key_s, "_WEEK_DATE(")) {
+                        args_at = 11;
+                        date_kind = 1;
+                    } else if (z_n.starts_with_b(key_s, "_XML(")) {
+                        args_at = 5;
+                        markup_kind = 1;
+                    } else if (z_n.starts_with_b(key_s, "_XML_L(")) {
+                        args_at = 7;
+                        markup_kind = 1;
+                        name_case = 1;
+                    } else if (z_n.starts_with_b(key_s, "_XML_P(")) {
+                        args_at = 7;
+                        markup_kind = 1;
+                        name_case = 2;
+                    } else if (z_n.starts_with_b(key_s, "_XML2(")) {
+                        args_at = 6;
+                        markup_kind = 1;
+                        markup_raw = 1;
+                    } else if (z_n.starts_with_b(key_s, "_XML2_L(")) {
+                        args_at = 8;
+                        markup_kind = 1;
+                        markup_raw = 1;
+                        name_case = 1;
+                    } else if (z_n.starts_with_b(key_s, "_XML2_P(")) {
+                        args_at = 8;
+                        markup_kind = 1;
+                        markup_raw = 1;
+                        name_case = 2;
+                    } else if ((args_at = z_n.index(key_s, '(') + 1) != 0) {
+                        plain_call = 1;
                     } else {
-                        goto L1;
+                        goto after_function;
                     }
-                    bv = z_n.substring_s(ai, bq, z_n.length(ai) - bq - 1);
+                    args_s = z_n.substring_s(key_s, args_at, z_n.length(key_s) - args_at - 1);
                     // _L(text) lower-cases and _P(text) capitalises only the first letter. Both
                     // work on the literal text, not on a resolved name.
-                    if (bt == 0 && bq == 3) {
-                        if (z_n.starts_with_b(ai, "_L(")) {
-                            x = z_n.lower_s(bv);
-                            be = bb;
-                            goto L1;
+                    if (plain_call == 0 && args_at == 3) {
+                        if (z_n.starts_with_b(key_s, "_L(")) {
+                            value_s = z_n.lower_s(args_s);
+                            step = step_text;
+                            goto after_function;
                         }
-                        if (z_n.starts_with_b(ai, "_P(")) {
-                            x = z_n.upper_s(z_n.substring_s(bv, 0, 1)) + z_n.lower_s(z_n.substring_s(bv, 1));
-                            be = bb;
-                            goto L1;
+                        if (z_n.starts_with_b(key_s, "_P(")) {
+                            value_s = z_n.upper_s(z_n.substring_s(args_s, 0, 1)) + z_n.lower_s(z_n.substring_s(args_s, 1));
+                            step = step_text;
+                            goto after_function;
                         }
                     }
                     // An argument wrapped in one pair of parentheses with no spaces or semicolons
                     // is itself a name, so it is resolved first. An empty result becomes "0" for
                     // numeric types and " " otherwise.
-                    if (z_n.starts_with_b(bv, "(") && z_n.ends_with_b(bv, ")") && z_n.index(bv, ';') == -1 && z_n.index(bv, ' ') == -1) {
-                        bw = new ii_zz_l();
-                        bx = new ii_zz_l();
-                        if (get_data_b(bw, bx, z_n.substring_s(bv, 1, z_n.length(bv) - 2))) {
-                            bv = bw.s;
-                            if (z_n.equal_b(bv, "")) {
-                                if (z_n.equal_b(bx.c, '+', '-')) {
-                                    bv = "0";
+                    if (z_n.starts_with_b(args_s, "(") && z_n.ends_with_b(args_s, ")") && z_n.index(args_s, ';') == -1 && z_n.index(args_s, ' ') == -1) {
+                        sub_ni = new ii_zz_l();
+                        sub_type_ni = new ii_zz_l();
+                        if (get_data_b(sub_ni, sub_type_ni, z_n.substring_s(args_s, 1, z_n.length(args_s) - 2))) {
+                            args_s = sub_ni.s;
+                            if (z_n.equal_b(args_s, "")) {
+                                if (z_n.equal_b(sub_type_ni.c, '+', '-')) {
+                                    args_s = "0";
                                 } else {
-                                    bv = " ";
+                                    args_s = " ";
                                 }
                             }
                         } else {
-                            z_n.err_s = "not found (data name) " + bv + " (" + ai + ")";
+                            z_n.err_s = "not found (data name) " + args_s + " (" + key_s + ")";
                             return false;
                         }
                     }
                     // _CONTINUE stores its argument and outputs nothing. The next function call
                     // gets the stored text prepended, which lets a long argument be split across
                     // several placeholders.
-                    if (br == -1) {
-                        continue_s += bv;
-                        x = "";
-                        be = bb;
+                    if (date_kind == -1) {
+                        continue_s += args_s;
+                        value_s = "";
+                        step = step_text;
                     } else {
-                        bv = continue_s + bv;
+                        args_s = continue_s + args_s;
                         continue_s = "";
                         // This is the _O_IF, _O_SET and _O_SQL statement forms. Prefixes C., F.
                         // and W. written after a separator are rewritten: C. is dropped, F.
                         // becomes the engine's from/field prefix, and W. becomes its work prefix.
                         // The S variants are used for _O_SQL and the D variants otherwise.
-                        if (bs < 0) {
-                            by = "";
-                            bz = "";
-                            ca = "";
-                            cb = " ()+-*/%=<>!,;:";
-                            cc = 0;
-                            cd = 0;
-                            if (bs == -5) {
+                        if (args_min < 0) {
+                            word_s = "";
+                            built_s = "";
+                            prefix_s = "";
+                            stop_s = " ()+-*/%=<>!,;:";
+                            copy_at = 0;
+                            prefix_len = 0;
+                            if (args_min == -5) {
                                 // Each _O_SQL call starts a fresh statement. Later calls with
                                 // other modes do not clear it.
                                 o_sql_s = "";
                             }
-                            if (bs == -2) {
+                            if (args_min == -2) {
                                 // In _O_SET, "(=)" stands for the engine's assignment-from text.
-                                bv = z_n.replace_s(bv, "(=)", z_mt_n.db_n.o_from_s);
+                                args_s = z_n.replace_s(args_s, "(=)", z_mt_n.db_n.o_from_s);
                             }
                             // The scan starts at 1 because a prefix letter must sit before the
                             // dot.
-                            for (ce = 1; ce < z_n.length(bv); ce++) {
-                                if (z_n.get_c(bv, ce) == '.') {
-                                    cd = 0;
-                                    ca = "";
-                                    if (z_n.equal_b(z_n.to_upper_c(z_n.get_c(bv, ce - 1)), 'C', 'F', 'W')) {
-                                        if (ce == 1 || z_n.index(cb, z_n.get_c(bv, ce - 2)) != -1) {
-                                            cd = 1;
-                                            if (z_n.to_upper_c(z_n.get_c(bv, ce - 1)) == 'F') {
-                                                ca = -5 >= bs ? z_mt_n.db_n.o_fs_s : z_mt_n.db_n.o_fd_s;
-                                            } else if (z_n.to_upper_c(z_n.get_c(bv, ce - 1)) == 'W') {
-                                                ca = -5 >= bs ? z_mt_n.db_n.o_ws_s : z_mt_n.db_n.o_wd_s;
+                            for (k = 1; k < z_n.length(args_s); k++) {
+                                if (z_n.get_c(args_s, k) == '.') {
+                                    prefix_len = 0;
+                                    prefix_s = "";
+                                    if (z_n.equal_b(z_n.to_upper_c(z_n.get_c(args_s, k - 1)), 'C', 'F', 'W')) {
+                                        if (k == 1 || z_n.index(stop_s, z_n.get_c(args_s, k - 2)) != -1) {
+                                            prefix_len = 1;
+                                            if (z_n.to_upper_c(z_n.get_c(args_s, k - 1)) == 'F') {
+                                                prefix_s = -5 >= args_min ? z_mt_n.db_n.o_fs_s : z_mt_n.db_n.o_fd_s;
+                                            } else if (z_n.to_upper_c(z_n.get_c(args_s, k - 1)) == 'W') {
+                                                prefix_s = -5 >= args_min ? z_mt_n.db_n.o_ws_s : z_mt_n.db_n.o_wd_s;
                                             }
-                                            goto L0;
+                                            goto prefix_found;
                                         }
                                     }
                                     continue;
-                                    L0: ;
-                                    bz = bz + z_n.substring_s(bv, cc, ce - cd - cc) + ca;
-                                    cc = ce + 1;
+                                    prefix_found: ;
+                                    built_s = built_s + z_n.substring_s(args_s, copy_at, k - prefix_len - copy_at) + prefix_s;
+                                    copy_at = k + 1;
                                     // A prefix with no column after it, at the end or before a
                                     // separator, reuses the last column name seen. So "F.X=W."
                                     // reads as F.X=W.X.
-                                    if (ce + 1 == z_n.length(bv) || z_n.index(cb, z_n.get_c(bv, ce + 1)) != -1) {
-                                        bz += by;
+                                    if (k + 1 == z_n.length(args_s) || z_n.index(stop_s, z_n.get_c(args_s, k + 1)) != -1) {
+                                        built_s += word_s;
                                     } else {
-                                        cf = cc;
-                                        for (; cf < z_n.length(bv); cf++) {
-                                            if (z_n.index(cb, z_n.get_c(bv, cf)) != -1) {
+                                        word_end = copy_at;
+                                        for (; word_end < z_n.length(args_s); word_end++) {
+                                            if (z_n.index(stop_s, z_n.get_c(args_s, word_end)) != -1) {
                                                 break;
                                             }
                                         }
-                                        by = z_n.substring_s(bv, cc, cf - cc);
+                                        word_s = z_n.substring_s(args_s, copy_at, word_end - copy_at);
                                     }
                                 }
                             }
-                            bz += z_n.substring_s(bv, cc);
-                            if (bs == -1) {
-                                x = z_mt_n.db_n.o_if_s + bz + z_mt_n.db_n.o_then_s + " BEGIN";
-                            } else if (bs == -2) {
-                                x = z_mt_n.db_n.o_set_s + bz + ";";
+                            built_s += z_n.substring_s(args_s, copy_at);
+                            if (args_min == -1) {
+                                value_s = z_mt_n.db_n.o_if_s + built_s + z_mt_n.db_n.o_then_s + " BEGIN";
+                            } else if (args_min == -2) {
+                                value_s = z_mt_n.db_n.o_set_s + built_s + ";";
                             } else {
-                                x = bz;
-                                o_sql_s = o_sql_s + " " + bz;
+                                value_s = built_s;
+                                o_sql_s = o_sql_s + " " + built_s;
                             }
-                            be = bb;
+                            step = step_text;
                         } else {
                             // This is the general case. Arguments are split on ";" and resolved
                             // one by one.
-                            cg = z_n.split_sx(bv, ';');
-                            ch = z_n.count(cg);
+                            parts_sx = z_n.split_sx(args_s, ';');
+                            part_count = z_n.count(parts_sx);
                             // This builds XML or JSON from resolved names. Each key is the part
                             // after the first dot of the argument. For XML the first argument is
                             // the element and the rest are attributes. For JSON the result is one
                             // object.
-                            if (bm != 0) {
-                                ci = 1;
-                                cj = 2;
-                                ck = 1;
-                                cl = 2;
-                                x = "";
-                                cm = new ii_zz_l();
-                                cn = new ii_zz_l();
-                                co = "";
-                                cp = "";
-                                cq = "";
-                                if (cj == bm) {
-                                    co = "{";
-                                    cp = "}";
+                            if (markup_kind != 0) {
+                                markup_xml = 1;
+                                markup_json = 2;
+                                case_lower = 1;
+                                case_proper = 2;
+                                value_s = "";
+                                part_ni = new ii_zz_l();
+                                part_type_ni = new ii_zz_l();
+                                open_s = "";
+                                close_s = "";
+                                quote_s = "";
+                                if (markup_json == markup_kind) {
+                                    open_s = "{";
+                                    close_s = "}";
                                 }
-                                for (cr = 0; cr < ch; cr++) {
-                                    if (!get_data_b(cm, cn, cg[cr], 0)) {
-                                        z_n.err_s = "not found (data name) " + cg[cr] + " (" + ai + ")";
+                                for (part_i = 0; part_i < part_count; part_i++) {
+                                    if (!get_data_b(part_ni, part_type_ni, parts_sx[part_i], 0)) {
+                                        z_n.err_s = "not found (data name) " + parts_sx[part_i] + " (" + key_s + ")";
                                         return false;
                                     }
-                                    cs = z_n.substring_s(cg[cr], z_n.index(cg[cr], '.') + 1);
-                                    if (ck == bo) {
-                                        cs = z_n.lower_s(cs);
-                                    } else if (cl == bo) {
-                                        cs = z_n.substring_s(cs, 0, 1) + z_n.lower_s(z_n.substring_s(cs, 1));
+                                    tag_s = z_n.substring_s(parts_sx[part_i], z_n.index(parts_sx[part_i], '.') + 1);
+                                    if (case_lower == name_case) {
+                                        tag_s = z_n.lower_s(tag_s);
+                                    } else if (case_proper == name_case) {
+                                        tag_s = z_n.substring_s(tag_s, 0, 1) + z_n.lower_s(z_n.substring_s(tag_s, 1));
                                     }
-                                    if (bn == 0) {
-                                        if (cj == bm) {
+                                    if (markup_raw == 0) {
+                                        if (markup_json == markup_kind) {
                                             // In JSON, backslash is escaped first so that the
                                             // backslashes added for quotes and slashes are not
                                             // doubled again.
-                                            cm.s = z_n.replace_s(z_n.replace_s(z_n.replace_s(cm.s, "\\", "\\\\"), "\"", "\\\""), "/", "\\/");
+                                            part_ni.s = z_n.replace_s(z_n.replace_s(z_n.replace_s(part_ni.s, "\\", "\\\\"), "\"", "\\\""), "/", "\\/");
                                         } else {
-                                            cm.s = z_n.replace_s(z_n.replace_s(z_n.replace_s(cm.s, "&", "&amp;"), "<", "&lt;"), ">", "&gt;");
+                                            part_ni.s = z_n.replace_s(z_n.replace_s(z_n.replace_s(part_ni.s, "&", "&amp;"), "<", "&lt;"), ">", "&gt;");
                                             // In XML, the first value is element text and is left
                                             // unquoted. Only attribute values need quotes escaped.
-                                            if (cr != 0) {
-                                                cm.s = z_n.replace_s(cm.s, "\"", "&quot;");
+                                            if (part_i != 0) {
+                                                part_ni.s = z_n.replace_s(part_ni.s, "\"", "&quot;");
                                             }
                                         }
                                     }
-                                    cq = "";
+                                    quote_s = "";
                                     // In JSON, numeric types '+', '-' and 'E' go unquoted unless
                                     // empty. In raw mode, a value that already looks like an
                                     // object "{...}" is embedded as it is.
-                                    if (ci == bm || cj == bm && (!z_n.equal_b(cn.c, '+', '-', 'E') || z_n.length(cm.s) == 0)) {
-                                        if (bn == 0 || ci == bm || z_n.length(cm.s) == 0 || !z_n.equal_b(z_n.substring_s(cm.s, 0, 1), "{") || !z_n.equal_b(z_n.substring_s(cm.s, z_n.length(cm.s) - 1, 1), "}")) {
-                                            cq = "\"";
+                                    if (markup_xml == markup_kind || markup_json == markup_kind && (!z_n.equal_b(part_type_ni.c, '+', '-', 'E') || z_n.length(part_ni.s) == 0)) {
+                                        if (markup_raw == 0 || markup_xml == markup_kind || z_n.length(part_ni.s) == 0 || !z_n.equal_b(z_n.substring_s(part_ni.s, 0, 1), "{") || !z_n.equal_b(z_n.substring_s(part_ni.s, z_n.length(part_ni.s) - 1, 1), "}")) {
+                                            quote_s = "\"";
                                         }
                                     }
-                                    if (cr == 0 && ci == bm) {
-                                        x = x + "<" + cs;
-                                        cp = ">" + cm.s + "</" + cs + ">";
+                                    if (part_i == 0 && markup_xml == markup_kind) {
+                                        value_s = value_s + "<" + tag_s;
+                                        close_s = ">" + part_ni.s + "</" + tag_s + ">";
                                     } else {
-                                        ct = x;
-                                        x = ct + co + (ci != bm ? "\"" : " ") + cs + (ci != bm ? "\":" : "=") + cq + cm.s + cq;
+                                        value_s = value_s + open_s + (markup_xml != markup_kind ? "\"" : " ") + tag_s + (markup_xml != markup_kind ? "\":" : "=") + quote_s + part_ni.s + quote_s;
                                     }
-                                    if (cj == bm) {
-                                        co = ",";
+                                    if (markup_json == markup_kind) {
+                                        open_s = ",";
                                     }
                                 }
-                                x += cp;
-                                be = bb;
+                                value_s += close_s;
+                                step = step_text;
                             } else {
                                 // Too few arguments is an error. Extra arguments are allowed, and
                                 // most forms ignore them.
-                                if (ch < bs) {
-                                    z_n.err_s = "under (parameter count) (" + ch + "<" + bs + ")(" + ai + ")";
+                                if (part_count < args_min) {
+                                    z_n.err_s = "under (parameter count) (" + part_count + "<" + args_min + ")(" + key_s + ")";
                                     return false;
                                 }
-                                cu = new string[ch];
-                                for (cv = 0; cv < ch; cv++) {
-                                    cg[cv] = z_n.trim_s(cg[cv]);
+                                params_sx = new string[part_count];
+                                for (param_i = 0; param_i < part_count; param_i++) {
+                                    parts_sx[param_i] = z_n.trim_s(parts_sx[param_i]);
                                     // An argument in parentheses is a name to resolve. One in
                                     // double quotes is resolved and then quoted as an SQL string.
                                     // An empty quoted result becomes "' '" so the SQL still holds
                                     // a one-space value.
-                                    if (z_n.starts_with_b(cg[cv], "(") && z_n.ends_with_b(cg[cv], ")") || z_n.starts_with_b(cg[cv], "\"") && z_n.ends_with_b(cg[cv], "\"")) {
-                                        cw = new ii_zz_l();
-                                        cx = new ii_zz_l();
-                                        if (get_data_b(cw, cx, z_n.substring_s(cg[cv], 1, z_n.length(cg[cv]) - 2))) {
-                                            cu[cv] = cw.s;
+                                    if (z_n.starts_with_b(parts_sx[param_i], "(") && z_n.ends_with_b(parts_sx[param_i], ")") || z_n.starts_with_b(parts_sx[param_i], "\"") && z_n.ends_with_b(parts_sx[param_i], "\"")) {
+                                        param_ni = new ii_zz_l();
+                                        param_type_ni = new ii_zz_l();
+                                        if (get_data_b(param_ni, param_type_ni, z_n.substring_s(parts_sx[param_i], 1, z_n.length(parts_sx[param_i]) - 2))) {
+                                            params_sx[param_i] = param_ni.s;
                                         } else {
-                                            z_n.err_s = "not found (data name) " + cg[cv] + " (" + ai + ")";
+                                            z_n.err_s = "not found (data name) " + parts_sx[param_i] + " (" + key_s + ")";
                                             return false;
                                         }
-                                        if (z_n.starts_with_b(cg[cv], "\"") && z_n.ends_with_b(cg[cv], "\"")) {
-                                            cu[cv] = "'" + z_mt_n.sql_string_s(cu[cv]) + "'";
+                                        if (z_n.starts_with_b(parts_sx[param_i], "\"") && z_n.ends_with_b(parts_sx[param_i], "\"")) {
+                                            params_sx[param_i] = "'" + z_mt_n.sql_string_s(params_sx[param_i]) + "'";
                                         }
-                                        if (z_n.equal_b(cu[cv], "''")) {
-                                            cu[cv] = "' '";
+                                        if (z_n.equal_b(params_sx[param_i], "''")) {
+                                            params_sx[param_i] = "' '";
                                         }
                                     } else {
-                                        cu[cv] = cg[cv];
+                                        params_sx[param_i] = parts_sx[param_i];
                                     }
                                     // An argument starting with "." gets the table alias added in
                                     // front. _R is left out because its arguments are plain text.
-                                    if (!z_n.starts_with_b(ai, "_R(") && z_n.starts_with_b(cu[cv], ".")) {
-                                        cu[cv] = table_alias_s + cu[cv];
+                                    if (!z_n.starts_with_b(key_s, "_R(") && z_n.starts_with_b(params_sx[param_i], ".")) {
+                                        params_sx[param_i] = table_alias_s + params_sx[param_i];
                                     }
                                 }
-                                if (bu != 0) {
+                                if (insert_update != 0) {
                                     // The resolved arguments are handed over through a field, so
                                     // o_insert_update_s must run right after this.
-                                    o_insert_update_sx = cu;
-                                    x = o_insert_update_s(z_n.substring_s(ai, 0, bq - 1));
-                                    be = bb;
-                                } else if (bt == 1) {
-                                    x = z_n.substring_s(ai, 1, bq - 1) + cu[0];
-                                    for (cy = 1; cy < z_n.count(cu); cy++) {
-                                        x = x + "," + cu[cy];
+                                    o_insert_update_sx = params_sx;
+                                    value_s = o_insert_update_s(z_n.substring_s(key_s, 0, args_at - 1));
+                                    step = step_text;
+                                } else if (plain_call == 1) {
+                                    value_s = z_n.substring_s(key_s, 1, args_at - 1) + params_sx[0];
+                                    for (m = 1; m < z_n.count(params_sx); m++) {
+                                        value_s = value_s + "," + params_sx[m];
                                     }
-                                    x += ")";
-                                    be = bb;
+                                    value_s += ")";
+                                    step = step_text;
                                 } else {
-                                    if (bk != -1) {
+                                    if (func_index != -1) {
                                         // ATAN2 takes its two arguments in the opposite order on
                                         // engine 'I', so they are swapped there.
-                                        if (z_n.starts_with_b(ai, "_ATAN2")) {
-                                            string[] ex = new string[5];
-                                            ex[0] = bi;
-                                            ex[1] = cu[z_n.db_c != 'I' ? 0 : 1];
-                                            ex[2] = ",";
-                                            string[] fc = ex;
-                                            int fd = 3;
-                                            string[] fe = cu;
-                                            int ff;
-                                            if (z_n.db_c == 'I') {
-                                                ff = 0;
-                                            } else {
-                                                ff = 1;
-                                            }
-                                            fc[fd] = fe[ff];
-                                            ex[4] = bj;
-                                            x = string.Concat(ex);
+                                        if (z_n.starts_with_b(key_s, "_ATAN2")) {
+                                            value_s = func_left_s + params_sx[z_n.db_c != 'I' ? 0 : 1] + "," + params_sx[z_n.db_c == 'I' ? 0 : 1] + func_right_s;
                                         } else {
-                                            x = bi + cu[0];
-                                            for (cz = 1; cz < z_n.count(cu); cz++) {
-                                                x = x + "," + cu[cz];
+                                            value_s = func_left_s + params_sx[0];
+                                            for (call_arg_i = 1; call_arg_i < z_n.count(params_sx); call_arg_i++) {
+                                                value_s = value_s + "," + params_sx[call_arg_i];
                                             }
-                                            x += bj;
-                                            be = bb;
-                                            goto L1;
+                                            value_s += func_right_s;
+                                            step = step_text;
+                                            goto after_function;
                                         }
-                                    } else if (bq == 3) {
-                                        // bq 3 at this point can only be _R(text;from;to), since
+                                    } else if (args_at == 3) {
+                                        // args_at 3 at this point can only be _R(text;from;to), since
                                         // _L and _P have already returned.
-                                        x = z_n.replace_s(cu[0], cu[1], cu[2]);
-                                    } else if (bq == 5) {
-                                        if (z_n.starts_with_b(ai, "_DIV(")) {
-                                            x = z_mt_n.db_n.div1_s + cu[0] + "/" + cu[1] + z_mt_n.db_n.div2_s;
+                                        value_s = z_n.replace_s(params_sx[0], params_sx[1], params_sx[2]);
+                                    } else if (args_at == 5) {
+                                        if (z_n.starts_with_b(key_s, "_DIV(")) {
+                                            value_s = z_mt_n.db_n.div1_s + params_sx[0] + "/" + params_sx[1] + z_mt_n.db_n.div2_s;
                                         } else {
-                                            x = z_mt_n.db_n.mod1_s + cu[0] + z_mt_n.db_n.mod2_s + cu[1] + z_mt_n.db_n.mod3_s;
+                                            value_s = z_mt_n.db_n.mod1_s + params_sx[0] + z_mt_n.db_n.mod2_s + params_sx[1] + z_mt_n.db_n.mod3_s;
                                         }
-                                    } else if (bq == 6) {
-                                        if (br == 0) {
-                                            if (bs == 1) {
-                                                x = cu[0] + "(";
-                                                for (da = 1; da < ch; da++) {
-                                                    x = x + (da != 1 ? "," : "") + cu[da];
+                                    } else if (args_at == 6) {
+                                        if (date_kind == 0) {
+                                            if (args_min == 1) {
+                                                value_s = params_sx[0] + "(";
+                                                for (func_arg_i = 1; func_arg_i < part_count; func_arg_i++) {
+                                                    value_s = value_s + (func_arg_i != 1 ? "," : "") + params_sx[func_arg_i];
                                                 }
-                                                x += ")";
+                                                value_s += ")";
                                             } else {
                                                 // _FIND has two arguments, the text and the search
                                                 // string. Engines D, M and P take them in the
                                                 // reverse order from the others, so the engine
                                                 // prefix, middle and suffix wrap them accordingly.
-                                                x = z_mt_n.db_n.find1_s + (z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? cu[1] : cu[0]) + z_mt_n.db_n.find2_s + (!z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? cu[1] : cu[0]) + z_mt_n.db_n.find3_s;
+                                                value_s = z_mt_n.db_n.find1_s + (z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? params_sx[1] : params_sx[0]) + z_mt_n.db_n.find2_s + (!z_n.equal_b(z_n.db_c, 'D', 'M', 'P') ? params_sx[1] : params_sx[0]) + z_mt_n.db_n.find3_s;
                                             }
                                         } else {
-                                            x = func_date_s(cu[0], 0);
+                                            value_s = func_date_s(params_sx[0], 0);
                                         }
-                                    } else if (bq == 7) {
+                                    } else if (args_at == 7) {
                                         // _INPUT(name;size;label) writes an HTML text box. The
                                         // current value comes from the "#" name of the same field,
                                         // and size is also used as the maximum length.
-                                        x = cu[2] + " <input type=\"text\" name=\"" + z_n.lower_s(cu[0]) + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(get_data_s("#" + cu[0])) + "\" size=\"" + cu[1] + "\" maxlength=\"" + cu[1] + "\">";
-                                    } else if (bq == 8) {
-                                        if (z_n.starts_with_b(ai, "_REPEAT(")) {
+                                        value_s = params_sx[2] + " <input type=\"text\" name=\"" + z_n.lower_s(params_sx[0]) + "\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(get_data_s("#" + params_sx[0])) + "\" size=\"" + params_sx[1] + "\" maxlength=\"" + params_sx[1] + "\">";
+                                    } else if (args_at == 8) {
+                                        if (z_n.starts_with_b(key_s, "_REPEAT(")) {
                                             // Engine 'O' has no REPEAT, so it pads the text with
                                             // itself to length*count. Engine 'M' uses REPLICATE.
-                                            x = (z_n.db_c != 'O' ? (z_n.db_c != 'M' ? "REPEAT" : "REPLICATE") + "(" : "RPAD(" + cu[0] + ",LENGTH(" + cu[0] + ")*" + cu[1] + ",") + cu[0] + (z_n.db_c != 'O' ? "," + cu[1] : "") + ")";
-                                        } else if (bs == 3) {
-                                            x = z_mt_n.db_n.substr_s + "(" + cu[0] + z_mt_n.db_n.from_s + cu[1] + z_mt_n.db_n.for_s + cu[2] + ")";
-                                        } else if (z_n.starts_with_b(ai, "_CONCAT(")) {
-                                            x = z_mt_n.db_n.cl_s + cu[0];
-                                            for (db = 1; db < ch; db++) {
-                                                x = x + z_mt_n.db_n.c_s + cu[db];
+                                            value_s = (z_n.db_c != 'O' ? (z_n.db_c != 'M' ? "REPEAT" : "REPLICATE") + "(" : "RPAD(" + params_sx[0] + ",LENGTH(" + params_sx[0] + ")*" + params_sx[1] + ",") + params_sx[0] + (z_n.db_c != 'O' ? "," + params_sx[1] : "") + ")";
+                                        } else if (args_min == 3) {
+                                            value_s = z_mt_n.db_n.substr_s + "(" + params_sx[0] + z_mt_n.db_n.from_s + params_sx[1] + z_mt_n.db_n.for_s + params_sx[2] + ")";
+                                        } else if (z_n.starts_with_b(key_s, "_CONCAT(")) {
+                                            value_s = z_mt_n.db_n.cl_s + params_sx[0];
+                                            for (concat_i = 1; concat_i < part_count; concat_i++) {
+                                                value_s = value_s + z_mt_n.db_n.c_s + params_sx[concat_i];
                                             }
-                                            x += z_mt_n.db_n.cr_s;
+                                            value_s += z_mt_n.db_n.cr_s;
                                         } else {
                                             // This is the _O_INTO form, written as pairs of column
                                             // and value. Engine M writes "col=value" assignments.
@@ -2343,224 +2327,201 @@ public class ii_program_l {
                                             // Engines D and M keep that list in o_into_s for
                                             // later, while the rest append it right away.
                                             o_into_s = "";
-                                            x = "";
-                                            for (dc = 0; dc < ch; dc += 2) {
-                                                dd = z_mt_n.db_n.o_ws_s;
-                                                if (z_n.starts_with_b(z_n.upper_s(cu[dc]), "W.")) {
-                                                    cu[dc] = z_n.substring_s(cu[dc], 2);
-                                                } else if (z_n.starts_with_b(z_n.upper_s(cu[dc]), "F.")) {
-                                                    cu[dc] = z_n.substring_s(cu[dc], 2);
-                                                    dd = z_mt_n.db_n.o_fs_s;
+                                            value_s = "";
+                                            for (pair_i = 0; pair_i < part_count; pair_i += 2) {
+                                                into_prefix_s = z_mt_n.db_n.o_ws_s;
+                                                if (z_n.starts_with_b(z_n.upper_s(params_sx[pair_i]), "W.")) {
+                                                    params_sx[pair_i] = z_n.substring_s(params_sx[pair_i], 2);
+                                                } else if (z_n.starts_with_b(z_n.upper_s(params_sx[pair_i]), "F.")) {
+                                                    params_sx[pair_i] = z_n.substring_s(params_sx[pair_i], 2);
+                                                    into_prefix_s = z_mt_n.db_n.o_fs_s;
                                                 }
                                                 // A missing or empty value in a pair falls back to
                                                 // the column name itself.
-                                                x = x + (!z_n.equal_b(x, "") ? "," : "") + (z_n.db_c != 'M' ? "" : dd + cu[dc] + "=") + (dc + 1 < ch && !z_n.equal_b(cu[dc + 1], "") ? cu[dc + 1] : cu[dc]);
+                                                value_s = value_s + (!z_n.equal_b(value_s, "") ? "," : "") + (z_n.db_c != 'M' ? "" : into_prefix_s + params_sx[pair_i] + "=") + (pair_i + 1 < part_count && !z_n.equal_b(params_sx[pair_i + 1], "") ? params_sx[pair_i + 1] : params_sx[pair_i]);
                                                 if (z_n.db_c != 'M') {
-                                                    o_into_s = o_into_s + (!z_n.equal_b(o_into_s, "") ? "," : "INTO ") + dd + cu[dc];
+                                                    o_into_s = o_into_s + (!z_n.equal_b(o_into_s, "") ? "," : "INTO ") + into_prefix_s + params_sx[pair_i];
                                                 }
                                             }
                                             if (z_n.db_c != 'D' && z_n.db_c != 'M') {
-                                                x = x + " " + o_into_s;
+                                                value_s = value_s + " " + o_into_s;
                                                 o_into_s = "";
                                             }
                                         }
-                                    } else if (bq == 9) {
-                                        // This rounds up to cu1 decimal places. With 2 it is
+                                    } else if (args_at == 9) {
+                                        // This rounds up to params_sx[1] decimal places. With 2 it is
                                         // ceil(x*100)/100, so 1.231 gives 1.24. With -2 it is
                                         // ceil(x/100)*100, so 1231 gives 1300.
-                                        x = "CASE WHEN " + cu[1] + "<0 THEN " + z_mt_n.db_n.ceil_s + "((" + cu[0] + ")/POWER(10,0-(" + cu[1] + ")))*POWER(10,0-(" + cu[1] + ")) ELSE " + z_mt_n.db_n.ceil_s + "((" + cu[0] + ")*POWER(10," + cu[1] + "))/POWER(10," + cu[1] + ") END";
-                                    } else if (bq == 10) {
+                                        value_s = "CASE WHEN " + params_sx[1] + "<0 THEN " + z_mt_n.db_n.ceil_s + "((" + params_sx[0] + ")/POWER(10,0-(" + params_sx[1] + ")))*POWER(10,0-(" + params_sx[1] + ")) ELSE " + z_mt_n.db_n.ceil_s + "((" + params_sx[0] + ")*POWER(10," + params_sx[1] + "))/POWER(10," + params_sx[1] + ") END";
+                                    } else if (args_at == 10) {
                                         // Engines D and M take the day count before the date. The
                                         // others take it after.
-                                        x = z_mt_n.db_n.day1_s + (z_n.equal_b(z_n.db_c, 'D', 'M') ? cu[1] : func_date_s(cu[0], br)) + z_mt_n.db_n.day2_s + (!z_n.equal_b(z_n.db_c, 'D', 'M') ? cu[1] : func_date_s(cu[0], br)) + z_mt_n.db_n.day3_s;
+                                        value_s = z_mt_n.db_n.day1_s + (z_n.equal_b(z_n.db_c, 'D', 'M') ? params_sx[1] : func_date_s(params_sx[0], date_kind)) + z_mt_n.db_n.day2_s + (!z_n.equal_b(z_n.db_c, 'D', 'M') ? params_sx[1] : func_date_s(params_sx[0], date_kind)) + z_mt_n.db_n.day3_s;
                                     } else {
-                                        x = z_mt_n.db_n.week1_s + func_date_s(cu[0], br) + z_mt_n.db_n.week2_s;
+                                        value_s = z_mt_n.db_n.week1_s + func_date_s(params_sx[0], date_kind) + z_mt_n.db_n.week2_s;
                                     }
-                                    be = bb;
+                                    step = step_text;
                                 }
                             }
                         }
                     }
                 }
-                L1: ;
+                after_function: ;
                 // A name resolved in the switch or function section skips the remaining forms.
-                if (aw < be) {
+                if (step_position < step) {
                     break;
                 }
                 i = 1;
                 // This is the condition form: a flag letter at index 1, optional R and C, an
                 // operator (E, G, GE, L, LE, LG), then "&" and a column. For example, "_NE&T.COL"
                 // gives "COL=" followed by the aliased column.
-                if (0 < z_n.index(ai, '&')) {
-                    de = "";
-                    ar = -5;
-                    if (i >= z_n.length(ai)) {
+                if (0 < z_n.index(key_s, '&')) {
+                    compare_left_s = "";
+                    dot_at = -5;
+                    if (i >= z_n.length(key_s)) {
                         return set_data_err_b(s2_si);
                     }
-                    if (z_n.equal_b(z_n.get_c(ai, i), 'L', 'I', 'E')) {
-                        @as = "?";
-                        au = " LIKE ";
-                        at = "" + z_n.get_c(ai, i);
-                    } else if (z_n.get_c(ai, i) == 'N') {
-                        ar = 0;
-                    } else if (z_n.get_c(ai, i) == 'V') {
-                        @as = "?";
+                    if (z_n.equal_b(z_n.get_c(key_s, i), 'L', 'I', 'E')) {
+                        value_kind_s = "?";
+                        operator_s = " LIKE ";
+                        like_kind_s = "" + z_n.get_c(key_s, i);
+                    } else if (z_n.get_c(key_s, i) == 'N') {
+                        dot_at = 0;
+                    } else if (z_n.get_c(key_s, i) == 'V') {
+                        value_kind_s = "?";
                     } else {
                         return set_data_err_b(s2_si);
                     }
-                    i = bf = i + 1;
-                    if (bf >= z_n.length(ai)) {
+                    i = at_i = i + 1;
+                    if (at_i >= z_n.length(key_s)) {
                         return set_data_err_b(s2_si);
                     }
                     // R is allowed only when N did not already set a cut, and it then keeps the
                     // column without its table prefix.
-                    if (z_n.get_c(ai, i) == 'R') {
-                        if (ar == -5) {
-                            ar = 0;
+                    if (z_n.get_c(key_s, i) == 'R') {
+                        if (dot_at == -5) {
+                            dot_at = 0;
                             i++;
                         } else {
                             return set_data_err_b(s2_si);
                         }
                     }
-                    if (z_n.get_c(ai, i) == 'C') {
-                        ar = -9;
+                    if (z_n.get_c(key_s, i) == 'C') {
+                        dot_at = -9;
                         i++;
                     }
-                    if (i > z_n.length(ai)) {
+                    if (i > z_n.length(key_s)) {
                         return set_data_err_b(s2_si);
                     }
-                    if (z_n.equal_b(au, "")) {
-                        if (z_n.get_c(ai, i) == 'E') {
-                            au = "=";
+                    if (z_n.equal_b(operator_s, "")) {
+                        if (z_n.get_c(key_s, i) == 'E') {
+                            operator_s = "=";
                             i++;
-                        } else if (z_n.get_c(ai, i) == 'G') {
-                            au = ">";
-                            i = bf = i + 1;
-                            if (bf < z_n.length(ai) && z_n.get_c(ai, i) == 'E') {
-                                av = "=";
+                        } else if (z_n.get_c(key_s, i) == 'G') {
+                            operator_s = ">";
+                            i = at_i = i + 1;
+                            if (at_i < z_n.length(key_s) && z_n.get_c(key_s, i) == 'E') {
+                                operator2_s = "=";
                                 i++;
                             }
-                        } else if (z_n.get_c(ai, i) == 'L') {
-                            au = "<";
-                            i = bf = i + 1;
-                            if (bf < z_n.length(ai)) {
-                                if (z_n.get_c(ai, i) == 'E') {
-                                    av = "=";
+                        } else if (z_n.get_c(key_s, i) == 'L') {
+                            operator_s = "<";
+                            i = at_i = i + 1;
+                            if (at_i < z_n.length(key_s)) {
+                                if (z_n.get_c(key_s, i) == 'E') {
+                                    operator2_s = "=";
                                     i++;
-                                } else if (z_n.get_c(ai, i) == 'G') {
-                                    av = ">";
+                                } else if (z_n.get_c(key_s, i) == 'G') {
+                                    operator2_s = ">";
                                     i++;
                                 }
                             }
                         }
                     }
-                    if (i >= z_n.length(ai)) {
+                    if (i >= z_n.length(key_s)) {
                         return set_data_err_b(s2_si);
                     }
-                    if (z_n.get_c(ai, i) != '&') {
+                    if (z_n.get_c(key_s, i) != '&') {
                         return set_data_err_b(s2_si);
                     }
                     i++;
-                    df = z_n.substring_s(ai, i);
-                    dg = z_n.substring_s(ai, i);
+                    column_s = z_n.substring_s(key_s, i);
+                    compare_s = z_n.substring_s(key_s, i);
                     // For N and R, the cut moves to the last dot. With no dot the position is -1,
                     // and the +1 below makes it 0, which keeps the whole name.
-                    if (ar == 0) {
-                        ar = z_n.last_index(df, '.');
+                    if (dot_at == 0) {
+                        dot_at = z_n.last_index(column_s, '.');
                     }
-                    dh = 0;
+                    compare_found = 0;
                     // A resolved value is searched for in this order: old "$" data, the data, set
                     // and work lists, and then old data by plain name. The first hit wins.
-                    if (z_n.equal_b(@as, "?")) {
-                        if (z_n.starts_with_b(df, "$") && set_old_data_data_b(z_n.substring_s(df, 1))) {
-                            dh = 1;
+                    if (z_n.equal_b(value_kind_s, "?")) {
+                        if (z_n.starts_with_b(column_s, "$") && set_old_data_data_b(z_n.substring_s(column_s, 1))) {
+                            compare_found = 1;
                         }
-                        if (dh == 0) {
-                            if (set_data_data_b(df, data_a)) {
-                                dh = 1;
-                            } else if (set_data_data_b(df, set_a)) {
-                                dh = 1;
-                            } else if (set_data_data_b(df, work_a)) {
-                                dh = 1;
-                            } else if (set_old_data_data_b(df)) {
-                                dh = 1;
+                        if (compare_found == 0) {
+                            if (set_data_data_b(column_s, data_a)) {
+                                compare_found = 1;
+                            } else if (set_data_data_b(column_s, set_a)) {
+                                compare_found = 1;
+                            } else if (set_data_data_b(column_s, work_a)) {
+                                compare_found = 1;
+                            } else if (set_old_data_data_b(column_s)) {
+                                compare_found = 1;
                             } else {
                                 return set_data_err_b(s2_si);
                             }
                         }
                     } else {
-                        dg = z_mt_n.set_alias_column_name_s(dg);
+                        compare_s = z_mt_n.set_alias_column_name_s(compare_s);
                     }
-                    if (dh == 1) {
-                        c = set_data_data_n;
-                        dg = set_data_data_s;
+                    if (compare_found == 1) {
+                        data_n = set_data_data_n;
+                        compare_s = set_data_data_s;
                         type_c_ni.c = set_data_type_c;
-                        // The value is rendered as SQL for its type. at carries the LIKE flag
+                        // The value is rendered as SQL for its type. like_kind_s carries the LIKE flag
                         // letter so the value can be formatted for LIKE.
-                        dg = z_mt_n.sql_data_s(c, at);
+                        compare_s = z_mt_n.sql_data_s(data_n, like_kind_s);
                     }
-                    if (ar == -5) {
-                        df = z_mt_n.set_alias_column_name_s(df);
+                    if (dot_at == -5) {
+                        column_s = z_mt_n.set_alias_column_name_s(column_s);
                     }
-                    string[] gn = new string[5];
-                    gn[0] = de;
-                    string[] go = gn;
-                    int gp = 1;
-                    string gt;
-                    if (ar == -9) {
-                        gt = "";
-                    } else {
-                        ii_z_l gq = z_n;
-                        string gr = df;
-                        int gs;
-                        if (-1 > ar) {
-                            gs = 0;
-                        } else {
-                            gs = ar + 1;
-                            ar = gs;
-                        }
-                        gt = gq.substring_s(gr, gs);
-                    }
-                    go[gp] = gt;
-                    gn[2] = au;
-                    gn[3] = av;
-                    gn[4] = dg;
-                    x = string.Concat(gn);
-                    be = bc;
+                    value_s = compare_left_s + (dot_at == -9 ? "" : z_n.substring_s(column_s, -1 > dot_at ? 0 : ++dot_at)) + operator_s + operator2_s + compare_s;
+                    step = step_compare;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_A_")) {
-                    x = "";
+                if (z_n.starts_with_b(key_s, "_A_")) {
+                    value_s = "";
                     // _A_X turns letter X into its position, so _A_C gives 3.
-                    if (z_n.length(ai) == 4 && 'A' <= z_n.get_c(ai, 3) && 'Z' >= z_n.get_c(ai, 3)) {
-                        x = z_n.to_string_s(z_n.get_c(ai, 3) - 65 + 1);
-                        be = ba;
+                    if (z_n.length(key_s) == 4 && 'A' <= z_n.get_c(key_s, 3) && 'Z' >= z_n.get_c(key_s, 3)) {
+                        value_s = z_n.to_string_s(z_n.get_c(key_s, 3) - 65 + 1);
+                        step = step_number;
                         break;
                     }
                     return set_data_err_b(s2_si);
                 }
-                if (z_n.starts_with_b(ai, "_A") && 2 < z_n.length(ai)) {
-                    x = "";
+                if (z_n.starts_with_b(key_s, "_A") && 2 < z_n.length(key_s)) {
+                    value_s = "";
                     // _An turns a position into a letter, so _A3 gives "C". Only 1 to 26 are
                     // accepted.
-                    i = z_n.to_int(z_n.substring_s(ai, 2), '-', 0, 1);
-                    if (z_n.length(ai) > 2 && z_n.return_b && 0 < i && 27 > i) {
-                        x = "" + (char)(65 + i - 1);
-                        be = bb;
+                    i = z_n.to_int(z_n.substring_s(key_s, 2), '-', 0, 1);
+                    if (z_n.length(key_s) > 2 && z_n.return_b && 0 < i && 27 > i) {
+                        value_s = "" + (char)(65 + i - 1);
+                        step = step_text;
                         break;
                     }
                     return set_data_err_b(s2_si);
                 }
-                if (z_n.starts_with_b(ai, "_NAME")) {
+                if (z_n.starts_with_b(key_s, "_NAME")) {
                     // The forms ending in ## and $$ are the empty start and end markers of a
                     // repeated list.
-                    if (z_n.equal_b(ai, "_NAME##", "_NAME$$")) {
-                        x = "";
-                        be = bb;
+                    if (z_n.equal_b(key_s, "_NAME##", "_NAME$$")) {
+                        value_s = "";
+                        step = step_text;
                         break;
                     }
-                    i = z_n.to_int(z_n.substring_s(ai, 5), '-', 0, 1);
-                    if (z_n.length(ai) > 5 && z_n.return_b) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 5), '-', 0, 1);
+                    if (z_n.length(key_s) > 5 && z_n.return_b) {
                         // Columns are numbered from 1, so n must be at least 1 and below the count
                         // of data_a.
                         if (1 > i || z_n.count(data_a) <= i) {
@@ -2570,18 +2531,18 @@ public class ii_program_l {
                     } else {
                         return set_data_err_b(s2_si);
                     }
-                    x = ((ii_data_l)z_n.get_n(data_a, i)).name_s;
-                    be = bb;
+                    value_s = ((ii_data_l)z_n.get_n(data_a, i)).name_s;
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_SELECT")) {
-                    if (z_n.equal_b(ai, "_SELECT##", "_SELECT$$")) {
-                        x = "SELECT ' '";
-                        be = bb;
+                if (z_n.starts_with_b(key_s, "_SELECT")) {
+                    if (z_n.equal_b(key_s, "_SELECT##", "_SELECT$$")) {
+                        value_s = "SELECT ' '";
+                        step = step_text;
                         break;
                     }
-                    i = z_n.to_int(z_n.substring_s(ai, 7), '-', 0, 1);
-                    if (z_n.length(ai) > 7 && z_n.return_b) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 7), '-', 0, 1);
+                    if (z_n.length(key_s) > 7 && z_n.return_b) {
                         if (1 > i || z_n.count(data_a) <= i) {
                             z_n.err_s = "bad number count[" + i + "]";
                             return false;
@@ -2591,85 +2552,85 @@ public class ii_program_l {
                     }
                     // _SELECT1 opens the select list and adds any configured select prefix. Later
                     // numbers are appended with a leading comma.
-                    x = (!z_n.equal_b(ai, "_SELECT1") ? "," : "SELECT " + (!z_n.equal_b(sql_select_s, "") ? z_mt_n.edit_s(sql_select_s) + " " : "")) + select_s((ii_data_l)z_n.get_n(data_a, i));
-                    be = bb;
+                    value_s = (!z_n.equal_b(key_s, "_SELECT1") ? "," : "SELECT " + (!z_n.equal_b(sql_select_s, "") ? z_mt_n.edit_s(sql_select_s) + " " : "")) + select_s((ii_data_l)z_n.get_n(data_a, i));
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_O_TABLE")) {
-                    i = z_n.to_int(z_n.substring_s(ai, 8), '-', 0, 1) - 1;
+                if (z_n.starts_with_b(key_s, "_O_TABLE")) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 8), '-', 0, 1) - 1;
                     if (0 > i || z_n.count(o_table_sx) <= i) {
                         // An out-of-range _O_TABLE number gives a visible "?????" marker instead
                         // of failing.
-                        x = "?????";
+                        value_s = "?????";
                     } else {
-                        x = o_table_sx[i];
+                        value_s = o_table_sx[i];
                     }
-                    be = bb;
+                    step = step_text;
                     break;
                 }
-                di = new ii_zz_l();
-                if (z_n.starts_with_b(ai, "_EXE_PARAMETER")) {
-                    x = "";
-                    i = z_n.to_int(z_n.substring_s(ai, 14), '-', 0, 1);
+                edit_ni = new ii_zz_l();
+                if (z_n.starts_with_b(key_s, "_EXE_PARAMETER")) {
+                    value_s = "";
+                    i = z_n.to_int(z_n.substring_s(key_s, 14), '-', 0, 1);
                     if (z_n.return_b && 0 < i && z_n.parameter_sx != null && i - 1 < z_n.count(z_n.parameter_sx)) {
-                        x = z_n.parameter_sx[i - 1];
+                        value_s = z_n.parameter_sx[i - 1];
                     }
-                    be = bb;
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_ORDER_BY")) {
+                if (z_n.starts_with_b(key_s, "_ORDER_BY")) {
                     // _ORDER_BY1 opens the clause, the ## and $$ markers give a blank, and any
                     // other form appends the text after _ORDER_BY with a comma.
-                    x = !z_n.equal_b(ai, "_ORDER_BY1") ? !z_n.equal_b(ai, "_ORDER_BY##", "_ORDER_BY$$") ? "," + z_n.substring_s(ai, 9) : " " : "ORDER BY 1";
-                    be = bb;
+                    value_s = !z_n.equal_b(key_s, "_ORDER_BY1") ? !z_n.equal_b(key_s, "_ORDER_BY##", "_ORDER_BY$$") ? "," + z_n.substring_s(key_s, 9) : " " : "ORDER BY 1";
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_ORDER")) {
-                    if (z_n.equal_b(ai, "_ORDER##", "_ORDER$$")) {
-                        x = " ";
+                if (z_n.starts_with_b(key_s, "_ORDER")) {
+                    if (z_n.equal_b(key_s, "_ORDER##", "_ORDER$$")) {
+                        value_s = " ";
                         order_by_s = "ORDER BY ";
-                        be = bb;
+                        step = step_text;
                         break;
                     }
-                    i = z_n.to_int(z_n.substring_s(ai, 6), '-', 0, 1);
-                    if (z_n.length(ai) > 6 && z_n.return_b) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 6), '-', 0, 1);
+                    if (z_n.length(key_s) > 6 && z_n.return_b) {
                         // When a CUBE or ROLLUP group is active, ordering is replaced. _ORDER1
                         // closes the group and the others are empty.
                         if (z_n.equal_b(cube_rollup_s, "")) {
                             if (i == 1) {
                                 order_by_s = "ORDER BY ";
                             }
-                            dj = "";
+                            desc_s = "";
                             if (z_n.count(data_a) > i) {
                                 // Mark C leaves the column out of the ordering. Mark D makes it
                                 // descending.
                                 if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark3_s, "C")) {
-                                    x = "";
-                                    be = bb;
+                                    value_s = "";
+                                    step = step_text;
                                     break;
                                 }
                                 if (z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark3_s, "D")) {
-                                    dj = " DESC";
+                                    desc_s = " DESC";
                                 }
                             }
-                            x = order_by_s + z_n.substring_s(ai, 6) + dj;
+                            value_s = order_by_s + z_n.substring_s(key_s, 6) + desc_s;
                             order_by_s = ",";
                         } else {
-                            x = i != 1 ? "" : cube_rollup_s;
+                            value_s = i != 1 ? "" : cube_rollup_s;
                         }
-                        be = bb;
+                        step = step_text;
                         break;
                     }
                 }
-                if (z_n.starts_with_b(ai, "_GROUP")) {
-                    if (z_n.equal_b(ai, "_GROUP##", "_GROUP$$")) {
-                        x = " ";
+                if (z_n.starts_with_b(key_s, "_GROUP")) {
+                    if (z_n.equal_b(key_s, "_GROUP##", "_GROUP$$")) {
+                        value_s = " ";
                         group_by_s = "GROUP BY ";
-                        be = bb;
+                        step = step_text;
                         break;
                     }
-                    i = z_n.to_int(z_n.substring_s(ai, 6), '-', 0, 1);
-                    if (z_n.length(ai) > 6 && z_n.return_b) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 6), '-', 0, 1);
+                    if (z_n.length(key_s) > 6 && z_n.return_b) {
                         // _GROUP1 resets the clause and opens a CUBE or ROLLUP wrapper when that
                         // control is on. The closing text is kept in cube_rollup_s for _ORDER1.
                         if (i == 1) {
@@ -2686,19 +2647,19 @@ public class ii_program_l {
                         // Only columns marked G are grouped. An n beyond the column count gives
                         // empty.
                         if (!(z_n.count(data_a) > i) || !z_n.equal_b(((ii_data_l)z_n.get_n(data_a, i)).mark4_s, "G")) {
-                            x = "";
-                            be = bb;
+                            value_s = "";
+                            step = step_text;
                             break;
                         }
-                        x = group_by_s + select_s((ii_data_l)z_n.get_n(data_a, i));
+                        value_s = group_by_s + select_s((ii_data_l)z_n.get_n(data_a, i));
                         group_by_s = ",";
-                        be = bb;
+                        step = step_text;
                         break;
                     }
                 }
-                if (z_n.starts_with_b(ai, "_SQL_VALUE_")) {
-                    i = z_n.to_int(z_n.substring_s(ai, 11), '-', 0, 1);
-                    if (z_n.length(ai) > 11 && z_n.return_b) {
+                if (z_n.starts_with_b(key_s, "_SQL_VALUE_")) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 11), '-', 0, 1);
+                    if (z_n.length(key_s) > 11 && z_n.return_b) {
                         if (1 > i) {
                             z_n.err_s = "bad _SQL_VALUE_[" + i + "]";
                             return false;
@@ -2710,102 +2671,100 @@ public class ii_program_l {
                     // empty. The type comes from column (n-1) mod the column count + 1, so with 3
                     // columns _SQL_VALUE_5 takes column 2. A column count of 0 gives no type.
                     if (z_n.count(sql0_a) < i) {
-                        x = "";
+                        value_s = "";
                     } else {
-                        ii_z_l hj = z_n;
-                        System.Collections.ArrayList hk = sql0_a;
-                        i = bf = i - 1;
-                        x = (string)hj.get_n(hk, bf);
+                        i = at_i = i - 1;
+                        value_s = (string)z_n.get_n(sql0_a, at_i);
                     }
                     i = (0 == sql_column_cnt_ix[0] ? z_n.count(data_a) : 1 + i % sql_column_cnt_ix[0]);
                     if (z_n.count(data_a) > i) {
                         type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(data_a, i)).type1_s, 0);
                     }
-                    be = bb;
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_MP_") || z_n.starts_with_b(ai, "_MX_") || z_n.starts_with_b(ai, "_WP_") || z_n.starts_with_b(ai, "_WX_")) {
+                if (z_n.starts_with_b(key_s, "_MP_") || z_n.starts_with_b(key_s, "_MX_") || z_n.starts_with_b(key_s, "_WP_") || z_n.starts_with_b(key_s, "_WX_")) {
                     // The permission forms are told apart by length and "_" positions. For
                     // example, length 8 is _MP_ followed by 4 permission characters.
-                    if (z_n.length(ai) == 8) {
-                        x = _pmx_s(ai, z_n.real_test_s, z_n.inp_out_s, z_n.substring_s(ai, 4, 4), job_part_s);
-                        be = bb;
+                    if (z_n.length(key_s) == 8) {
+                        value_s = _pmx_s(key_s, z_n.real_test_s, z_n.inp_out_s, z_n.substring_s(key_s, 4, 4), job_part_s);
+                        step = step_text;
                         break;
                     }
-                    if (z_n.length(ai) == 13 && z_n.get_c(ai, 8) == '_') {
-                        x = _pmx_s(ai, z_n.substring_s(ai, 4, 4), z_n.inp_out_s, z_n.substring_s(ai, 9, 4), job_part_s);
-                        be = bb;
+                    if (z_n.length(key_s) == 13 && z_n.get_c(key_s, 8) == '_') {
+                        value_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.inp_out_s, z_n.substring_s(key_s, 9, 4), job_part_s);
+                        step = step_text;
                         break;
                     }
                     // Only the W families accept the inp/out forms below, so an M name of any
                     // other shape is an error.
-                    if (z_n.get_c(ai, 1) == 'M') {
+                    if (z_n.get_c(key_s, 1) == 'M') {
                         return set_data_err_b(s2_si);
                     }
-                    if (z_n.length(ai) == 10 && z_n.get_c(ai, 5) == '_') {
-                        x = _pmx_s(ai, z_n.real_test_s, z_n.substring_s(ai, 4, 1), z_n.substring_s(ai, 6, 4), job_part_s);
-                        be = bb;
+                    if (z_n.length(key_s) == 10 && z_n.get_c(key_s, 5) == '_') {
+                        value_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 4, 1), z_n.substring_s(key_s, 6, 4), job_part_s);
+                        step = step_text;
                         break;
                     }
-                    if (z_n.length(ai) == 12 && z_n.get_c(ai, 7) == '_') {
-                        x = _pmx_s(ai, z_n.real_test_s, z_n.substring_s(ai, 4, 3), z_n.substring_s(ai, 8, 4), job_part_s);
-                        be = bb;
+                    if (z_n.length(key_s) == 12 && z_n.get_c(key_s, 7) == '_') {
+                        value_s = _pmx_s(key_s, z_n.real_test_s, z_n.substring_s(key_s, 4, 3), z_n.substring_s(key_s, 8, 4), job_part_s);
+                        step = step_text;
                         break;
                     }
-                    if (z_n.length(ai) == 15 && z_n.get_c(ai, 8) == '_' && z_n.get_c(ai, 10) == '_') {
-                        x = _pmx_s(ai, z_n.substring_s(ai, 4, 4), z_n.substring_s(ai, 9, 1), z_n.substring_s(ai, 11, 4), job_part_s);
-                        be = bb;
+                    if (z_n.length(key_s) == 15 && z_n.get_c(key_s, 8) == '_' && z_n.get_c(key_s, 10) == '_') {
+                        value_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.substring_s(key_s, 9, 1), z_n.substring_s(key_s, 11, 4), job_part_s);
+                        step = step_text;
                         break;
                     }
-                    if (z_n.length(ai) == 17 && z_n.get_c(ai, 8) == '_' && z_n.get_c(ai, 12) == '_') {
-                        x = _pmx_s(ai, z_n.substring_s(ai, 4, 4), z_n.substring_s(ai, 9, 3), z_n.substring_s(ai, 13, 4), job_part_s);
-                        be = bb;
+                    if (z_n.length(key_s) == 17 && z_n.get_c(key_s, 8) == '_' && z_n.get_c(key_s, 12) == '_') {
+                        value_s = _pmx_s(key_s, z_n.substring_s(key_s, 4, 4), z_n.substring_s(key_s, 9, 3), z_n.substring_s(key_s, 13, 4), job_part_s);
+                        step = step_text;
                         break;
                     }
                     return set_data_err_b(s2_si);
                 }
-                if (z_n.starts_with_b(ai, "_MA_")) {
+                if (z_n.starts_with_b(key_s, "_MA_")) {
                     // _MA_ reads a stored permission row for the current menu and part. The first
                     // 4 characters select the permission and the next 2 are appended to the
                     // result.
-                    rc = z_mt_n.sql_n.sql_dbo_zzzz("SELECT SYSTEM_ETC FROM " + z_mt_n.sql_n.m_real_dbo_zzzzzz_s() + "_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_PART2:" + z_mt_n.sql_string_s(z_n.menu_permission_s + z_n.part_s) + "' AND SYSTEM_KEY2='" + z_mt_n.sql_string_s(z_n.substring_s(ai, 4)) + "' AND Z_CANCEL=' '");
+                    rc = z_mt_n.sql_n.sql_dbo_zzzz("SELECT SYSTEM_ETC FROM " + z_mt_n.sql_n.m_real_dbo_zzzzzz_s() + "_ETC_TABLE WHERE SYSTEM_KEY1='ZZZZZZ_PART2:" + z_mt_n.sql_string_s(z_n.menu_permission_s + z_n.part_s) + "' AND SYSTEM_KEY2='" + z_mt_n.sql_string_s(z_n.substring_s(key_s, 4)) + "' AND Z_CANCEL=' '");
                     if (rc != 0 || z_n.count(z_mt_n.sql_n.sql_a) == 0) {
-                        z_n.err_s = "(" + ai + ") not found ZZZZZZ_ETC_TABLE/ZZZZZZ_PART2:" + z_n.menu_permission_s + z_n.part_s + "/" + z_n.substring_s(ai, 4);
+                        z_n.err_s = "(" + key_s + ") not found ZZZZZZ_ETC_TABLE/ZZZZZZ_PART2:" + z_n.menu_permission_s + z_n.part_s + "/" + z_n.substring_s(key_s, 4);
                         return false;
                     }
-                    dk = (string)z_n.get_n(z_mt_n.sql_n.sql_a, 0);
-                    x = _pmx_s("_MP", z_n.real_test_s, "", z_n.substring_s(dk, 0, 4), job_part_s) + z_n.substring_s(dk, 4, 2);
-                    be = bb;
+                    etc_s = (string)z_n.get_n(z_mt_n.sql_n.sql_a, 0);
+                    value_s = _pmx_s("_MP", z_n.real_test_s, "", z_n.substring_s(etc_s, 0, 4), job_part_s) + z_n.substring_s(etc_s, 4, 2);
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_UNION_ALL")) {
+                if (z_n.starts_with_b(key_s, "_UNION_ALL")) {
                     // UNION items are numbered. The first item and the markers output nothing, so
                     // UNION appears only between items.
-                    if (z_n.equal_b(ai, "_UNION_ALL1", "_UNION_ALL##", "_UNION_ALL$$")) {
-                        x = "";
+                    if (z_n.equal_b(key_s, "_UNION_ALL1", "_UNION_ALL##", "_UNION_ALL$$")) {
+                        value_s = "";
                     } else {
-                        x = "UNION ALL";
+                        value_s = "UNION ALL";
                     }
-                    be = bb;
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_UNION")) {
-                    if (z_n.equal_b(ai, "_UNION1", "_UNION##", "_UNION$$")) {
-                        x = "";
+                if (z_n.starts_with_b(key_s, "_UNION")) {
+                    if (z_n.equal_b(key_s, "_UNION1", "_UNION##", "_UNION$$")) {
+                        value_s = "";
                     } else {
-                        x = "UNION";
+                        value_s = "UNION";
                     }
-                    be = bb;
+                    step = step_text;
                     break;
                 }
-                if (z_n.starts_with_b(ai, "_FROM")) {
-                    if (z_n.equal_b(ai, "_FROM##", "_FROM$$")) {
-                        x = " ";
-                        be = bb;
+                if (z_n.starts_with_b(key_s, "_FROM")) {
+                    if (z_n.equal_b(key_s, "_FROM##", "_FROM$$")) {
+                        value_s = " ";
+                        step = step_text;
                         break;
                     }
-                    i = z_n.to_int(z_n.substring_s(ai, 5), '-', 0, 1);
-                    if (z_n.length(ai) > 5 && z_n.return_b) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 5), '-', 0, 1);
+                    if (z_n.length(key_s) > 5 && z_n.return_b) {
                         if (1 > i || z_n.count(join_a) < i) {
                             z_n.err_s = "over (_FROM" + i + " > _FROM_COUNT(" + z_n.count(join_a) + "))";
                             return false;
@@ -2813,22 +2772,22 @@ public class ii_program_l {
                         // This sets the alias in z_n.x_s before edit_b expands the join text,
                         // because the text refers to it.
                         z_n.x_s = z_mt_n.alias_s((string)z_n.get_n(join_alias_my_a, i - 1));
-                        x = (string)z_n.get_n(join_a, i - 1);
-                        z_mt_n.edit_b(di, x);
-                        x = di.s;
-                        be = bb;
+                        value_s = (string)z_n.get_n(join_a, i - 1);
+                        z_mt_n.edit_b(edit_ni, value_s);
+                        value_s = edit_ni.s;
+                        step = step_text;
                         break;
                     }
                 }
-                if (z_n.starts_with_b(ai, "_WHERE")) {
-                    if (z_n.equal_b(ai, "_WHERE##", "_WHERE$$")) {
-                        x = " ";
+                if (z_n.starts_with_b(key_s, "_WHERE")) {
+                    if (z_n.equal_b(key_s, "_WHERE##", "_WHERE$$")) {
+                        value_s = " ";
                         where_and_s = "WHERE";
-                        be = bb;
+                        step = step_text;
                         break;
                     }
-                    i = z_n.to_int(z_n.substring_s(ai, 6), '-', 0, 1);
-                    if (z_n.length(ai) > 6 && z_n.return_b) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 6), '-', 0, 1);
+                    if (z_n.length(key_s) > 6 && z_n.return_b) {
                         // _WHERE1 always restarts with WHERE. Empty conditions output nothing and
                         // do not use up the WHERE, so the next non-empty one still opens the
                         // clause.
@@ -2840,179 +2799,177 @@ public class ii_program_l {
                             where_and_s = "WHERE";
                         }
                         if (z_n.equal_b(z_n.trim_s(((ii_data_l)z_n.get_n(set_a, i)).where_s), "")) {
-                            x = "";
+                            value_s = "";
                         } else {
-                            x = " " + where_and_s + (!z_n.equal_b(where_and_s, "AND") ? "" : "  ") + "(" + z_n.trim_s(((ii_data_l)z_n.get_n(set_a, i)).where_s) + ")";
+                            value_s = " " + where_and_s + (!z_n.equal_b(where_and_s, "AND") ? "" : "  ") + "(" + z_n.trim_s(((ii_data_l)z_n.get_n(set_a, i)).where_s) + ")";
                             where_and_s = "AND";
                         }
-                        be = bb;
+                        step = step_text;
                         break;
                     }
                 }
-                if (z_n.starts_with_b(ai, "_LEFT")) {
-                    if (z_n.equal_b(ai, "_LEFT##", "_LEFT$$")) {
-                        x = " ";
-                        be = bb;
+                if (z_n.starts_with_b(key_s, "_LEFT")) {
+                    if (z_n.equal_b(key_s, "_LEFT##", "_LEFT$$")) {
+                        value_s = " ";
+                        step = step_text;
                         break;
                     }
-                    i = z_n.to_int(z_n.substring_s(ai, 5), '-', 0, 1);
-                    if (z_n.length(ai) > 5 && z_n.return_b) {
+                    i = z_n.to_int(z_n.substring_s(key_s, 5), '-', 0, 1);
+                    if (z_n.length(key_s) > 5 && z_n.return_b) {
                         if (1 > i || z_n.count(data_a) <= i) {
                             z_n.err_s = "over (_LEFT" + i + " > _DATA_COUNT(" + (z_n.count(data_a) - 1) + "))";
                             return false;
                         }
-                        dl = new ii_zz_l();
-                        dm = new ii_zz_l();
-                        dn = new ii_zz_l();
-                        @do = new ii_zz_l();
-                        z_n.x_s = z_mt_n.alias_s(dl, dm, dn, @do, (ii_data_l)z_n.get_n(data_a, i));
+                        alias1_ni = new ii_zz_l();
+                        alias2_ni = new ii_zz_l();
+                        alias3_ni = new ii_zz_l();
+                        alias4_ni = new ii_zz_l();
+                        z_n.x_s = z_mt_n.alias_s(alias1_ni, alias2_ni, alias3_ni, alias4_ni, (ii_data_l)z_n.get_n(data_a, i));
                         // The join is made only for a column whose alias lookup reports this one
                         // kind of reference, and whose dictionary check is SECTION2, SELECT2 or
                         // LISTBOX2. Otherwise the output is empty.
-                        if (dn.i != 0 || @do.i == 0 || dm.i != 0 || dl.i != 0) {
-                            x = "";
-                            be = bb;
+                        if (alias3_ni.i != 0 || alias4_ni.i == 0 || alias2_ni.i != 0 || alias1_ni.i != 0) {
+                            value_s = "";
+                            step = step_text;
                             break;
                         }
                         if (!z_n.starts_with_b(((ii_data_l)z_n.get_n(data_a, i)).dictionary_check_s, "SECTION2") && !z_n.starts_with_b(((ii_data_l)z_n.get_n(data_a, i)).dictionary_check_s, "SELECT2") && !z_n.starts_with_b(((ii_data_l)z_n.get_n(data_a, i)).dictionary_check_s, "LISTBOX2")) {
-                            x = "";
-                            be = bb;
+                            value_s = "";
+                            step = step_text;
                             break;
                         }
-                        x = "LEFT OUTER JOIN " + ((ii_data_l)z_n.get_n(data_a, i)).dictionary_table_s + " ?_X?" + z_n.new_line_s() + " ON  " + z_mt_n.set_alias_s(z_n.trim_s(((ii_data_l)z_n.get_n(data_a, i)).name_s)) + "." + z_n.dot_string_s(((ii_data_l)z_n.get_n(data_a, i)).name_s) + "=?_X?." + ((ii_data_l)z_n.get_n(data_a, i)).dictionary_left_s;
-                        z_mt_n.edit_b(di, x);
-                        x = di.s;
-                        be = bb;
+                        value_s = "LEFT OUTER JOIN " + ((ii_data_l)z_n.get_n(data_a, i)).dictionary_table_s + " ?_X?" + z_n.new_line_s() + " ON  " + z_mt_n.set_alias_s(z_n.trim_s(((ii_data_l)z_n.get_n(data_a, i)).name_s)) + "." + z_n.dot_string_s(((ii_data_l)z_n.get_n(data_a, i)).name_s) + "=?_X?." + ((ii_data_l)z_n.get_n(data_a, i)).dictionary_left_s;
+                        z_mt_n.edit_b(edit_ni, value_s);
+                        value_s = edit_ni.s;
+                        step = step_text;
                         break;
                     }
                 }
                 // Plain _n gives the aliased column name of column n.
-                i = z_n.to_int(z_n.substring_s(ai, 1), '-', 0, 1);
-                if (z_n.length(ai) > 1 && z_n.return_b) {
+                i = z_n.to_int(z_n.substring_s(key_s, 1), '-', 0, 1);
+                if (z_n.length(key_s) > 1 && z_n.return_b) {
                     if (1 > i || z_n.count(data_a) <= i) {
                         z_n.err_s = "bad (data count[" + i + "])";
                         return false;
                     }
-                    x = z_mt_n.set_alias_column_name_s(((ii_data_l)z_n.get_n(data_a, i)).name_s);
-                    be = bb;
+                    value_s = z_mt_n.set_alias_column_name_s(((ii_data_l)z_n.get_n(data_a, i)).name_s);
+                    step = step_text;
                     break;
                 }
             }
             i = 0;
             // A name shorter than 2 characters cannot take a prefix, so it is looked up directly
             // as a column.
-            if (z_n.length(ai) < 2) {
-                be = ax;
+            if (z_n.length(key_s) < 2) {
+                step = step_lookup;
                 break;
             }
-            int dp = 0;
+            int link_sw = 0;
             // ^NAME_SUFFIX becomes a link lookup @ZZZZZZ_LINK_NAME_<first letter of
             // real_test_s>_SUFFIX. With no usable suffix, the job permission is used instead. On a
             // hit the result is the prefixed data value, not the field.
-            if (z_n.starts_with_b(ai, "^")) {
-                dp = 1;
-                int dq = z_n.index(ai, '_');
-                if (2 > dq || dq + 1 == z_n.length(ai)) {
-                    ai = "@ZZZZZZ_LINK_" + z_n.substring_s(ai, 1) + "_" + z_n.substring_s(z_n.real_test_s, 0, 1) + '_' + job_permission_s;
+            if (z_n.starts_with_b(key_s, "^")) {
+                link_sw = 1;
+                int under_at = z_n.index(key_s, '_');
+                if (2 > under_at || under_at + 1 == z_n.length(key_s)) {
+                    key_s = "@ZZZZZZ_LINK_" + z_n.substring_s(key_s, 1) + "_" + z_n.substring_s(z_n.real_test_s, 0, 1) + '_' + job_permission_s;
                 } else {
-                    ai = "@ZZZZZZ_LINK_" + z_n.substring_s(ai, 1, dq - 1) + "_" + z_n.substring_s(z_n.real_test_s, 0, 1) + '_' + z_n.substring_s(ai, dq + 1);
+                    key_s = "@ZZZZZZ_LINK_" + z_n.substring_s(key_s, 1, under_at - 1) + "_" + z_n.substring_s(z_n.real_test_s, 0, 1) + '_' + z_n.substring_s(key_s, under_at + 1);
                 }
             }
-            if (z_n.starts_with_b(ai, "@")) {
+            if (z_n.starts_with_b(key_s, "@")) {
                 // "@" names are fixed values, and file jobs (program_c 'F') may not use them.
                 if (z_mt_n.program_c == 'F') {
                     z_n.err_s = "bad (data name file-job @..) (" + s2_si + ")";
                     return false;
                 }
                 find_name_i = i;
-                bool dr = find_name_b(z_n.substring_s(ai, 1), z_n.fix_a);
+                bool found_b = find_name_b(z_n.substring_s(key_s, 1), z_n.fix_a);
                 i = find_name_i;
-                c = find_name_data_n;
-                if (dr) {
-                    if (dp == 1) {
-                        x = "I_" + z_n.system_s + "_" + c.data_s;
-                        be = bb;
+                data_n = find_name_data_n;
+                if (found_b) {
+                    if (link_sw == 1) {
+                        value_s = "I_" + z_n.system_s + "_" + data_n.data_s;
+                        step = step_text;
                         break;
                     }
-                    be = az;
+                    step = step_data;
                     break;
                 }
                 // With the error control set, an unknown "@" name gives empty instead of failing.
                 if (CONTROL_IX[C_ERROR] != 0) {
-                    x = "";
-                    be = bb;
+                    value_s = "";
+                    step = step_text;
                     break;
                 }
                 return set_data_err_b(s2_si);
             }
-            if (z_n.starts_with_b(ai, "&")) {
+            if (z_n.starts_with_b(key_s, "&")) {
                 find_name_i = i;
                 // "&." is short for the current table alias.
-                bool ds = find_name_b(!z_n.starts_with_b(ai, "&.") ? ai : "&" + table_alias_s + z_n.substring_s(ai, 1), table_a);
+                bool found_b = find_name_b(!z_n.starts_with_b(key_s, "&.") ? key_s : "&" + table_alias_s + z_n.substring_s(key_s, 1), table_a);
                 i = find_name_i;
-                c = find_name_data_n;
-                if (ds) {
-                    be = az;
+                data_n = find_name_data_n;
+                if (found_b) {
+                    step = step_data;
                     break;
                 }
                 return set_data_err_b(s2_si);
             }
-            if (z_n.starts_with_b(ai, "$")) {
+            if (z_n.starts_with_b(key_s, "$")) {
                 if (z_mt_n.program_c == 'T') {
                     z_n.err_s = "bad (data name time-job $..) (" + s2_si + ")";
                     return false;
                 }
-                bool dt = set_old_data_data_b(z_n.substring_s(ai, 1));
-                x = set_data_data_s;
+                bool found_b = set_old_data_data_b(z_n.substring_s(key_s, 1));
+                value_s = set_data_data_s;
                 type_c_ni.c = set_data_type_c;
-                if (dt) {
-                    be = bb;
+                if (found_b) {
+                    step = step_text;
                     break;
                 }
                 // When there is no old data, $_SQL_COUNT, $_SQL_COLUMN and $_SQL_VALUE_n read the
                 // nearest earlier program in the list. Entries named NOT are skipped, and the last
                 // entry, the current program, is not read.
-                if (z_n.equal_b(ai, "$_SQL_COUNT", "$_SQL_COLUMN") || z_n.starts_with_b(ai, "$_SQL_VALUE_")) {
-                    if (z_n.equal_b(ai, "$_SQL_COUNT", "$_SQL_COLUMN")) {
-                        x = "0";
-                        be = ba;
+                if (z_n.equal_b(key_s, "$_SQL_COUNT", "$_SQL_COLUMN") || z_n.starts_with_b(key_s, "$_SQL_VALUE_")) {
+                    if (z_n.equal_b(key_s, "$_SQL_COUNT", "$_SQL_COLUMN")) {
+                        value_s = "0";
+                        step = step_number;
                     } else {
-                        x = "";
-                        be = bb;
+                        value_s = "";
+                        step = step_text;
                     }
-                    for (int du = z_n.count(z_mt_n.program_list_n.a) - 2; 0 <= du; du--) {
-                        if (z_n.equal_b(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).program_s, "NOT")) {
+                    for (int j = z_n.count(z_mt_n.program_list_n.a) - 2; 0 <= j; j--) {
+                        if (z_n.equal_b(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).program_s, "NOT")) {
                             continue;
                         }
-                        if (z_n.starts_with_b(ai, "$_SQL_VALUE_")) {
-                            i = z_n.to_int(z_n.substring_s(ai, 12), '-', 0, 1);
-                            if (z_n.length(ai) > 12 && z_n.return_b) {
+                        if (z_n.starts_with_b(key_s, "$_SQL_VALUE_")) {
+                            i = z_n.to_int(z_n.substring_s(key_s, 12), '-', 0, 1);
+                            if (z_n.length(key_s) > 12 && z_n.return_b) {
                                 if (1 > i) {
                                     return set_data_err_b(s2_si);
                                 }
                             } else {
                                 return set_data_err_b(s2_si);
                             }
-                            if (z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql0_a) >= i) {
-                                ii_z_l ht = z_n;
-                                System.Collections.ArrayList hu = ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql0_a;
-                                i = bf = i - 1;
-                                x = (string)ht.get_n(hu, bf);
+                            if (z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).sql0_a) >= i) {
+                                i = at_i = i - 1;
+                                value_s = (string)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).sql0_a, at_i);
                             }
-                            i = (0 == ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql_column_cnt_ix[0] ? z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).data_a) : 1 + i % ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql_column_cnt_ix[0]);
-                            if (z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).data_a) > i) {
-                                type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).data_a, i)).type1_s, 0);
+                            i = (0 == ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).sql_column_cnt_ix[0] ? z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).data_a) : 1 + i % ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).sql_column_cnt_ix[0]);
+                            if (z_n.count(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).data_a) > i) {
+                                type_c_ni.c = z_n.get_c(((ii_data_l)z_n.get_n(((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).data_a, i)).type1_s, 0);
                             }
                             break;
                         }
-                        if (z_n.equal_b(ai, "$_SQL_COUNT")) {
-                            x = "" + ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql_record_cnt_ix[0];
-                            be = ba;
+                        if (z_n.equal_b(key_s, "$_SQL_COUNT")) {
+                            value_s = "" + ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).sql_record_cnt_ix[0];
+                            step = step_number;
                             break;
                         }
-                        if (z_n.equal_b(ai, "$_SQL_COLUMN")) {
-                            x = "" + ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, du)).sql_column_cnt_ix[0];
-                            be = ba;
+                        if (z_n.equal_b(key_s, "$_SQL_COLUMN")) {
+                            value_s = "" + ((ii_program_l)z_n.get_n(z_mt_n.program_list_n.a, j)).sql_column_cnt_ix[0];
+                            step = step_number;
                             break;
                         }
                     }
@@ -3020,29 +2977,29 @@ public class ii_program_l {
                 }
                 return set_data_err_b(s2_si);
             }
-            if (z_n.starts_with_b(ai, "#")) {
+            if (z_n.starts_with_b(key_s, "#")) {
                 // "#" names are form fields. Time jobs may only use them in CGI mode.
                 if (z_mt_n.program_c == 'T' && z_n.sw_cgi == 0) {
                     z_n.err_s = "bad (data name time-job #..) (" + s2_si + ")";
                     return false;
                 }
                 find_name_i = i;
-                bool dv = find_name_b(ai, z_n.common_a);
+                bool found_b = find_name_b(key_s, z_n.common_a);
                 i = find_name_i;
-                c = find_name_data_n;
-                if (dv) {
-                    be = az;
+                data_n = find_name_data_n;
+                if (found_b) {
+                    step = step_data;
                     break;
                 }
                 if (sw_ii == 1) {
                     z_n.err_s = "not found (data name) (#" + s2_si + ")";
                     return false;
                 }
-                x = "";
-                be = bb;
+                value_s = "";
+                step = step_text;
                 break;
             }
-            if (z_n.starts_with_b(ai, "!")) {
+            if (z_n.starts_with_b(key_s, "!")) {
                 if (z_mt_n.program_c == 'T') {
                     z_n.err_s = "bad (data name time-job !..) (" + s2_si + ")";
                     return false;
@@ -3053,109 +3010,109 @@ public class ii_program_l {
                     z_n.err_s = "bad (data name STOP.. !..) (" + s2_si + ")";
                     return false;
                 }
-                get_keep(z_n.substring_s(ai, 1));
+                get_keep(z_n.substring_s(key_s, 1));
                 if (z_n.count(z_mt_n.sql_n.sql_a) == 2 && z_n.equal_b((string)z_n.get_n(z_mt_n.sql_n.sql_a, 1), "")) {
-                    x = (string)z_n.get_n(z_mt_n.sql_n.sql_a, 0);
+                    value_s = (string)z_n.get_n(z_mt_n.sql_n.sql_a, 0);
                 } else {
-                    x = "";
+                    value_s = "";
                 }
-                be = bb;
+                step = step_text;
                 break;
             }
             break;
         }
         // Ordinary names are searched in data, then set, then work. The first list that has the
         // name wins.
-        if (ax >= be) {
-            if (set_data_data_b(ai, data_a)) {
-                be = ay;
-            } else if (set_data_data_b(ai, set_a)) {
-                be = ay;
-            } else if (set_data_data_b(ai, work_a)) {
-                be = ay;
+        if (step_lookup >= step) {
+            if (set_data_data_b(key_s, data_a)) {
+                step = step_found;
+            } else if (set_data_data_b(key_s, set_a)) {
+                step = step_found;
+            } else if (set_data_data_b(key_s, work_a)) {
+                step = step_found;
             } else {
                 return set_data_err_b(s2_si);
             }
         }
-        if (ay >= be) {
-            c = set_data_data_n;
-            x = set_data_data_s;
+        if (step_found >= step) {
+            data_n = set_data_data_n;
+            value_s = set_data_data_s;
             type_c_ni.c = set_data_type_c;
-            be = bc;
+            step = step_compare;
         }
-        if (az >= be) {
-            x = c.data_s;
+        if (step_data >= step) {
+            value_s = data_n.data_s;
             // An empty type1_s gives type ' ' instead of reading past the end.
-            type_c_ni.c = 1 <= z_n.length(c.type1_s) ? z_n.get_c(c.type1_s, 0) : ' ';
-            be = bc;
+            type_c_ni.c = 1 <= z_n.length(data_n.type1_s) ? z_n.get_c(data_n.type1_s, 0) : ' ';
+            step = step_compare;
         }
-        if (ba >= be) {
+        if (step_number >= step) {
             type_c_ni.c = '+';
         }
-        if (bb >= be) {
+        if (step_text >= step) {
             // Fixed values carry no field, so the field-only suffixes after this point report an
             // error for them.
-            c = null;
+            data_n = null;
         }
-        if (bc >= be) {
+        if (step_compare >= step) {
             // -1 means no position suffix. Otherwise the start and length are applied to the
             // resolved text before any "@" suffix.
-            if (d.i == -1) {
-                s_ni.s = x;
+            if (from_ni.i == -1) {
+                s_ni.s = value_s;
             } else {
-                s_ni.s = z_n.set_unicode_s(x, d.i, f.i, s);
+                s_ni.s = z_n.set_unicode_s(value_s, from_ni.i, count_ni.i, unicode_sw);
             }
-            if (!z_n.equal_b(y, "")) {
-                if (z_n.equal_b(y, "@COUNT")) {
+            if (!z_n.equal_b(option_s, "")) {
+                if (z_n.equal_b(option_s, "@COUNT")) {
                     s_ni.s = z_n.to_string_s(z_n.unicode_length(s_ni.s));
                     type_c_ni.c = '+';
-                } else if (z_n.equal_b(y, "@FORM_LENGTH")) {
+                } else if (z_n.equal_b(option_s, "@FORM_LENGTH")) {
                     s_ni.s = z_n.to_string_s(z_n.form_length(s_ni.s));
                     type_c_ni.c = '+';
-                } else if (z_n.equal_b(y, "@LENGTH")) {
+                } else if (z_n.equal_b(option_s, "@LENGTH")) {
                     s_ni.s = z_n.to_string_s(z_n.length(s_ni.s));
                     type_c_ni.c = '+';
-                } else if (z_n.equal_b(y, "@LOWER")) {
+                } else if (z_n.equal_b(option_s, "@LOWER")) {
                     s_ni.s = z_n.lower_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@UPPER")) {
+                } else if (z_n.equal_b(option_s, "@UPPER")) {
                     s_ni.s = z_n.upper_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@ARG")) {
+                } else if (z_n.equal_b(option_s, "@ARG")) {
                     s_ni.s = z_n.arg_set_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@CODE")) {
+                } else if (z_n.equal_b(option_s, "@CODE")) {
                     // @CODE of an empty value is "1".
                     s_ni.s = !z_n.equal_b(s_ni.s, "") ? "" + z_n.kind_code(z_n.get_c(s_ni.s, 0)) : "1";
                     type_c_ni.c = '+';
-                } else if (z_n.equal_b(y, "@CODE39")) {
+                } else if (z_n.equal_b(option_s, "@CODE39")) {
                     s_ni.s = z_n.code39_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@DATE_GOOD")) {
+                } else if (z_n.equal_b(option_s, "@DATE_GOOD")) {
                     s_ni.s = z_n.date_good_s(s_ni.s, 0);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@DATETIME")) {
+                } else if (z_n.equal_b(option_s, "@DATETIME")) {
                     s_ni.s = z_n.date_time_edit_s(s_ni.s, 2);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@DATETIME_GOOD")) {
+                } else if (z_n.equal_b(option_s, "@DATETIME_GOOD")) {
                     s_ni.s = z_n.date_time_good_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@DIGIT11")) {
+                } else if (z_n.equal_b(option_s, "@DIGIT11")) {
                     s_ni.s = z_n.digit11_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@EDIT_ERROR")) {
+                } else if (z_n.equal_b(option_s, "@EDIT_ERROR")) {
                     z_mt_n.edit_b(s_ni, s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@FULL_SIZE")) {
+                } else if (z_n.equal_b(option_s, "@FULL_SIZE")) {
                     s_ni.s = z_n.full_size_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@JAN")) {
+                } else if (z_n.equal_b(option_s, "@JAN")) {
                     s_ni.s = z_n.jan_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@NEXT")) {
+                } else if (z_n.equal_b(option_s, "@NEXT")) {
                     s_ni.s = z_n.next_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@SPACE")) {
+                } else if (z_n.equal_b(option_s, "@SPACE")) {
                     string space_from_s = s_ni.s;
                     s_ni.s = "";
                     i = 0;
@@ -3165,65 +3122,65 @@ public class ii_program_l {
                         s_ni.s = s_ni.s + (' ' <= z_n.get_c(space_from_s, i) ? z_n.get_c(space_from_s, i) : ' ');
                         i++;
                     }
-                } else if (z_n.equal_b(y, "@SPACE_ERASE")) {
+                } else if (z_n.equal_b(option_s, "@SPACE_ERASE")) {
                     s_ni.s = z_n.replace_s(s_ni.s, " ", "");
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@TRIM")) {
+                } else if (z_n.equal_b(option_s, "@TRIM")) {
                     s_ni.s = z_n.trim_s(s_ni.s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@URL_DECODE")) {
+                } else if (z_n.equal_b(option_s, "@URL_DECODE")) {
                     s_ni.s = z_n.url_decode_s(s_ni.s, url_encode_decode_s);
                     type_c_ni.c = ' ';
-                } else if (z_n.equal_b(y, "@URL_ENCODE")) {
+                } else if (z_n.equal_b(option_s, "@URL_ENCODE")) {
                     s_ni.s = z_n.url_encode_s(s_ni.s, url_encode_decode_s);
                     type_c_ni.c = ' ';
                 } else {
                     // The suffixes from here on read field properties, so they need a field
                     // object.
-                    if (c == null) {
-                        return set_data_err2_b(y);
+                    if (data_n == null) {
+                        return set_data_err2_b(option_s);
                     }
-                    if (z_n.equal_b(y, "@LENGTH0")) {
-                        s_ni.s = z_n.to_string_s(c.length0);
+                    if (z_n.equal_b(option_s, "@LENGTH0")) {
+                        s_ni.s = z_n.to_string_s(data_n.length0);
                         type_c_ni.c = '+';
-                    } else if (z_n.equal_b(y, "@LENGTH1")) {
-                        s_ni.s = z_n.to_string_s(c.length1);
+                    } else if (z_n.equal_b(option_s, "@LENGTH1")) {
+                        s_ni.s = z_n.to_string_s(data_n.length1);
                         type_c_ni.c = '+';
-                    } else if (z_n.equal_b(y, "@LENGTH2")) {
-                        s_ni.s = z_n.to_string_s(c.length2);
+                    } else if (z_n.equal_b(option_s, "@LENGTH2")) {
+                        s_ni.s = z_n.to_string_s(data_n.length2);
                         type_c_ni.c = '+';
-                    } else if (z_n.equal_b(y, "@MARK1")) {
-                        s_ni.s = z_n.to_string_s(c.mark1_c);
+                    } else if (z_n.equal_b(option_s, "@MARK1")) {
+                        s_ni.s = z_n.to_string_s(data_n.mark1_c);
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@MARK2")) {
-                        s_ni.s = z_n.to_string_s(c.mark2_c);
+                    } else if (z_n.equal_b(option_s, "@MARK2")) {
+                        s_ni.s = z_n.to_string_s(data_n.mark2_c);
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@MARK3")) {
-                        s_ni.s = c.mark3_s;
+                    } else if (z_n.equal_b(option_s, "@MARK3")) {
+                        s_ni.s = data_n.mark3_s;
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@MARK4")) {
-                        s_ni.s = c.mark4_s;
+                    } else if (z_n.equal_b(option_s, "@MARK4")) {
+                        s_ni.s = data_n.mark4_s;
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@OLD")) {
-                        s_ni.s = c.data_save_s;
-                        type_c_ni.c = 1 <= z_n.length(c.type1_s) ? z_n.get_c(c.type1_s, 0) : ' ';
-                    } else if (z_n.equal_b(y, "@SELECT")) {
-                        s_ni.s = c.select_s;
+                    } else if (z_n.equal_b(option_s, "@OLD")) {
+                        s_ni.s = data_n.data_save_s;
+                        type_c_ni.c = 1 <= z_n.length(data_n.type1_s) ? z_n.get_c(data_n.type1_s, 0) : ' ';
+                    } else if (z_n.equal_b(option_s, "@SELECT")) {
+                        s_ni.s = data_n.select_s;
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@TITLE")) {
-                        s_ni.s = c.title_s;
+                    } else if (z_n.equal_b(option_s, "@TITLE")) {
+                        s_ni.s = data_n.title_s;
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@TYPE1")) {
-                        s_ni.s = c.type1_s;
+                    } else if (z_n.equal_b(option_s, "@TYPE1")) {
+                        s_ni.s = data_n.type1_s;
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@TYPE2")) {
-                        s_ni.s = z_n.to_string_s(c.type2_c);
+                    } else if (z_n.equal_b(option_s, "@TYPE2")) {
+                        s_ni.s = z_n.to_string_s(data_n.type2_c);
                         type_c_ni.c = ' ';
-                    } else if (z_n.equal_b(y, "@WHERE")) {
-                        s_ni.s = c.where_s;
+                    } else if (z_n.equal_b(option_s, "@WHERE")) {
+                        s_ni.s = data_n.where_s;
                         type_c_ni.c = ' ';
                     } else {
-                        return set_data_err2_b(y);
+                        return set_data_err2_b(option_s);
                     }
                 }
             }

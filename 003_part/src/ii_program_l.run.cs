@@ -106,7 +106,7 @@ private string update_s(string s_si) {
 }
 //»»»
 private int program_change(int sw_ii) {
-    int d = 0;
+    int result = 0;
 
     if(z_n.equal_b(program_s,"INPUT") && sw_ii == 0) {
     
@@ -128,15 +128,15 @@ private int program_change(int sw_ii) {
         if(sw_ii == 0) return 1;
 
     // ＳＱＬ実行
-    } else d = z_mt_n.sql_n.sql_usr(sql_s,z_n.inp_out_s);
+    } else result = z_mt_n.sql_n.sql_usr(sql_s,z_n.inp_out_s);
 
     // 成功
-    if(d == 0) sw_msg = z_mt_n.txt_ok_3; // 変更しました。
+    if(result == 0) sw_msg = z_mt_n.txt_ok_3; // 変更しました。
 
     // 失敗
     else sw_msg = z_mt_n.txt_ng_xxxx; // エラーが発生しました。
 
-    return d;
+    return result;
 }
 //»»»
 private int program_cancel() {
@@ -376,7 +376,7 @@ private void data_to_sql0_v() {
 //«««1 SQL実行
 private bool run_sql_b() {
 
-    int    i,j = 0;
+    int    pos,mark = 0;
     ii_zz_l    sql_zz_n = new ii_zz_l();
     string run_sql_s = "";
     bool   last_b = false;
@@ -397,22 +397,22 @@ private bool run_sql_b() {
 
     // 連続する改行コードを１つにまとめる
     while(true) {
-        i = z_n.index(sql_zz_n.s,z_n.new_line_s(),j);
+        pos = z_n.index(sql_zz_n.s,z_n.new_line_s(),mark);
 
         // 「\n」見つかった
-        if(i != -1) {
-            run_sql_s += z_n.substring_s(sql_zz_n.s,j,i - j + z_n.length(z_n.new_line_s()));
-            while(z_n.starts_with_b(z_n.substring_s(sql_zz_n.s,i),z_n.new_line_s())) {
-                i = i + z_n.length(z_n.new_line_s());
+        if(pos != -1) {
+            run_sql_s += z_n.substring_s(sql_zz_n.s,mark,pos - mark + z_n.length(z_n.new_line_s()));
+            while(z_n.starts_with_b(z_n.substring_s(sql_zz_n.s,pos),z_n.new_line_s())) {
+                pos = pos + z_n.length(z_n.new_line_s());
 
                 // 最後の「\n」
-                if(i >= z_n.length(sql_zz_n.s)) { last_b = true; break; }
+                if(pos >= z_n.length(sql_zz_n.s)) { last_b = true; break; }
             }
             if(last_b) break;
-            j = i;
+            mark = pos;
         // 「\n」見つからない
         } else {
-            run_sql_s += z_n.substring_s(sql_zz_n.s,j);
+            run_sql_s += z_n.substring_s(sql_zz_n.s,mark);
             break;
         }
     }
@@ -464,10 +464,10 @@ private bool run_sql_b() {
     if(z_n.db_record_cnt % form_max != 0) page_max++;
     record_down_limit = record_limit = record_max = z_n.db_record_cnt;
     //«««「次行にまた次行にも」のデータエリアを追加
-    i = form_max - record_max % form_max;
+    pos = form_max - record_max % form_max;
 
     // 最低１つはつくる
-    record_limit += i;
+    record_limit += pos;
     // 「次行にまた次行にも」の処理：行と列のオフセット1
     line_cnt = column_cnt = 1;
     //««« データ入力時
@@ -476,13 +476,13 @@ private bool run_sql_b() {
         record_down_limit = record_limit;
         page_max++;
 
-        if(1 > i) {
+        if(1 > pos) {
             record_limit++;
             page_max++;
         }
 
-        j = form_max * sql_column_cnt_ix[0] * 3;
-        for(i = 0;j > i;i++) {
+        mark = form_max * sql_column_cnt_ix[0] * 3;
+        for(pos = 0;mark > pos;pos++) {
             z_n.add_v(sql0_a,"");
         }
     }
@@ -513,8 +513,8 @@ public void scroll_x_line_up_v() { scroll_x_v(scroll_x_offset - 1); }
 //«««1
 public void scroll_x_check_b(int i_ii) {
     if(scroll_x_offset + form_x_max + 1 <= z_mt_n.sc_n.x_scroll_n.get_max()) {
-        int i = z_mt_n.sc_n.x_scroll_n.get_max() - form_x_max;
-        scroll_x_v(i_ii >= i ? i : i_ii);
+        int limit = z_mt_n.sc_n.x_scroll_n.get_max() - form_x_max;
+        scroll_x_v(i_ii >= limit ? limit : i_ii);
     }
 }
 //»»»
@@ -596,14 +596,14 @@ public void scroll_y_v(int i_ii,int sw_ii) {
 //»»»
 //«««1
 public bool form_data_b(int sw_ii) {
-    int i, j, k, n;
-    int o = sql_cnt_ix[0];
-    int s = form_max * (page_now - 1) + line_now;
-    int x = -1;
+    int i, j, k, shown;
+    int sql_pos = sql_cnt_ix[0];
+    int record_no = form_max * (page_now - 1) + line_now;
+    int msg_no = -1;
     bool ret_b = true;
     string save_now_s = now_kind_s; int save_now_cnt = now_cnt;
     int save_line = line, save_column = column;
-    System.Collections.ArrayList save_now_a = new System.Collections.ArrayList((System.Collections.ICollection)now_a);
+    System.Collections.ArrayList save_now_a = new System.Collections.ArrayList(now_a);
 
     z_n.page_sw_s = "";
 
@@ -612,16 +612,16 @@ public bool form_data_b(int sw_ii) {
         if(z_n.equal_b(program_s,"INPUT")) {
 
             // 作成前「空白」全て消す
-            if(sw_ii == 0) x = -1;
-            else if(z_n.count(msg_a) > s && -3 != (int)z_n.get_n(msg_a,s)) x = (int)z_n.get_n(msg_a,s);
-            else if(-1 == cancel || o + cancel >= z_n.count(sql0_a) || z_n.equal_b((string)z_n.get_n(sql0_a,o + cancel),"")) { // 消去
-                if(record_max < s) x = -1; // 空白
-                else x = -2; // 消去
-            } else x = z_mt_n.txt_xx_1; // キャンセル１消去
+            if(sw_ii == 0) msg_no = -1;
+            else if(z_n.count(msg_a) > record_no && -3 != (int)z_n.get_n(msg_a,record_no)) msg_no = (int)z_n.get_n(msg_a,record_no);
+            else if(-1 == cancel || sql_pos + cancel >= z_n.count(sql0_a) || z_n.equal_b((string)z_n.get_n(sql0_a,sql_pos + cancel),"")) { // 消去
+                if(record_max < record_no) msg_no = -1; // 空白
+                else msg_no = -2; // 消去
+            } else msg_no = z_mt_n.txt_xx_1; // キャンセル１消去
 
-            display_v(0 <= x ? z_n.substring_s(((string)z_n.get_n(z_n.lang_a,x)),1) : "",line + ((ii_data_l)z_n.get_n(data_a,0)).line,1 + column,10,'L');
-            while(z_n.count(msg_a) < s) z_n.add_v(msg_a,-3);
-            if(z_n.count(msg_a) <= s) z_n.add_v(msg_a,x); else if(-3 == (int)z_n.get_n(msg_a,s)) z_n.set_v(msg_a,s,x);
+            display_v(0 <= msg_no ? z_n.substring_s(((string)z_n.get_n(z_n.lang_a,msg_no)),1) : "",line + ((ii_data_l)z_n.get_n(data_a,0)).line,1 + column,10,'L');
+            while(z_n.count(msg_a) < record_no) z_n.add_v(msg_a,-3);
+            if(z_n.count(msg_a) <= record_no) z_n.add_v(msg_a,msg_no); else if(-3 == (int)z_n.get_n(msg_a,record_no)) z_n.set_v(msg_a,record_no,msg_no);
             display_v("",line + ((ii_data_l)z_n.get_n(data_a,0)).line,column + 12,1,'W');
         }
         //»»»
@@ -633,21 +633,21 @@ public bool form_data_b(int sw_ii) {
         for(k = 1;z_n.count(data_a) > k;k++) {
             w_data_n = (ii_data_l)z_n.get_n(data_a,k);
 
-            if(sw_ii == 0 || sql_column_cnt_ix[0] < k || z_n.count(sql0_a) < o + k || (record_max < s && 0 > x)) {
+            if(sw_ii == 0 || sql_column_cnt_ix[0] < k || z_n.count(sql0_a) < sql_pos + k || (record_max < record_no && 0 > msg_no)) {
                 w_data_n.data_s = "";
-                n = 0;
+                shown = 0;
             } else {
-                w_data_n.data_s = (string)z_n.get_n(sql0_a,o + k - 1);
-                n = 1;
+                w_data_n.data_s = (string)z_n.get_n(sql0_a,sql_pos + k - 1);
+                shown = 1;
             }
 
             //2002-02-19 title of data
             if(w_data_n.mark2_c != 'N' && w_data_n.length0 != 0)
-                display_v(n,w_data_n,line,column);
+                display_v(shown,w_data_n,line,column);
         }
         //»»»
         if(sw_ii != 0) {
-            if(record_max >= s) {
+            if(record_max >= record_no) {
                 //««« 設定行実行「行と列のオフセット・更新・入力修正を直す」1-1-1
                 if(section("SQL",SQL) != 0) { ret_b = false; i = column_occurs; break; }
                 now_kind_s = "SQL";
@@ -658,8 +658,8 @@ public bool form_data_b(int sw_ii) {
             }
         }
 
-        o += sql_column_cnt_ix[0];
-        s++;
+        sql_pos += sql_column_cnt_ix[0];
+        record_no++;
         line += line_offset;
     }
 
@@ -712,7 +712,7 @@ private bool data_set_b(ii_zz_l s_ni,int sw_ii) {
 // 入力保存／削除
 //  無し
 public void data_save_v(string s_si) {
-    System.Collections.ArrayList d_ai = !z_n.equal_b(s_si,"SET") ? data_a : set_a;
+    System.Collections.ArrayList list_a = !z_n.equal_b(s_si,"SET") ? data_a : set_a;
 
     // データ行なら色も保存
     if(z_n.equal_b(s_si,"DATA")) {
@@ -724,22 +724,22 @@ public void data_save_v(string s_si) {
     }
 
     // 表示行表示切替「選択可否を表示します」ループ防止
-    for(int i = 0;z_n.count(d_ai) > i;i++) {
-        ((ii_data_l)z_n.get_n(d_ai,i)).data_save_s = ((ii_data_l)z_n.get_n(d_ai,i)).data_s;
-        ((ii_data_l)z_n.get_n(d_ai,i)).save_Brush_n = (System.Drawing.Brush)((ii_data_l)z_n.get_n(d_ai,i)).Brush_n.Clone();
+    for(int i = 0;z_n.count(list_a) > i;i++) {
+        ((ii_data_l)z_n.get_n(list_a,i)).data_save_s = ((ii_data_l)z_n.get_n(list_a,i)).data_s;
+        ((ii_data_l)z_n.get_n(list_a,i)).save_Brush_n = (System.Drawing.Brush)((ii_data_l)z_n.get_n(list_a,i)).Brush_n.Clone();
     }
 }
 //»»»
 //«««1
 public void data_cancel_v(string s_si) {
 
-    System.Collections.ArrayList d_ai = !z_n.equal_b(s_si,"SET") ? data_a : set_a;
+    System.Collections.ArrayList list_a = !z_n.equal_b(s_si,"SET") ? data_a : set_a;
 
-    for(int i = 1;z_n.count(d_ai) > i;i++) {
-        ((ii_data_l)z_n.get_n(d_ai,i)).data_s = ((ii_data_l)z_n.get_n(d_ai,i)).data_save_s;
-        ((ii_data_l)z_n.get_n(d_ai,i)).Brush_n = (System.Drawing.Brush)((ii_data_l)z_n.get_n(d_ai,i)).save_Brush_n.Clone();
+    for(int i = 1;z_n.count(list_a) > i;i++) {
+        ((ii_data_l)z_n.get_n(list_a,i)).data_s = ((ii_data_l)z_n.get_n(list_a,i)).data_save_s;
+        ((ii_data_l)z_n.get_n(list_a,i)).Brush_n = (System.Drawing.Brush)((ii_data_l)z_n.get_n(list_a,i)).save_Brush_n.Clone();
 
-        display_v(2,(ii_data_l)z_n.get_n(d_ai,i),now_kind_s);
+        display_v(2,(ii_data_l)z_n.get_n(list_a,i),now_kind_s);
     }
 
     section_color();
