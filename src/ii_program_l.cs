@@ -24,7 +24,7 @@ public partial class ii_program_l {
         form_a = new ArrayList(), form_data_a = new ArrayList(), name_a = new ArrayList(), name_start_a = new ArrayList(),
         name_end_a = new ArrayList(), copy_save_a = new ArrayList(), copy_end_a = new ArrayList(), msg_a = new ArrayList(), sql0_a = new ArrayList(),
         join_a = new ArrayList(), join_alias_my_a = new ArrayList(), join_alias_other_a = new ArrayList(), join_key_my_a = new ArrayList(),
-        join_key_othor_a = new ArrayList(), keep_alias_a = new ArrayList(), keep_table_a = new ArrayList(), json_a = new ArrayList(),
+        join_key_other_a = new ArrayList(), keep_alias_a = new ArrayList(), keep_table_a = new ArrayList(), json_a = new ArrayList(),
         xml_a = new ArrayList();
     public ArrayList now_a;
     public string[] sx, o_table_sx = new string[0], o_insert_update_sx;
@@ -178,7 +178,7 @@ public partial class ii_program_l {
         string other_s = (string)z_n.get_n(join_alias_other_a, z_n.count(join_alias_other_a) - 1);
         string[] key_sx = z_n.split_sx(join_key_s, ',');
         if (!z_n.ends_with_b(join_cmd_s, "2")) for (int k = 0; z_n.count(join_key_my_a) > k; k++) {
-            string other_column_s = k < z_n.count(key_sx) && !z_n.equal_b(z_n.trim_s(key_sx[k]), "") ? z_n.trim_s(key_sx[k]) : (string)z_n.get_n(join_key_othor_a, k);
+            string other_column_s = k < z_n.count(key_sx) && !z_n.equal_b(z_n.trim_s(key_sx[k]), "") ? z_n.trim_s(key_sx[k]) : (string)z_n.get_n(join_key_other_a, k);
             on_s += sep_s + my_s + "." + (string)z_n.get_n(join_key_my_a, k) + "=" + (z_n.index(other_column_s, '.') < 0 ? other_s + "." : "") + other_column_s;
             sep_s = " AND ";
         }
@@ -187,7 +187,7 @@ public partial class ii_program_l {
         else z_n.add_v(join_a, (z_n.equal_b(kind_s, "INNER") ? "INNER JOIN " : kind_s + " OUTER JOIN ") + join_table_s + " " + my_s + (z_n.equal_b(on_s, "") ? "" : " ON " + on_s));
         join_cmd_s = join_key_s = join_on_s = "";
         z_n.clear_v(join_key_my_a);
-        z_n.clear_v(join_key_othor_a);
+        z_n.clear_v(join_key_other_a);
     }
     /// <summary>
     /// Procedural INSERT or UPDATE of the program's table (o_insert_update_sx[0] names another)

@@ -1371,7 +1371,7 @@ public partial class ii_program_l
                                         if (z_n.equal_b(w_s_n.s, (string)z_n.get_n(z_mt_n.sql_n.index_a, i)))
                                         {
                                             z_n.add_v(join_key_my_a, z_n.get_n(z_mt_n.sql_n.index_a, i + 2));
-                                            z_n.add_v(join_key_othor_a, z_n.get_n(z_mt_n.sql_n.index_a, i + 2));
+                                            z_n.add_v(join_key_other_a, z_n.get_n(z_mt_n.sql_n.index_a, i + 2));
                                         }
                                     }
                                     if (0 == z_n.count(join_key_my_a))

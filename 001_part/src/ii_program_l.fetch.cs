@@ -905,7 +905,7 @@ public partial class ii_program_l {
                                     }
                                     for (idx = 0; idx < z_n.count(z_mt_n.sql_n.index_a); idx += 3) if (z_n.equal_b(w_s_n.s, (string)z_n.get_n(z_mt_n.sql_n.index_a, idx))) {
                                             z_n.add_v(join_key_my_a, z_n.get_n(z_mt_n.sql_n.index_a, idx + 2));
-                                            z_n.add_v(join_key_othor_a, z_n.get_n(z_mt_n.sql_n.index_a, idx + 2));
+                                            z_n.add_v(join_key_other_a, z_n.get_n(z_mt_n.sql_n.index_a, idx + 2));
                                         }
                                     if (0 == z_n.count(join_key_my_a)) {
                                         z_n.err_s = "not found (index) (" + w_s_n.s + ")";

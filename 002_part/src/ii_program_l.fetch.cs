@@ -1138,7 +1138,7 @@ while(L_ERROR>step)
               if(z_n.equal_b(w_s_n.s,(string)z_n.get_n(z_mt_n.sql_n.index_a,w_i)))
               { /* if */
                 z_n.add_v(join_key_my_a,z_n.get_n(z_mt_n.sql_n.index_a,w_i+2));
-                z_n.add_v(join_key_othor_a,z_n.get_n(z_mt_n.sql_n.index_a,w_i+2));
+                z_n.add_v(join_key_other_a,z_n.get_n(z_mt_n.sql_n.index_a,w_i+2));
               } /*endif*/
             } /*endwhile*/
             if(0==z_n.count(join_key_my_a))

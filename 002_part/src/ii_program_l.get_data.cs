@@ -1250,13 +1250,13 @@ value_s="";
 
 ii_zz_l sub_ni=new ii_zz_l();
 ii_zz_l sub_type_ni=new ii_zz_l();
-string json_heada_s="";
+string json_head_s="";
 string json_tail_s="";
 string quote_s="";
 
 if(json_i==markup_kind)
 {
-json_heada_s="{";
+json_head_s="{";
 json_tail_s="}";
 }
 
@@ -1313,12 +1313,12 @@ json_tail_s=">"+sub_ni.s+"</"+item_name_s+">";
 }
 else
 {
-value_s=value_s+json_heada_s+(xml_i!=markup_kind?"\"":" ")+item_name_s+(xml_i!=markup_kind?"\":":"=")+quote_s+sub_ni.s+quote_s;
+value_s=value_s+json_head_s+(xml_i!=markup_kind?"\"":" ")+item_name_s+(xml_i!=markup_kind?"\":":"=")+quote_s+sub_ni.s+quote_s;
 }
 
 if(json_i==markup_kind)
 {
-json_heada_s=",";
+json_head_s=",";
 }
 }
 value_s+=json_tail_s;

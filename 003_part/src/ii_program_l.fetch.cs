@@ -1002,7 +1002,7 @@ public partial class ii_program_l {
                                     for (; i < z_n.count(z_mt_n.sql_n.index_a); i += 3) {
                                         if (z_n.equal_b(w_s_n.s, (string)z_n.get_n(z_mt_n.sql_n.index_a, i))) {
                                             z_n.add_v(join_key_my_a, (string)z_n.get_n(z_mt_n.sql_n.index_a, i + 2));
-                                            z_n.add_v(join_key_othor_a, (string)z_n.get_n(z_mt_n.sql_n.index_a, i + 2));
+                                            z_n.add_v(join_key_other_a, (string)z_n.get_n(z_mt_n.sql_n.index_a, i + 2));
                                         }
                                     }
                                     if (z_n.count(join_key_my_a) == 0) {
